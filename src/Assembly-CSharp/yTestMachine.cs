@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+public class yTestMachine : MonoBehaviour
+{
+    public yTestMachine()
+    {
+    }
+	
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class yUIRootModify : MonoBehaviour {
+
+	public UIRoot RootUI;
+
+	void Awake()
+	{
+		RootUI = gameObject.GetComponent<UIRoot>();
+
+		RootUI.manualHeight = (int)Screen.height;
+	}
+
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class PurchaseBtn : MonoBehaviour {
+
+	public GameObject PurchaseSettingObj;
+
+	void Start()
+	{
+	
+	}
+	
+	void Update()
+	{
+	
+	}
+	
+	public void OnClick()
+	{
+	}
+}

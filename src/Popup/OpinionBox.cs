@@ -1,0 +1,65 @@
+using UnityEngine;
+using System;
+
+public class OpinionBox : MonoBehaviour {
+
+    public GameObject WaveSettingObj;
+
+   
+
+    public bool isFirstTouch = false;
+    public Vector2 FirstPosition = new Vector2();
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    public void OnPress(bool isPress)
+    {
+        if (isPress)
+        {            
+            isFirstTouch = true;
+               
+        }
+        else
+	    {               
+            isFirstTouch = false;
+        }
+    }
+
+    public void OnDrag(Vector2 v2)
+    {
+        if (isFirstTouch)
+        {
+            Debug.Log(">>> First Touch !!!!");
+            FirstPosition = v2;
+            isFirstTouch = false;
+        }
+       else
+        {
+              float distance = 0f;
+
+
+             
+                distance = Math.Abs(Vector2.Distance(FirstPosition, v2));
+                Debug.Log(">>> Drag Distance = " + distance);
+
+                if (distance > 5f)
+                {
+                    float HorizonDist = Math.Abs( FirstPosition.x - v2.x);
+                    float VerticalDist = Math.Abs(FirstPosition.y - v2.y);
+                    if (HorizonDist > VerticalDist)
+                    {
+                        Debug.Log(">>> Horizon Scroll !!!!");
+                        this.gameObject.SetActive(false);
+                    }    
+                   
+                }
+        }
+    }
+}

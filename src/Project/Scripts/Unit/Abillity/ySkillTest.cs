@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ySkillTest : MonoBehaviour
+{
+
+	void Start ()
+	{
+    }
+
+    void Update()
+    {
+	}
+}
