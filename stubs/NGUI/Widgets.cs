@@ -1,0 +1,180 @@
+// Stand-in for NGUI (Tasharen's UI kit): the widgets the game uses, holding their state. Nothing is drawn;
+// the Player's `show` prints the active labels' texts and sprites' names.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    public enum Pivot
+    {
+        TopLeft,
+        Top,
+        TopRight,
+        Left,
+        Center,
+        Right,
+        BottomLeft,
+        Bottom,
+        BottomRight
+    }
+
+    public Color color { get; set; } = Color.white;
+    public Pivot pivot { get; set; } = Pivot.Center;
+    public int width { get; set; } = 100;
+    public int height { get; set; } = 100;
+    public int depth { get; set; }
+
+    public float alpha
+    {
+        get { return color.a; }
+        set { Color c = color; c.a = value; color = c; }
+    }
+
+    public void SetDimensions(int w, int h)
+    {
+        width = w;
+        height = h;
+    }
+
+    public virtual void MakePixelPerfect()
+    {
+    }
+}
+
+public class UILabel : UIWidget
+{
+    public string text { get; set; } = "";
+    public int fontSize { get; set; } = 16;
+}
+
+public class UIAtlas : MonoBehaviour
+{
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName { get; set; } = "";
+    public UIAtlas atlas { get; set; }
+    public float fillAmount { get; set; } = 1f;
+}
+
+public class UITexture : UIWidget
+{
+    public Texture mainTexture { get; set; }
+}
+
+public class UIPanel : MonoBehaviour
+{
+    public float alpha { get; set; } = 1f;
+    public Vector2 clipOffset { get; set; }
+    public Vector4 baseClipRegion { get; set; } = new Vector4(0f, 0f, Screen.width, Screen.height);
+    public int depth { get; set; }
+
+    public float width
+    {
+        get { return baseClipRegion.z; }
+    }
+
+    public float height
+    {
+        get { return baseClipRegion.w; }
+    }
+
+    public void SetRect(float x, float y, float w, float h)
+    {
+        baseClipRegion = new Vector4(x, y, w, h);
+    }
+
+    public Vector2 GetViewSize()
+    {
+        return new Vector2(baseClipRegion.z, baseClipRegion.w);
+    }
+
+    public Vector2 GetWindowSize()
+    {
+        UIRoot root = FindObjectOfType<UIRoot>();
+        float h = root == null ? Screen.height : root.manualHeight;
+        return new Vector2(h * Screen.width / Screen.height, h);
+    }
+}
+
+public class UIRoot : MonoBehaviour
+{
+    public int manualHeight = 720;
+}
+
+public class UIInput : MonoBehaviour
+{
+    public string value { get; set; } = "";
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    public UIWidget foregroundWidget;
+    public UIWidget backgroundWidget;
+    float current = 1f;
+
+    public float value
+    {
+        get { return current; }
+        set
+        {
+            current = Mathf.Clamp01(value);
+            UISprite sprite = foregroundWidget as UISprite;
+            if (sprite != null)
+                sprite.fillAmount = current;
+        }
+    }
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIButton : MonoBehaviour
+{
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick()
+    {
+        EventDelegate.Execute(onClick);
+    }
+}
+
+public class UIScrollView : MonoBehaviour
+{
+}
+
+public class UIDragScrollView : MonoBehaviour
+{
+    public UIScrollView scrollView;
+}
+
+// A localized label: shows Localization's text for its key.
+public class UILocalize : MonoBehaviour
+{
+    string current;
+
+    public string key
+    {
+        get { return current; }
+        set
+        {
+            current = value;
+            if (enabled)
+                OnLocalize();
+        }
+    }
+
+    void OnEnable()
+    {
+        OnLocalize();
+    }
+
+    void OnLocalize()
+    {
+        UILabel label = GetComponent<UILabel>();
+        if (label != null && !string.IsNullOrEmpty(current))
+            label.text = Localization.Get(current);
+    }
+}
