@@ -1,0 +1,62 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void PanelSlidesToTheChosenMenuWithinItsCount()
+    {
+        Game.Start("Mainmenu");
+        yPanelCtrl panel = Game.Find<yPanelCtrl>();
+        panel.MaxMenuCount = 5;
+
+        Game.Run("call yPanelCtrl.MenuSetPosition 2", "wait 0.2");
+        float midway = panel.transform.localPosition.x;
+        Game.Run("wait 3");
+        Assert.InRange(midway, -2559f, -1f);
+        Assert.Equal(-2560f, panel.transform.localPosition.x);
+
+        Game.Run("call yPanelCtrl.MenuSetPosition 9", "wait 3");
+        Assert.Equal(4, panel.CurrentMenuIndex);
+        Assert.Equal(-5120f, panel.transform.localPosition.x);
+        Game.Run("call yPanelCtrl.MenuUpdatePosition -1", "wait 3");
+        Assert.Equal(-3840f, panel.transform.localPosition.x);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void SoundMutesAndKeepsTheChoice()
+    {
+        Game.Start("Battle");
+        SOUND.Instance.MusicToggle();
+        SOUND.Instance.SetSoundVolume(0.5f);
+        Assert.True(SOUND.Instance.IsMusicMute());
+        Assert.Equal(0f, SOUND.Instance.MusicPlayer.volume);
+
+        AudioClip hit = new AudioClip();
+        SOUND.Instance.OneShotSound(hit, 1.5f);
+        Assert.Equal(hit, SOUND.Instance.SoundPlayer.Played[0]);
+
+        Engine.LoadScene("Mainmenu");
+        Game.Run("wait 0.1");
+        Assert.Single(Object.FindObjectsOfType<SOUND>());
+        Engine.Reset();
+        Assert.Equal(0f, SOUND.Instance.MusicPlayer.volume);
+        Assert.Equal(0.5f, SOUND.Instance.SoundPlayer.volume);
+        SOUND.Instance.MusicToggle();
+        Assert.Equal(1f, SOUND.Instance.MusicPlayer.volume);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void NumberIsDrawnOneSpritePerDigit()
+    {
+        Game.Start("Battle");
+        yUINumber number = new GameObject("Damage").AddComponent<yUINumber>();
+        number.OnCreateNumber(305, Color.red);
+
+        Assert.Equal(new[] { "Number_3", "Number_0", "Number_5" }, System.Array.ConvertAll(number.MyNumlist, d => d.GetComponent<UISprite>().spriteName));
+        Assert.Equal(Color.red, number.MyNumlist[2].GetComponent<UISprite>().color);
+        Assert.Equal(new[] { -14f, 0f, 14f }, System.Array.ConvertAll(number.MyNumlist, d => d.transform.localPosition.x));
+    }
+}
