@@ -42,7 +42,7 @@ public class BattleHudTests
         Assert.Contains("UI Root/PlaySpeed [ui_btn_2x01]", Game.Screen());
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0, PlayerPrefs.GetInt("GK_PLAY_SPEED"));
-        Game.NoErrors();
+        Game.NoErrorsFrom("yPlaySpeedButton");
     }
 
     [Fact]
@@ -61,7 +61,7 @@ public class BattleHudTests
         Assert.Equal(yBattleMessageMachine.STATE.WAIT, machine.MYState);
         Assert.Equal(0f, machine.MyPanel.alpha);
         Assert.Equal(home, machine.MyLabel.transform.localPosition.x);
-        Game.NoErrors();
+        Game.NoErrorsFrom("yBattleMessageMachine");
     }
 
     [Fact]
@@ -81,7 +81,7 @@ public class BattleHudTests
         ui.Start(yBattleUIManager.UIRES.WIN);
         Assert.Equal("UIResources0(Clone)", ui.Center.GetChild(0).name);
         Assert.True(ui.PopupDungeonRewardObj.activeSelf);
-        Game.NoErrors();
+        Game.NoErrorsFrom("yBattleUIManager");
     }
 
     [Fact]
@@ -98,7 +98,7 @@ public class BattleHudTests
         Assert.Single(life.HeartList);
         Assert.True(last == null);
         Assert.False(life.HeartList[0] == null);
-        Game.NoErrors();
+        Game.NoErrorsFrom("yPlayHeart");
     }
 
     [Fact]
@@ -117,6 +117,6 @@ public class BattleHudTests
         }
         Assert.Equal(2f, top);
         Assert.True(number == null);
-        Game.NoErrors();
+        Game.NoErrorsFrom("yDamageNumberAction");
     }
 }

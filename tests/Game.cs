@@ -43,8 +43,37 @@ static class Game
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
+    // The 13 tables, as the game loads them: the version row from DynamoDB, then the bundles. They stay loaded
+    // for the whole run, as jAssetBundleMng keeps them in statics.
+    public static void LoadBundles()
+    {
+        if (!BundlesDone())
+        {
+            Engine.Reset();
+            jAssetBundleMng.Instance.Init();
+            for (int i = 0; i < 150 && !BundlesDone(); i++)
+                Engine.RunFrame();
+        }
+        Assert.True(BundlesDone());
+    }
+
+    static bool BundlesDone()
+    {
+        return jAssetBundleMng.MngItemData.IsDone && jAssetBundleMng.MngMonsterData.IsDone && jAssetBundleMng.MngWaveData.IsDone
+            && jAssetBundleMng.MngUgradeData.IsDone && jAssetBundleMng.MngMonsterAbilityData.IsDone && jAssetBundleMng.MngDungeonWaveData.IsDone
+            && jAssetBundleMng.MngInfinityWaveData.IsDone && jAssetBundleMng.MngInfinityLevelData.IsDone && jAssetBundleMng.MngRewardBoxData.IsDone
+            && jAssetBundleMng.MngPvpRewardBoxData.IsDone && jAssetBundleMng.MngPvpRankingReward.IsDone && jAssetBundleMng.MngTreasureData.IsDone
+            && jAssetBundleMng.MngTreasureAbilityData.IsDone;
+    }
+
     public static void NoErrors()
     {
         Assert.Empty(Engine.Errors);
+    }
+
+    // None of the errors logged so far came from that class.
+    public static void NoErrorsFrom(string className)
+    {
+        Assert.DoesNotContain(Engine.Errors, e => e.StackTrace.Contains(" " + className + "."));
     }
 }

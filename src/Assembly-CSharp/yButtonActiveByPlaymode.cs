@@ -14,7 +14,7 @@ public class yButtonActiveByPlaymode : MonoBehaviour
         // 로그인 하지 않았을 때는 던전 데이터의 모드를 따른다.
         if (!DB.Instance.IsLoginUser)
         {
-            if (FindObjectOfType<yDungeonData>().BattleMode == PLAYMODE.BATTLE)
+            if (FindObjectOfType<yDungeonData>().BattleMode == BATTLEMODE.BATTLE)
             {
                 for (int i = 0; i < NormalMode.Length; i++)
                 {

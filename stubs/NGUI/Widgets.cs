@@ -103,9 +103,24 @@ public class UIRoot : MonoBehaviour
     public int manualHeight = 720;
 }
 
+// A text field: its value shows in its label.
 public class UIInput : MonoBehaviour
 {
-    public string value { get; set; } = "";
+    UILabel label;
+    string text = "";
+
+    public string value
+    {
+        get { return text; }
+        set
+        {
+            text = value;
+            if (label == null)
+                label = GetComponentInChildren<UILabel>();
+            if (label != null)
+                label.text = value;
+        }
+    }
 }
 
 public class UIProgressBar : MonoBehaviour

@@ -130,9 +130,26 @@ namespace UnityEngine
         }
     }
 
+    public class AnimationState
+    {
+        public float speed { get; set; } = 1f;
+    }
+
     public class Animation : Behaviour
     {
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
         public string State { get; private set; } = "";
+
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (!states.ContainsKey(name))
+                    states[name] = new AnimationState();
+                return states[name];
+            }
+        }
 
         public bool Play(string animationName)
         {

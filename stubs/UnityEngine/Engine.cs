@@ -207,8 +207,16 @@ namespace UnityEngine
 
         // ---- the frame ----
 
+        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        static double nextFrame;
+
+        // One frame, paced at 1/30 s of real time.
         public static void RunFrame()
         {
+            double wait = nextFrame - clock.Elapsed.TotalSeconds;
+            if (wait > 0)
+                System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+            nextFrame = Math.Max(nextFrame, clock.Elapsed.TotalSeconds - Time.Frame) + Time.Frame;
             Time.Advance();
             Physics.TriggerPass();
             foreach (MonoBehaviour mb in behaviours.ToArray())

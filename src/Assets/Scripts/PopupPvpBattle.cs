@@ -213,7 +213,7 @@ public class PopupPvpBattle : MonoBehaviour {
                 {
                     case 0: 
                         UserPvpLeagueImg.spriteName = "ui_class01";
-                        if(User.UserLenguage == (int)LENGUAGE.ENGLISH)
+                        if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
                         {
                             SpriteLeague.spriteName = "ui_txt_rookie";
                         }
@@ -224,7 +224,7 @@ public class PopupPvpBattle : MonoBehaviour {
                         break;
                     case 1:
                         UserPvpLeagueImg.spriteName = "ui_class02";
-                        if (User.UserLenguage == (int)LENGUAGE.ENGLISH)
+                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
                         {
                             SpriteLeague.spriteName = "ui_txt_junior";
                         }
@@ -235,7 +235,7 @@ public class PopupPvpBattle : MonoBehaviour {
                         break;
                     case 2:
                         UserPvpLeagueImg.spriteName = "ui_class03";
-                        if (User.UserLenguage == (int)LENGUAGE.ENGLISH)
+                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
                         {
                             SpriteLeague.spriteName = "ui_txt_senior";
                         }
@@ -246,7 +246,7 @@ public class PopupPvpBattle : MonoBehaviour {
                         break;
                     case 3:
                         UserPvpLeagueImg.spriteName = "ui_class04";
-                        if (User.UserLenguage == (int)LENGUAGE.ENGLISH)
+                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
                         {
                             SpriteLeague.spriteName = "ui_txt_veteran";
                         }
@@ -257,7 +257,7 @@ public class PopupPvpBattle : MonoBehaviour {
                         break;
                     case 4:
                         UserPvpLeagueImg.spriteName = "ui_class05";
-                        if (User.UserLenguage == (int)LENGUAGE.ENGLISH)
+                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
                         {
                             SpriteLeague.spriteName = "ui_txt_champion";
                         }
@@ -268,7 +268,7 @@ public class PopupPvpBattle : MonoBehaviour {
                         break;
                     case 5:
                         UserPvpLeagueImg.spriteName = "ui_class06";
-                        if (User.UserLenguage == (int)LENGUAGE.ENGLISH)
+                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
                         {
                             SpriteLeague.spriteName = "ui_txt_legend";
                         }

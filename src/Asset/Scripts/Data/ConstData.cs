@@ -4,6 +4,8 @@ public enum BATTLEMODE
 {
     DUNGEON = 0,
     ENDLESS ,
+    BATTLE = DUNGEON,
+    NORMAL = DUNGEON,
 };
 
 public enum ATTRIBUTE
@@ -43,6 +45,7 @@ public enum ATTRIBUTE_TYPE
 {
     ABSOLUTE = 0,
     PERCENT = 1,
+    POINT = ABSOLUTE,
 }
 
 public enum BATTLEKIND

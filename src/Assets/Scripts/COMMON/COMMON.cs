@@ -276,7 +276,7 @@ public class COMMON : MonoBehaviour {
             case UNITCODE.SKULLSWORDSMAN:
                 result = new HaveMonster()
                 {
-                    MonsterCode = (int)MONSTER_CODE_UNIT.THUNDERBOLT,
+                    MonsterCode = (int)MONSTER_CODE_UNIT.SKULLSWORDSMAN,
                     MonsterLv = 1,
                     MonsterRank = rank,
                     MonsterUniqueNum = uniqueNum

@@ -142,6 +142,7 @@ public class jMngMonsterAbilityData
 
             m_Data.Add(tData.AbilityCode, tData);
         }
+        TestXMLload();
 
         IsDone = true;
     }

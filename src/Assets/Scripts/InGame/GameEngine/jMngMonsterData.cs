@@ -91,6 +91,7 @@ public class jMngMonsterData
             tData.ActiveSkill = node.SelectSingleNode("ActiveSkill").InnerText;
             m_Data.Add(tData.MonsterCode, tData);
         }
+        TestXMLload();
 
         IsDone = true;
     }

@@ -150,7 +150,7 @@ public class jMngRewardBoxData
             RewardBoxData tData = new RewardBoxData();
 
             tData.RewardBoxCode = int.Parse(node.SelectSingleNode("RewardBoxCode").InnerText);
-            tData.RewardBoxName = node.SelectSingleNode("RewardBoxCode").InnerText;
+            tData.RewardBoxName = node.SelectSingleNode("RewardBoxName").InnerText;
             tData.RewardBoxGrade = node.SelectSingleNode("RewardBoxGrade").InnerText;
             tData.RewardBoxPrice = int.Parse(node.SelectSingleNode("RewardBoxPrice").InnerText);
             string[] _Gold = node.SelectSingleNode("Gold").InnerText.Split('/');

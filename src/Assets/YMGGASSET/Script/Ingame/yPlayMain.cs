@@ -631,7 +631,7 @@ public class yPlayMain : MonoBehaviour
 
     void CreateEnemy(HaveMonster Data , bool bTest = false)
     {
-        yMonsterData tempData = jAssetBundleMng.MngMonsterData;
+        jMngMonsterData tempData = jAssetBundleMng.MngMonsterData;
         MonsterData monster = tempData.Get(Data.MonsterCode);
 
         if (monster.MonsterName == "Blank")
@@ -741,7 +741,7 @@ public class yPlayMain : MonoBehaviour
 
     void CreateArmy(HaveMonster Data , bool bTest = false)
     {
-        yMonsterData tempData = jAssetBundleMng.MngMonsterData;
+        jMngMonsterData tempData = jAssetBundleMng.MngMonsterData;
         MonsterData monster = tempData.Get(Data.MonsterCode);
 
         if (monster.MonsterName == "Blank")

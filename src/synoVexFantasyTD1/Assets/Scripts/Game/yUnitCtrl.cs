@@ -14,6 +14,8 @@ public class yUnitCtrl : MonoBehaviour
     {
         ENEMY,
         PLAYER,
+        AI = ENEMY,
+        MONSTER = ENEMY,
     }
     public yUnitCtrl.UNITOWNER MyOwner;
 

@@ -10,6 +10,7 @@ public class yIconSubMenu : MonoBehaviour {
 		USE,
 		REMOVE,
 		BATTLE,
+		ADD = USE,
 	}
 
 	SUBMENUTYPE ActionBtnState;
