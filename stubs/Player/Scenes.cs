@@ -25,19 +25,22 @@ namespace Player
         {
             ["LoginScene"] = new[]
             {
+                new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
                 new SceneObject("UI Root", "UIRoot"),
                 new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
                 new SceneObject("GoogleLogin", "jGoogleLogin") { Parent = "UI Root" },
-                new SceneObject("PopupNickname", "PopupNickname") { Parent = "UI Root", Active = false },
+                new SceneObject("PopupNickName", "PopupNickname") { Parent = "UI Root", Active = false },
             },
             ["Mainmenu"] = new[]
             {
+                new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
                 new SceneObject("UI Root", "UIRoot", "yUIRootModify"),
                 new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
                 new SceneObject("MenuPanel", "UIPanel", "yPanelCtrl") { Parent = "UI Root" },
             },
             ["Battle"] = new[]
             {
+                new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
                 new SceneObject("Main Camera", "Camera"),
                 new SceneObject("UI Root", "UIRoot"),
                 new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
