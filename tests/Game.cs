@@ -38,6 +38,21 @@ static class Game
         return screen.ToString();
     }
 
+    // Runs frames until the condition holds, for at most that many seconds of game time.
+    public static bool Until(System.Func<bool> condition, float seconds = 10f)
+    {
+        for (int i = 0; i < seconds * 30 && !condition(); i++)
+            Engine.RunFrame();
+        return condition();
+    }
+
+    // The sign-in stand-in's Google id, then the login scene.
+    public static void SignIn(string googleId)
+    {
+        System.Environment.SetEnvironmentVariable("GOOGLE_PLAY_ID", googleId);
+        Start("LoginScene");
+    }
+
     public static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType<T>();
