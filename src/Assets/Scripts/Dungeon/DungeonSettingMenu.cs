@@ -18,7 +18,7 @@ public class DungeonSettingMenu : MonoBehaviour
     public int ChanllengeDungeonCode;
 
     public UILabel LabelDungeonNum;
-    public UserDungeon UserDungeonObj;
+    public DungeonItem UserDungeonObj;
     public DungeonWaveData DungeonInfo;
     public int KeyCoolTime = 30;
     public DateTime SearchTime = new DateTime();

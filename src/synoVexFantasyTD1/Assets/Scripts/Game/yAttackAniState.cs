@@ -1,24 +1,4 @@
-using UnityEngine;
-
-// The unit's "attack" animation state: calls Enter and Exit as the animator enters and leaves it.
-public class yAttackAniState : StateMachineBehaviour
+// The unit's "attack" animation state.
+public class yAttackAniState : yAniState
 {
-    public MyDelegate Enter;
-    public MyDelegate Exit;
-
-    public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        if (Enter != null)
-        {
-            Enter();
-        }
-    }
-
-    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        if (Exit != null)
-        {
-            Exit();
-        }
-    }
 }

@@ -1,24 +1,4 @@
-using UnityEngine;
-
-// The unit's "damage" animation state: calls Enter and Exit as the animator enters and leaves it.
-public class yDamageAniState : StateMachineBehaviour
+// The unit's "damage" animation state.
+public class yDamageAniState : yAniState
 {
-    public MyDelegate Enter;
-    public MyDelegate Exit;
-
-    public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        if (Enter != null)
-        {
-            Enter();
-        }
-    }
-
-    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        if (Exit != null)
-        {
-            Exit();
-        }
-    }
 }

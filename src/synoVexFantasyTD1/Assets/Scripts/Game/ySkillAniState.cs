@@ -1,24 +1,4 @@
-using UnityEngine;
-
-// The unit's "skill" animation state: calls Enter and Exit as the animator enters and leaves it.
-public class ySkillAniState : StateMachineBehaviour
+// The unit's "skill" animation state.
+public class ySkillAniState : yAniState
 {
-    public MyDelegate Enter;
-    public MyDelegate Exit;
-
-    public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        if (Enter != null)
-        {
-            Enter();
-        }
-    }
-
-    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        if (Exit != null)
-        {
-            Exit();
-        }
-    }
 }
