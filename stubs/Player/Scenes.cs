@@ -53,6 +53,8 @@ namespace Player
                 new SceneObject("BattleUI", "yBattleUIManager") { Parent = "UI Root" },
                 new SceneObject("PlaySpeed", "yPlaySpeedButton", "UISprite") { Parent = "UI Root" },
                 new SceneObject("PlayerLife", "yPlayerLifeUI") { Parent = "UI Root" },
+                new SceneObject("Map", "yMapManager"),
+                new SceneObject("Timmer", "yTimmer") { Parent = "UI Root" },
             },
         };
 
@@ -63,6 +65,14 @@ namespace Player
             ["yBattleEffectList.EffectSound"] = 1,
             ["yBattleUIManager.UIResources"] = 6,
             ["yPlayHeart.SpriteList"] = 3,
+            ["yBattleEnergyMachine.Energylist"] = 10,
+            ["yBGMList.Dungeon"] = 1,
+            ["yBGMList.EndlessBattle"] = 1,
+            ["yBGMList.PVP"] = 1,
+            ["yBGMList.PlayEffectSounds"] = 5,
+            ["yMapManager.MapList"] = 3,
+            ["yTimmer.Min"] = 2,
+            ["yTimmer.Sec"] = 2,
         };
     }
 }
