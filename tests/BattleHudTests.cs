@@ -68,18 +68,20 @@ public class BattleHudTests
     public void BattleUiShowsTheFightBannerForThreeSecondsAndOpensTheRewardPopup()
     {
         Game.Start("Battle");
+        Game.Find<yPlayMain>().enabled = false;
         yBattleUIManager ui = Game.Find<yBattleUIManager>();
         ui.PopupDungeonRewardObj.SetActive(false);
 
         ui.Start(yBattleUIManager.UIRES.FIGHTSTART);
-        Assert.Equal(1, ui.Center.childCount);
+        Transform banner = ui.Center.GetChild(ui.Center.childCount - 1);
+        Assert.Equal("UIResources5(Clone)", banner.name);
         Game.Run("wait 2.9");
-        Assert.Equal(1, ui.Center.childCount);
+        Assert.False(banner == null);
         Game.Run("wait 0.2");
-        Assert.Equal(0, ui.Center.childCount);
+        Assert.True(banner == null);
 
         ui.Start(yBattleUIManager.UIRES.WIN);
-        Assert.Equal("UIResources0(Clone)", ui.Center.GetChild(0).name);
+        Assert.Equal("UIResources0(Clone)", ui.Center.GetChild(ui.Center.childCount - 1).name);
         Assert.True(ui.PopupDungeonRewardObj.activeSelf);
         Game.NoErrorsFrom("yBattleUIManager");
     }

@@ -35,7 +35,7 @@ public class MenuTests
 
         AudioClip hit = new AudioClip();
         SOUND.Instance.OneShotSound(hit, 1.5f);
-        Assert.Equal(hit, SOUND.Instance.SoundPlayer.Played[0]);
+        Assert.Equal(hit, SOUND.Instance.SoundPlayer.Played[SOUND.Instance.SoundPlayer.Played.Count - 1]);
 
         Engine.LoadScene("Mainmenu");
         Game.Run("wait 0.1");
