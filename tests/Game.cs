@@ -10,9 +10,17 @@ static class Game
 {
     public static void Start(string scene)
     {
-        Engine.Reset();
-        PlayerPrefs.DeleteAll();
+        Fresh();
         Player.Program.Start(scene);
+    }
+
+    // A new start of the game in this process: the last test's objects go, and so do the downloads that its
+    // MngNetwork left unfinished (a real start begins with none).
+    static void Fresh()
+    {
+        Engine.Reset();
+        jAssetBundleMng.DownloadingWWWs.Clear();
+        PlayerPrefs.DeleteAll();
     }
 
     public static void Run(params string[] commands)
@@ -64,7 +72,7 @@ static class Game
     {
         if (!BundlesDone())
         {
-            Engine.Reset();
+            Fresh();
             jAssetBundleMng.Instance.Init();
             for (int i = 0; i < 150 && !BundlesDone(); i++)
                 Engine.RunFrame();
