@@ -100,7 +100,7 @@ public static class PhotonNetwork
         foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
         {
             if (mb != null && sent.Add(mb.gameObject))
-                mb.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+                mb.gameObject.SendMessage(methodName, value);
         }
     }
 }

@@ -17,9 +17,6 @@ namespace UnityEngine
             }
         }
 
-        public float orthographicSize { get; set; } = 1f;
-        public float fieldOfView { get; set; } = 60f;
-
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return position;
@@ -47,8 +44,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; }
         public bool isPlaying { get; private set; }
         // What would have been heard, in order.
         public readonly List<AudioClip> Played = new List<AudioClip>();
@@ -60,11 +55,6 @@ namespace UnityEngine
         }
 
         public void Stop()
-        {
-            isPlaying = false;
-        }
-
-        public void Pause()
         {
             isPlaying = false;
         }
@@ -204,7 +194,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Material material { get; set; } = new Material();
         public Material[] materials { get; set; } = { new Material() };
-        public Material sharedMaterial { get; set; }
     }
 
     public class MeshRenderer : Renderer
@@ -217,17 +206,6 @@ namespace UnityEngine
 
     public class ParticleRenderer : Renderer
     {
-    }
-
-    public class ParticleSystem : Component
-    {
-        public void Play()
-        {
-        }
-
-        public void Stop()
-        {
-        }
     }
 
     public class NavMeshAgent : Behaviour
@@ -263,14 +241,6 @@ namespace UnityEngine
         {
         }
 
-        public static bool Button(Rect position, string text)
-        {
-            return false;
-        }
-
-        public static void Label(Rect position, string text)
-        {
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -297,11 +267,6 @@ namespace UnityEngine
         public AddComponentMenu(string menuName)
         {
         }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
     }
 
     public enum KeyCode

@@ -271,11 +271,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.Target == (object)mb && (method == null || i.Method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(i => i.Target == (object)mb && i.Method == method);
-        }
-
         // ---- coroutines ----
 
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)

@@ -69,11 +69,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string t)
-        {
-            return objectTag == t;
-        }
-
         public void SetActive(bool value)
         {
             if (selfActive == value)
@@ -112,16 +107,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(x => !x.destroyed && x.GetType().Name == type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return components.Where(x => !x.destroyed && x is T).Cast<T>().ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return GetComponentsInChildren<T>(false).FirstOrDefault();
@@ -153,17 +138,6 @@ namespace UnityEngine
                 Collect(child.gameObject, includeInactive, found);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponents<T>().FirstOrDefault();
-                if (c != null)
-                    return c;
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName)
         {
             Engine.Send(this, methodName, null, false);
@@ -172,16 +146,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value)
         {
             Engine.Send(this, methodName, value, true);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Engine.Send(this, methodName, value, true);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Engine.Send(this, methodName, null, false);
         }
 
         public void BroadcastMessage(string methodName)
@@ -194,11 +158,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in Engine.Hierarchy(this))
                 Engine.Send(go, methodName, parameter, true);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, parameter);
         }
 
         public static GameObject Find(string name)
@@ -219,21 +178,5 @@ namespace UnityEngine
         {
             return Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
     }
 }

@@ -15,9 +15,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get; private set; }
         public static int frameCount { get; private set; }
 
         internal static void Advance()
@@ -26,15 +24,13 @@ namespace UnityEngine
             unscaledDeltaTime = Frame;
             deltaTime = Frame * timeScale;
             time += deltaTime;
-            timeSinceLevelLoad += deltaTime;
-            unscaledTime += Frame;
             realtimeSinceStartup += Frame;
         }
 
         internal static void Reset()
         {
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
             frameCount = 0;
         }
     }
@@ -71,17 +67,7 @@ namespace UnityEngine
             return held.Contains(key);
         }
 
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
-
         public static bool GetMouseButton(int button)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButtonDown(int button)
         {
             return false;
         }
@@ -130,12 +116,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
     }
 
     public static class Application
@@ -184,11 +164,6 @@ namespace UnityEngine
             get { return SystemLanguage.English; }
         }
 
-        public static string loadedLevelName
-        {
-            get { return Engine.LoadedScene; }
-        }
-
         public static void LoadLevel(string name)
         {
             Engine.RequestScene(name);
@@ -226,11 +201,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            LogError(exception);
         }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
@@ -275,17 +245,6 @@ namespace UnityEngine
         public static void Save()
         {
             File.WriteAllLines(FilePath, Values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
         }
 
         public static void DeleteAll()
@@ -360,11 +319,6 @@ namespace UnityEngine
         }
 
         public string text { get; internal set; } = "";
-
-        public byte[] bytes
-        {
-            get { return System.Text.Encoding.UTF8.GetBytes(text); }
-        }
 
         public override string ToString()
         {

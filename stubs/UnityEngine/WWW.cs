@@ -18,10 +18,6 @@ namespace UnityEngine
                 return null;
             return (T)(Object)new TextAsset(File.ReadAllText(file)) { name = name };
         }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-        }
     }
 
     public class WWW : IDisposable
