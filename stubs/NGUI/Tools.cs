@@ -21,17 +21,6 @@ public static class NGUITools
         return go != null && go.activeInHierarchy;
     }
 
-    public static void SetActive(GameObject go, bool state)
-    {
-        go.SetActive(state);
-    }
-
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
-    {
-        GameObject go = UnityEngine.Object.Instantiate(prefab, parent.transform);
-        go.layer = parent.layer;
-        return go;
-    }
 }
 
 // A call wired in the editor: a method by name on a target component.
@@ -40,23 +29,10 @@ public class EventDelegate
     public MonoBehaviour target;
     public string methodName;
 
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        this.target = target;
-        this.methodName = methodName;
-    }
-
     public void Execute()
     {
         if (target != null)
             target.SendMessage(methodName);
-    }
-
-    public static void Execute(List<EventDelegate> list)
-    {
-        if (list != null)
-            foreach (EventDelegate d in list.ToArray())
-                d.Execute();
     }
 }
 

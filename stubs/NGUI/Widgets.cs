@@ -1,6 +1,5 @@
 // Stand-in for NGUI (Tasharen's UI kit): the widgets the game uses, holding their state. Nothing is drawn;
 // the Player's `show` prints the active labels' texts and sprites' names.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -22,7 +21,6 @@ public class UIWidget : MonoBehaviour
     public Pivot pivot { get; set; } = Pivot.Center;
     public int width { get; set; } = 100;
     public int height { get; set; } = 100;
-    public int depth { get; set; }
 
     public float alpha
     {
@@ -68,12 +66,6 @@ public class UIPanel : MonoBehaviour
     public float alpha { get; set; } = 1f;
     public Vector2 clipOffset { get; set; }
     public Vector4 baseClipRegion { get; set; } = new Vector4(0f, 0f, Screen.width, Screen.height);
-    public int depth { get; set; }
-
-    public float width
-    {
-        get { return baseClipRegion.z; }
-    }
 
     public float height
     {
@@ -146,23 +138,8 @@ public class UISlider : UIProgressBar
 {
 }
 
-public class UIButton : MonoBehaviour
-{
-    public List<EventDelegate> onClick = new List<EventDelegate>();
-
-    void OnClick()
-    {
-        EventDelegate.Execute(onClick);
-    }
-}
-
-public class UIScrollView : MonoBehaviour
-{
-}
-
 public class UIDragScrollView : MonoBehaviour
 {
-    public UIScrollView scrollView;
 }
 
 // A localized label: shows Localization's text for its key.
