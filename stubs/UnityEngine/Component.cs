@@ -134,20 +134,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Engine.StartCoroutine(this, routine, null);
+            return Engine.StartCoroutine(this, routine);
         }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator routine = (IEnumerator)Engine.Call(this, methodName, value, value != null);
-            return Engine.StartCoroutine(this, routine, methodName);
-        }
-
     }
 
     public class YieldInstruction
@@ -158,7 +146,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal bool done;
         internal float waitUntil;
         internal bool waitEndOfFrame;

@@ -178,7 +178,7 @@ namespace UnityEngine
                     else
                     {
                         Sleep(mb);
-                        StopCoroutines(mb, c => true);
+                        StopCoroutines(mb);
                     }
                 }
             }
@@ -273,9 +273,9 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { owner = mb, routine = routine, methodName = name };
+            Coroutine co = new Coroutine { owner = mb, routine = routine };
             if (routine == null)
             {
                 co.done = true;
@@ -286,11 +286,11 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, Func<Coroutine, bool> which)
+        internal static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine co in coroutines.ToArray())
             {
-                if (co.owner == (object)mb && which(co))
+                if (co.owner == (object)mb)
                 {
                     co.done = true;
                     coroutines.Remove(co);
@@ -350,7 +350,7 @@ namespace UnityEngine
             else if (y is Coroutine)
                 co.waitFor = (Coroutine)y;
             else if (y is IEnumerator)
-                co.waitFor = StartCoroutine(co.owner, (IEnumerator)y, null);
+                co.waitFor = StartCoroutine(co.owner, (IEnumerator)y);
             else if (y is AsyncOperation)
                 co.operation = (AsyncOperation)y;
         }
@@ -419,7 +419,7 @@ namespace UnityEngine
                     Call(mb, "OnDestroy", null, false);
                 behaviours.Remove(mb);
                 invokes.RemoveAll(i => i.Target == (object)mb);
-                StopCoroutines(mb, x => true);
+                StopCoroutines(mb);
             }
             c.destroyed = true;
         }
@@ -498,7 +498,7 @@ namespace UnityEngine
             {
                 object result = m.Invoke(target, args);
                 if (result is IEnumerator && target is MonoBehaviour && method == "Start")
-                    return StartCoroutine((MonoBehaviour)target, (IEnumerator)result, method);
+                    return StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
                 return result;
             }
             catch (TargetInvocationException e)
