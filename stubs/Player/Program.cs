@@ -1,4 +1,5 @@
-// Stand-in for the Unity player: loads a scene from the table, runs one frame, then reads commands, one a line,
+// Stand-in for the Unity player: loads a scene from the table (its objects, components and inspector values; the
+// prefabs the code loads; the models' clips), runs one frame, then reads commands, one a line,
 // from standard input and runs frames only when told. Commands: wait S, tap NAME, call Type.Method [args],
 // type NAME TEXT, key KEYCODE, show, quit. It ends at the end of input or when the game quits.
 using System;
@@ -36,6 +37,9 @@ namespace Player
                 throw new ArgumentException("No scene " + scene + " in the table");
             foreach (var pair in Scenes.ArrayLengths)
                 Engine.ArrayLengths[pair.Key] = pair.Value;
+            foreach (var pair in Scenes.Clips)
+                Clip.Table[pair.Key] = pair.Value;
+            Resources.PrefabTable = Prefab;
             Engine.SceneLoader = Build;
             Engine.LoadScene(scene);
             Engine.RunFrame();
@@ -50,19 +54,97 @@ namespace Player
                 return;
             }
             Engine.BeginScene();
+            Make(table, false);
+            Engine.EndScene();
+        }
+
+        static GameObject Prefab(string path)
+        {
+            SceneObject[] table;
+            return Scenes.Prefabs.TryGetValue(path, out table) ? Make(table, true) : null;
+        }
+
+        // A table's objects, their components and inspector values; a prefab's objects hang under its first one.
+        static GameObject Make(SceneObject[] table, bool asset)
+        {
             var made = new System.Collections.Generic.Dictionary<string, GameObject>();
-            foreach (SceneObject o in table)
-                made[o.Name] = Engine.CreateSceneObject(o.Name, o.Active, o.Parent == null ? null : made[o.Parent]);
-            foreach (SceneObject o in table)
+            var objects = new GameObject[table.Length];
+            for (int i = 0; i < table.Length; i++)
             {
-                foreach (string c in o.Components)
+                SceneObject o = table[i];
+                GameObject parent = o.Parent != null ? made[o.Parent] : asset && i > 0 ? objects[0] : null;
+                GameObject go = objects[i] = made[o.Name] = Engine.CreateSceneObject(o.Name, o.Active, parent, asset);
+                if (o.Position.HasValue)
+                    go.transform.localPosition = o.Position.Value;
+                if (o.Layer != null)
+                    go.layer = LayerMask.NameToLayer(o.Layer);
+                if (o.Tag != null)
+                    go.tag = o.Tag;
+            }
+            for (int i = 0; i < table.Length; i++)
+            {
+                foreach (string c in table[i].Components)
                 {
                     Type type = Engine.FindType(c);
                     if (type != null)
-                        made[o.Name].AddComponent(type);
+                        Engine.AddComponent(objects[i], type, x => Configure(x, table[i].Values, made));
                 }
             }
-            Engine.EndScene();
+            return objects.Length > 0 ? objects[0] : null;
+        }
+
+        // Sets the component's inspector values: "field" or "Type.field", a field or a property.
+        static void Configure(Component c, System.Collections.Generic.Dictionary<string, string> values, System.Collections.Generic.Dictionary<string, GameObject> made)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            foreach (var pair in values)
+            {
+                string name = pair.Key.StartsWith(c.GetType().Name + ".") ? pair.Key.Substring(c.GetType().Name.Length + 1) : pair.Key;
+                if (name.Contains('.'))
+                    continue;
+                for (Type t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    FieldInfo f = t.GetField(name, any | BindingFlags.DeclaredOnly);
+                    PropertyInfo p = f == null ? t.GetProperty(name, any | BindingFlags.DeclaredOnly) : null;
+                    if (f != null)
+                        f.SetValue(c, Value(pair.Value, f.FieldType, made));
+                    else if (p != null && p.CanWrite)
+                        p.SetValue(c, Value(pair.Value, p.PropertyType, made));
+                    else
+                        continue;
+                    break;
+                }
+            }
+        }
+
+        // A number, a string, an enum member's name, "x y z", the name of an object or child (for a GameObject or a
+        // component), or a comma-separated list of these for an array or a list.
+        static object Value(string text, Type type, System.Collections.Generic.Dictionary<string, GameObject> made)
+        {
+            if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)))
+            {
+                Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                string[] items = text.Length == 0 ? new string[0] : text.Split(',');
+                Array a = Array.CreateInstance(element, items.Length);
+                for (int i = 0; i < items.Length; i++)
+                    a.SetValue(Value(items[i].Trim(), element, made), i);
+                return type.IsArray ? a : Activator.CreateInstance(type, a);
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go;
+                if (!made.TryGetValue(text, out go))
+                    go = GameObject.Find(text);
+                return go == null || type == typeof(GameObject) ? go : (object)go.GetComponent(type);
+            }
+            if (type.IsEnum)
+                return Enum.Parse(type, text);
+            if (type == typeof(Vector3))
+            {
+                float[] v = text.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                return new Vector3(v[0], v[1], v[2]);
+            }
+            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
         public static bool Run(string line)
@@ -108,9 +190,11 @@ namespace Player
                 Engine.RunFrame();
         }
 
+        // The active object of that name, or whose hierarchy path ends with that path.
         static GameObject Active(string name)
         {
-            GameObject go = GameObject.Find(name);
+            GameObject go = GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<Transform>()
+                .Select(t => t.gameObject).FirstOrDefault(g => ("/" + Path(g.transform)).EndsWith("/" + name));
             if (go == null)
                 throw new ArgumentException("No active object " + name);
             return go;

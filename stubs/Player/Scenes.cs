@@ -1,7 +1,10 @@
 // Stand-in for the Unity player: the scenes' content that no code creates. For each scene, its objects (a name,
-// the components it carries by class name, whether it starts active, its parent), and the length of each scene
-// array that the code indexes by a fixed count. A class not in the build yet is skipped.
+// the components it carries by class name, whether it starts active, its parent, its inspector values), the
+// length of each scene array that the code indexes by a fixed count, the prefabs the code loads where the
+// placeholder rule falls short, and the models' clips. Each area's part is in its own file (*Table.cs).
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 
 namespace Player
 {
@@ -11,6 +14,11 @@ namespace Player
         public string[] Components;
         public bool Active = true;
         public string Parent;
+        public Vector3? Position;
+        public string Layer;
+        public string Tag;
+        // Inspector values by "field" or "Type.field" (see Program.Value for their forms).
+        public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
 
         public SceneObject(string name, params string[] components)
         {
@@ -21,7 +29,7 @@ namespace Player
 
     public static class Scenes
     {
-        public static readonly Dictionary<string, SceneObject[]> Table = new Dictionary<string, SceneObject[]>
+        public static readonly Dictionary<string, SceneObject[]> Table = Join(PrototypeTable.Scenes, new Dictionary<string, SceneObject[]>
         {
             ["LoginScene"] = new[]
             {
@@ -31,48 +39,27 @@ namespace Player
                 new SceneObject("GoogleLogin", "jGoogleLogin") { Parent = "UI Root" },
                 new SceneObject("PopupNickName", "PopupNickname") { Parent = "UI Root", Active = false },
             },
-            ["Mainmenu"] = new[]
-            {
-                new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
-                new SceneObject("UI Root", "UIRoot", "yUIRootModify"),
-                new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
-                new SceneObject("MenuPanel", "UIPanel", "yPanelCtrl") { Parent = "UI Root" },
-            },
-            ["Battle"] = new[]
-            {
-                new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
-                new SceneObject("Main Camera", "Camera"),
-                new SceneObject("UI Root", "UIRoot"),
-                new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
-                new SceneObject("PlayMain", "yPlayMain", "yBattleEffectList", "yBGMList"),
-                new SceneObject("Enemys"),
-                new SceneObject("Armys"),
-                new SceneObject("UIBars") { Parent = "UI Root" },
-                new SceneObject("Numbers") { Parent = "UI Root" },
-                new SceneObject("BattleMessage", "yBattleMessageMachine") { Parent = "UI Root" },
-                new SceneObject("BattleUI", "yBattleUIManager") { Parent = "UI Root" },
-                new SceneObject("PlaySpeed", "yPlaySpeedButton", "UISprite") { Parent = "UI Root" },
-                new SceneObject("PlayerLife", "yPlayerLifeUI") { Parent = "UI Root" },
-                new SceneObject("Map", "yMapManager"),
-                new SceneObject("Timmer", "yTimmer") { Parent = "UI Root" },
-            },
-        };
+            ["Mainmenu"] = MenuTable.Objects.Concat(ShopTable.Objects).Concat(LobbyTable.Objects).ToArray(),
+            ["Battle"] = BattleTable.Objects,
+        });
 
         // "Class.field": the length of an array the code indexes by a fixed count.
-        public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
+        public static readonly Dictionary<string, int> ArrayLengths = Join(MenuTable.ArrayLengths, ShopTable.ArrayLengths,
+            LobbyTable.ArrayLengths, BattleTable.ArrayLengths, PrototypeTable.ArrayLengths);
+
+        // The prefabs by the path the code loads; the first object is the root.
+        public static readonly Dictionary<string, SceneObject[]> Prefabs = Join(MenuTable.Prefabs, ShopTable.Prefabs,
+            LobbyTable.Prefabs, BattleTable.Prefabs, PrototypeTable.Prefabs);
+
+        // Every model's clips by state name ("Model/state" where a model differs).
+        public static readonly Dictionary<string, Clip> Clips = Join(BattleTable.Clips, PrototypeTable.Clips);
+
+        static Dictionary<string, T> Join<T>(params Dictionary<string, T>[] parts)
         {
-            ["yBattleEffectList.EffectList"] = 6,
-            ["yBattleEffectList.EffectSound"] = 1,
-            ["yBattleUIManager.UIResources"] = 6,
-            ["yPlayHeart.SpriteList"] = 3,
-            ["yBattleEnergyMachine.Energylist"] = 10,
-            ["yBGMList.Dungeon"] = 1,
-            ["yBGMList.EndlessBattle"] = 1,
-            ["yBGMList.PVP"] = 1,
-            ["yBGMList.PlayEffectSounds"] = 5,
-            ["yMapManager.MapList"] = 3,
-            ["yTimmer.Min"] = 2,
-            ["yTimmer.Sec"] = 2,
-        };
+            Dictionary<string, T> all = new Dictionary<string, T>();
+            foreach (var pair in parts.SelectMany(p => p))
+                all[pair.Key] = pair.Value;
+            return all;
+        }
     }
 }

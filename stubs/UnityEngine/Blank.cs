@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the parts that are blank here. Rendering (cameras map world to
-// screen as identity), audio (Play records what would play), animation (Animator and Animation record the state
-// asked for; the controller holds no state behaviours and clips raise no events), particles, GUI, attributes.
+// screen as identity), audio (Play records what would play), particles, GUI, attributes. Animation is in Animation.cs.
 using System;
 using System.Collections.Generic;
 
@@ -67,99 +66,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot, float volumeScale)
         {
             Played.Add(oneShot);
-        }
-    }
-
-    public class StateMachineBehaviour : ScriptableObject
-    {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-    }
-
-    public class ScriptableObject : Object
-    {
-    }
-
-    public struct AnimatorStateInfo
-    {
-    }
-
-    public class Animator : Behaviour
-    {
-        // The last state asked for.
-        public string State { get; private set; } = "";
-        public float speed { get; set; } = 1f;
-
-        public void Play(string stateName)
-        {
-            State = stateName;
-        }
-
-        public void CrossFade(string stateName, float transitionDuration)
-        {
-            State = stateName;
-        }
-
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration)
-        {
-            State = stateName;
-        }
-
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour
-        {
-            return new T[0];
-        }
-    }
-
-    public class AnimationState
-    {
-        public float speed { get; set; } = 1f;
-    }
-
-    public class Animation : Behaviour
-    {
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-
-        public string State { get; private set; } = "";
-
-        public AnimationState this[string name]
-        {
-            get
-            {
-                if (!states.ContainsKey(name))
-                    states[name] = new AnimationState();
-                return states[name];
-            }
-        }
-
-        public bool Play(string animationName)
-        {
-            State = animationName;
-            return true;
-        }
-
-        public void CrossFade(string animationName)
-        {
-            State = animationName;
-        }
-
-        public void CrossFade(string animationName, float fadeLength)
-        {
-            State = animationName;
-        }
-
-        public bool IsPlaying(string animationName)
-        {
-            return false;
         }
     }
 

@@ -31,6 +31,8 @@ namespace UnityEngine
         // Every exception a callback threw, as Unity logs them and goes on.
         public static readonly List<Exception> Errors = new List<Exception>();
         public static bool QuitRequested { get; internal set; }
+        // Frames are paced at 1/30 s of real time; a test may run them unpaced.
+        public static bool Paced = true;
         public static string LoadedScene { get; private set; } = "";
 
         class Invocation
@@ -80,6 +82,16 @@ namespace UnityEngine
         // The game's component class of that name (the game's scripts are loaded by name, as Unity does).
         public static Type FindType(string className)
         {
+            return FindType(className, typeof(Component));
+        }
+
+        internal static Type FindBehaviour(string className)
+        {
+            return FindType(className, typeof(StateMachineBehaviour));
+        }
+
+        static Type FindType(string className, Type kind)
+        {
             if (game == null)
             {
                 try
@@ -92,7 +104,7 @@ namespace UnityEngine
                 }
             }
             return game.GetTypes().Concat(typeof(Engine).Assembly.GetTypes())
-                .FirstOrDefault(t => t.Name == className && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+                .FirstOrDefault(t => t.Name == className && kind.IsAssignableFrom(t) && !t.IsAbstract);
         }
 
         // ---- scene building, for the Player ----
@@ -102,13 +114,31 @@ namespace UnityEngine
             loading = true;
         }
 
-        public static GameObject CreateSceneObject(string name, bool active, GameObject parent)
+        // A scene object, or with asset an object of a prefab.
+        public static GameObject CreateSceneObject(string name, bool active, GameObject parent, bool asset = false)
         {
-            GameObject go = new GameObject(name) { placeholder = true, sceneObject = true };
+            GameObject go = new GameObject(name, asset) { placeholder = true, sceneObject = !asset };
             go.selfActive = active;
             if (parent != null)
                 go.transform.SetParent(parent.transform, false);
             return go;
+        }
+
+        // A component as the scene or prefab file holds it: its inspector values are set before it wakes.
+        public static Component AddComponent(GameObject go, Type type, Action<Component> configure)
+        {
+            Component c = go.components.FirstOrDefault(x => !x.destroyed && x.GetType() == type);
+            if (c != null)
+            {
+                configure(c);
+                return c;
+            }
+            c = (Component)Activator.CreateInstance(type);
+            c.gameObject = go;
+            go.components.Add(c);
+            configure(c);
+            Added(c);
+            return c;
         }
 
         public static void EndScene()
@@ -214,7 +244,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             double wait = nextFrame - clock.Elapsed.TotalSeconds;
-            if (wait > 0)
+            if (wait > 0 && Paced)
                 System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
             nextFrame = Math.Max(nextFrame, clock.Elapsed.TotalSeconds - Time.Frame) + Time.Frame;
             Time.Advance();
@@ -230,6 +260,12 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled)
                     Call(mb, "Update", null, false);
+            foreach (Animator a in FindObjects(typeof(Animator)).ToArray())
+                if (a.enabled && !a.destroyed)
+                    a.Tick(Time.deltaTime);
+            foreach (Animation a in FindObjects(typeof(Animation)).ToArray())
+                if (a.enabled && !a.destroyed)
+                    a.Tick(Time.deltaTime);
             RunInvokes();
             StepCoroutines(false);
             foreach (MonoBehaviour mb in behaviours.ToArray())

@@ -330,6 +330,8 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         static readonly string[] textExtensions = { ".txt", ".xml", ".bytes", ".json", ".csv" };
+        // Set by the Player: the prefab of that path as its table holds it, or null.
+        public static Func<string, GameObject> PrefabTable;
 
         internal static void Clear()
         {
@@ -346,7 +348,7 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
-        // A text asset from src/Assets/Resources; else a prefab placeholder named after the path's last part, carrying
+        // A text asset from src/Assets/Resources; else the Player's prefab; else a prefab placeholder named after the path's last part, carrying
         // the component of that name when the game has one; else a blank asset of the type asked for.
         public static Object Load(string path, Type type)
         {
@@ -359,7 +361,7 @@ namespace UnityEngine
             if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
                 o = new TextAsset(File.ReadAllText(file)) { name = last };
             else if (type == typeof(Object) || type == typeof(GameObject))
-                o = Prefab(last);
+                o = (PrefabTable == null ? null : PrefabTable(path)) ?? Prefab(last);
             else if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null && type != typeof(TextAsset))
             {
                 o = (Object)Activator.CreateInstance(type);

@@ -1,0 +1,22 @@
+// Stand-in for the Unity player: the main menu's part of the "Mainmenu" scene (the top bar, the panel, the Heroes
+// tab's decks, the popups) and the prefabs it loads.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Player
+{
+    public static class MenuTable
+    {
+        public static readonly SceneObject[] Objects =
+        {
+            new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
+            new SceneObject("UI Root", "UIRoot", "yUIRootModify"),
+            new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
+            new SceneObject("MenuPanel", "UIPanel", "yPanelCtrl") { Parent = "UI Root" },
+        };
+
+        public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+
+        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
+    }
+}
