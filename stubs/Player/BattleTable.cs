@@ -1,4 +1,4 @@
-// Stand-in for the Unity player: the "Battle" scene, the unit and effect prefabs it loads, and the models' clips.
+// Stand-in for the Unity player: the "Battle" scene and the prefabs its HUD and battle flow load.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -42,7 +42,5 @@ namespace Player
         };
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
-
-        public static readonly Dictionary<string, Clip> Clips = new Dictionary<string, Clip>();
     }
 }

@@ -29,7 +29,7 @@ namespace Player
 
     public static class Scenes
     {
-        public static readonly Dictionary<string, SceneObject[]> Table = Join(PrototypeTable.Scenes, new Dictionary<string, SceneObject[]>
+        public static readonly Dictionary<string, SceneObject[]> Table = Join(PrototypeTable.Scenes, ToolTable.Scenes, new Dictionary<string, SceneObject[]>
         {
             ["LoginScene"] = new[]
             {
@@ -49,10 +49,10 @@ namespace Player
 
         // The prefabs by the path the code loads; the first object is the root.
         public static readonly Dictionary<string, SceneObject[]> Prefabs = Join(MenuTable.Prefabs, ShopTable.Prefabs,
-            LobbyTable.Prefabs, BattleTable.Prefabs, PrototypeTable.Prefabs);
+            LobbyTable.Prefabs, BattleTable.Prefabs, UnitTable.Prefabs, PrototypeTable.Prefabs, ToolTable.Prefabs);
 
         // Every model's clips by state name ("Model/state" where a model differs).
-        public static readonly Dictionary<string, Clip> Clips = Join(BattleTable.Clips, PrototypeTable.Clips);
+        public static readonly Dictionary<string, Clip> Clips = Join(UnitTable.Clips, PrototypeTable.Clips);
 
         static Dictionary<string, T> Join<T>(params Dictionary<string, T>[] parts)
         {
