@@ -170,3 +170,16 @@ public class UILocalize : MonoBehaviour
             label.text = Localization.Get(current);
     }
 }
+
+// A button that shows (or hides) its target object when clicked.
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target;
+    public bool state = true;
+
+    void OnClick()
+    {
+        if (target != null)
+            target.SetActive(state);
+    }
+}

@@ -54,13 +54,13 @@ public class yGametime : MonoBehaviour {
 	public void OnPause()
 	{
 		Pause = true;
-		PauseAction();
+		if(PauseAction != null) PauseAction();
 	}
 
 	public void OnResume()
 	{
 		Pause = false;
-		ResumeAction();
+		if(ResumeAction != null) ResumeAction();
 	}
 
 	public void SetPlaySpeed(float sp)

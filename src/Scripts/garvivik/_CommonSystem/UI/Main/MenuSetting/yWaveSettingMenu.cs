@@ -1077,7 +1077,7 @@ public class yWaveSettingMenu : MonoBehaviour
 			}
 		}
 		
-		User.UserHaveProperty.UserSoulStone += FinallyDivideSoulStone;
+		User.UserHaveProperty.UserSoulStone += User.GetSoulStone(MonsterInfoData.Grade);
 		
 		RemoveRestUnits(monFocusTarget);
 		
@@ -1237,7 +1237,7 @@ public class yWaveSettingMenu : MonoBehaviour
 				InputGameObj.GetComponent<yUnitIcon>().MyLevelLabel.text =
 					("LV " + (InputGameObj.GetComponent<yUnitIcon>().HaveMonsterData.MonsterLv.ToString()));
 				
-				SelectUseIcon orderMonIcon = obj.GetComponent<SelectUseIcon>();
+				SelectUseIcon orderMonIcon = SelectUseMonsterObj.GetComponent<SelectUseMonster>().SelectIcon;
 				
 				orderMonIcon.MyLevelLabel.text =
 					("LV " + (InputGameObj.GetComponent<yUnitIcon>().HaveMonsterData.MonsterLv.ToString()));
