@@ -74,9 +74,10 @@ public class UserInfo : MonoBehaviour
     public TimeSpan UserSubstractTime;
     public int UserSubstractTimePlus;
     public GameObject LoadContentsObj;
-    public GameObject CurrentOpenPopupDestroy;
-    public GameObject CurrentOpenPopupActiveFalse;
-    public GameObject CurrentOpenPopupInPopupActiveFalse;
+    // The back key's popups: none until a popup registers itself.
+    [NonSerialized] public GameObject CurrentOpenPopupDestroy;
+    [NonSerialized] public GameObject CurrentOpenPopupActiveFalse;
+    [NonSerialized] public GameObject CurrentOpenPopupInPopupActiveFalse;
     public bool IsGetFirstKey;
     public bool IsNoticeOverTrophy;
     public bool IsOverTrophy;
