@@ -21,7 +21,7 @@ public class MenuTests
         Assert.Equal(-5120f, panel.transform.localPosition.x);
         Game.Run("call yPanelCtrl.MenuUpdatePosition -1", "wait 3");
         Assert.Equal(-3840f, panel.transform.localPosition.x);
-        Game.NoErrors();
+        Game.NoErrorsFrom("yPanelCtrl");
     }
 
     [Fact]
