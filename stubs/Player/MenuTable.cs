@@ -94,10 +94,23 @@ namespace Player
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>
         {
-            // A unit card: its labels and sprites are made on demand; the marks start hidden; the menu is the scene's.
+            // A unit card, in the menu and in battle: its labels and sprites, the name localized, the marks hidden; the menu it
+            // belongs to is the scene's (the menu sets it, a battle has none).
             ["UI/UnitIcon"] = new[]
             {
-                new SceneObject("UnitIcon", "yUnitIcon") { Values = { ["MyManager"] = "WaveSetting", ["User"] = "Database", ["MyDecomp"] = "MyDecomp", ["IndeckTicker1"] = "IndeckTicker1", ["IndeckTicker2"] = "IndeckTicker2", ["NewTicker"] = "NewTicker" } },
+                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider") { Values = {
+                    ["MyManager"] = "WaveSetting", ["User"] = "Database", ["MyIcon"] = "MyIcon", ["MyGrade"] = "MyGrade", ["MyBg"] = "MyBg",
+                    ["MyCooltime"] = "MyCooltime", ["MyNameLabel"] = "MyNameLabel", ["MyLevelLabel"] = "MyLevelLabel", ["MyRankLabel"] = "MyRankLabel",
+                    ["MyCostLabel"] = "MyCostLabel", ["MyDecomp"] = "MyDecomp", ["IndeckTicker1"] = "IndeckTicker1", ["IndeckTicker2"] = "IndeckTicker2",
+                    ["NewTicker"] = "NewTicker" } },
+                new SceneObject("MyIcon", "UISprite"),
+                new SceneObject("MyGrade", "UISprite"),
+                new SceneObject("MyBg", "UISprite"),
+                new SceneObject("MyCooltime", "UISprite"),
+                new SceneObject("MyNameLabel", "UILabel", "UILocalize"),
+                new SceneObject("MyLevelLabel", "UILabel"),
+                new SceneObject("MyRankLabel", "UILabel"),
+                new SceneObject("MyCostLabel", "UILabel"),
                 new SceneObject("MyDecomp", "UISprite") { Active = false, Values = { ["spriteName"] = "ui_icon_decomp" } },
                 new SceneObject("IndeckTicker1", "UISprite") { Active = false },
                 new SceneObject("IndeckTicker2", "UISprite") { Active = false },
