@@ -80,14 +80,22 @@ public class HeroesTests
         SignInToMenu();
         yWaveSettingMenu menu = Heroes();
         yPanelCtrl panel = Game.Find<yPanelCtrl>();
-        Game.Run("wait 3");
-        Assert.Equal(-1280f, panel.transform.localPosition.x);
-        Assert.Equal(NOWMENU.WAVE, DB.Instance.USER.UserNowNemu);
-        Assert.Equal("ui_txt_cost", GameObject.Find("SpriteIAC").GetComponent<UISprite>().spriteName);
+        Engine.Paced = false;
+        try
+        {
+            Game.Run("wait 3");
+            Assert.Equal(-1280f, panel.transform.localPosition.x);
+            Assert.Equal(NOWMENU.WAVE, DB.Instance.USER.UserNowNemu);
+            Assert.Equal("ui_txt_cost", GameObject.Find("SpriteIAC").GetComponent<UISprite>().spriteName);
 
-        Game.Run("call yPanelCtrl.UpdatePosition -1500", "wait 3", "tap ScrollSnap", "wait 3");
-        Assert.Equal(-2560f, panel.transform.localPosition.x);
-        Assert.Equal(NOWMENU.BATTLE, DB.Instance.USER.UserNowNemu);
+            Game.Run("call yPanelCtrl.UpdatePosition -1500", "wait 3", "tap ScrollSnap", "wait 3");
+            Assert.Equal(-2560f, panel.transform.localPosition.x);
+            Assert.Equal(NOWMENU.BATTLE, DB.Instance.USER.UserNowNemu);
+        }
+        finally
+        {
+            Engine.Paced = true;
+        }
 
         Game.Run("tap BtnHeroes", "tap UnitInventoryGrid/Knight", "key Escape", "wait 0.1");
         Assert.False(menu.SelectUseMonsterObj.activeSelf);
@@ -311,7 +319,7 @@ public class HeroesTests
         Game.Run("call yTutorialManager.OnBGTouch");
         Assert.True(Game.Until(() => Text("TutorialLabel") == Localization.dictionary["Tutorial_Menu_2"][0] && Game.Find<yTutorialContents>().GetState() == yTutorialContents.STATE.SHOWED));
         Assert.NotNull(GameObject.Find("ShowTouchTarget"));
-        Game.Run("call yTutorialManager.OnNext", "wait 3");
+        Game.Run("call yTutorialManager.OnNext");
         Assert.Equal(1, Game.Find<yPanelCtrl>().CurrentMenuIndex);
         Assert.Equal(2, user.UserTutorialStepMenu);
 
