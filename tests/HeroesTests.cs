@@ -26,11 +26,9 @@ public class HeroesTests
         return menu;
     }
 
-    static HaveMonster Own(UserInfo user, UNITCODE code)
+    static void Own(UserInfo user, UNITCODE code)
     {
-        HaveMonster unit = COMMON.UnitCodeToMonsterdata(code, "D", user.UserGoogleId + user.UserMonsterUniqueNumCnt++);
-        user.UserHaveMonsterList.MonsterList.Add(unit);
-        return unit;
+        user.UserHaveMonsterList.MonsterList.Add(COMMON.UnitCodeToMonsterdata(code, "D", user.UserGoogleId + user.UserMonsterUniqueNumCnt++));
     }
 
     static string Unique(UserInfo user, int slot, int deck = 0)
