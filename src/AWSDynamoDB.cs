@@ -192,6 +192,9 @@ public class AWSDynamoDB : MonoBehaviour
         user.UserPvpInfoData = jJSON.FromJSON<PvpInfoData>(row.PvpData);
         user.UserGettedMonsterList = jJSON.FromJSON<GettedMonsterList>(row.GettedMonster);
         user.UserSeasonRankingVersion = row.SeasonRankingVersionData;
+        user.UserSaledStarterPackageA = row.SaledStarterPackageA;
+        user.UserSaledStarterPackageB = row.SaledStarterPackageB;
+        user.UserSaledStarterPackageC = row.SaledStarterPackageC;
     }
 
     static TestUserInfoASW WriteRow(UserInfo user)
@@ -214,6 +217,9 @@ public class AWSDynamoDB : MonoBehaviour
             PvpData = jJSON.ToJSON(user.UserPvpInfoData),
             GettedMonster = jJSON.ToJSON(user.UserGettedMonsterList),
             SeasonRankingVersionData = user.UserSeasonRankingVersion,
+            SaledStarterPackageA = user.UserSaledStarterPackageA,
+            SaledStarterPackageB = user.UserSaledStarterPackageB,
+            SaledStarterPackageC = user.UserSaledStarterPackageC,
         };
     }
 

@@ -43,6 +43,12 @@ public class TestUserInfoASW {
     public string GettedMonster;
     [DynamoDBProperty]
     public int SeasonRankingVersionData;
+    [DynamoDBProperty]
+    public string SaledStarterPackageA;
+    [DynamoDBProperty]
+    public string SaledStarterPackageB;
+    [DynamoDBProperty]
+    public string SaledStarterPackageC;
 }
 [DynamoDBTable("VersionInfoTable")]
 public class VersionInfoASW {
