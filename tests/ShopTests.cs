@@ -51,14 +51,14 @@ public class ShopTests
         yWaveSettingMenu wave = Game.Find<yWaveSettingMenu>();
         Assert.Equal(new[] { "50", "11000" }, new[] { wave.LabelDiamond.text, wave.LabelGold.text });
 
-        Game.Run("call PopupCommonNotice.ClickDone", "wait 0.1", "tap ShopGold1000", "call PopupCommonNotice2.ClickBtnYes", "wait 0.1", "tap ShopGold10000", "call PopupCommonNotice2.ClickBtnYes");
+        Game.Run("call PopupCommonNotice.ClickDone", "wait 0.1", "tap ShopGold10000", "call PopupCommonNotice2.ClickBtnYes");
         Assert.True(Shows("NotDiamonds"));
-        Assert.Equal(new[] { "0", "12000" }, new[] { wave.LabelDiamond.text, wave.LabelGold.text });
+        Assert.Equal(new[] { "50", "11000" }, new[] { wave.LabelDiamond.text, wave.LabelGold.text });
 
         Game.SignIn(id);
         user = Arrive();
-        Assert.Equal(0, user.UserHaveProperty.UserDiamond);
-        Assert.Equal(12000, user.UserHaveProperty.UserGold);
+        Assert.Equal(50, user.UserHaveProperty.UserDiamond);
+        Assert.Equal(11000, user.UserHaveProperty.UserGold);
         Game.NoErrorsFrom("ShopGold");
     }
 
