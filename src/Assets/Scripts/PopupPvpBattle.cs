@@ -372,12 +372,11 @@ public class PopupPvpBattle : MonoBehaviour {
         }
         else
         {
-            LabelRankList[0].text = User.UserPvpTopRankerData[0].NickName;
-            LabelRankScoreList[0].text = User.UserPvpTopRankerData[0].PvpScore.ToString();
-            LabelRankList[1].text = User.UserPvpTopRankerData[1].NickName;
-            LabelRankScoreList[1].text = User.UserPvpTopRankerData[1].PvpScore.ToString();
-            LabelRankList[2].text = User.UserPvpTopRankerData[2].NickName;
-            LabelRankScoreList[2].text = User.UserPvpTopRankerData[2].PvpScore.ToString();
+            for (i = 0; i < CheckSize; i++)
+            {
+                LabelRankList[i].text = User.UserPvpTopRankerData[i].NickName;
+                LabelRankScoreList[i].text = User.UserPvpTopRankerData[i].PvpScore.ToString();
+            }
         }
 
 
