@@ -411,6 +411,7 @@ public class DungeonSettingMenu : MonoBehaviour
         }
 
 
+        _DungeonSearchRewardList = new DungeonRewardList() { RewardList = COMMON.CopyList<DungeonReward>(_DungeonSearchRewardList.RewardList) };
         int _RewardCount = _DungeonSearchRewardList.RewardList.Count;
         if (_RewardCount == 2)
         {
@@ -561,7 +562,7 @@ public class DungeonSettingMenu : MonoBehaviour
                 KeyObjList[i].SetActive(false);
             }
 
-            for (int i = 0; i < User.UserHaveProperty.UserActionKey; i++)
+            for (int i = 0; i < User.UserHaveProperty.UserActionKey && i < KeyObjList.Length; i++)
             {
                 KeyObjList[i].SetActive(true);
             }
@@ -578,7 +579,7 @@ public class DungeonSettingMenu : MonoBehaviour
                 KeyObjList[i].SetActive(false);
             }
 
-            for (int i = 0; i < User.UserHaveProperty.UserActionKey; i++)
+            for (int i = 0; i < User.UserHaveProperty.UserActionKey && i < KeyObjList.Length; i++)
             {
                 KeyObjList[i].SetActive(true);
             }
@@ -742,6 +743,11 @@ public class DungeonSettingMenu : MonoBehaviour
 
 
         SearchRewardIDX = 0;
+        if (GetSearchRewardBoxObjList.Count == 0)
+        {
+            PopupSearchRewardNoticeObj.SetActive(false);
+            return;
+        }
         ShowGetSearchRewardBox();
     }
 
@@ -828,7 +834,7 @@ public class DungeonSettingMenu : MonoBehaviour
             KeyObjList[i].SetActive(false);
         }
 
-        for (int i = 0; i < User.UserHaveProperty.UserActionKey; i++)
+        for (int i = 0; i < User.UserHaveProperty.UserActionKey && i < KeyObjList.Length; i++)
         {
             KeyObjList[i].SetActive(true);
         }
