@@ -249,4 +249,135 @@ public class LobbyTests
         Assert.Equal(BATTLEKIND.INFINITYBATTLE, user.UserBattleKind);
         Assert.Equal(PLAYMODE.CHALLENGE, DB.Instance.MyPlayMode);
     }
+
+    [Fact]
+    public void DungeonMenuShowsTheFloorAndChallengeLoadsItsBattleUnlessSlotsOrFloorsRunOut()
+    {
+        UserInfo user = SignedIn();
+        string screen = Game.Screen();
+        Assert.Contains("DungeonSettingMenu/LabelDungeonNum: Dungeon 1 floor", screen);
+        foreach (DeckMonster enemy in jAssetBundleMng.MngDungeonWaveData.Get(9000001).DungeonWaveDeckList.WaveDeckAll[0].WaveList.Where(w => w.Monster.MonsterCode != 5110000))
+            Assert.Contains("UserDungeon/DungeonListGrid/DungeonUnitIcon(Clone)/MyIcon [" + jAssetBundleMng.MngMonsterData.Get(enemy.Monster.MonsterCode).MonsterImgName + "_icon]", screen);
+        Assert.Contains("DungeonRewardView/PropertyReward(Clone)/SpriteRewardType [ui_icon_gold]", screen);
+        Assert.Contains("DungeonRewardView/PropertyReward(Clone)/LabelReward: 200", screen);
+        Game.Run("call DungeonSettingMenu.ClickSearchDungeonBtn");
+        Assert.Equal(Text("ClearStage1"), Notice());
+
+        user.UserHaveProperty.UserMaxMonCnt = 2;
+        Game.Run("call DungeonSettingMenu.GoBattleSceneForDungeon");
+        Assert.Equal(Text("NotEnoughSlot"), Notice());
+        user.UserHaveProperty.UserMaxMonCnt = 30;
+        user.UserChallengeDungeonCode = 9000011;
+        Game.Run("call DungeonSettingMenu.GoBattleSceneForDungeon");
+        Assert.Equal(Text("AllClear"), Notice());
+        user.UserChallengeDungeonCode = 9000001;
+        Game.Run("call DungeonSettingMenu.GoBattleSceneForDungeon");
+        Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
+        Assert.Equal(BATTLEKIND.DUNGEON, user.UserBattleKind);
+        Assert.Equal(PLAYMODE.NORMAL, DB.Instance.MyPlayMode);
+        Assert.Equal(9000001, user.UserDungeonInfo.DungeonWaveDeckCode);
+    }
+
+    [Fact]
+    public void SearchSpendsAKeyAndGrantsRewardsOfThePreviousFloorShownOneAtATime()
+    {
+        UserInfo user = SignedIn();
+        user.UserChallengeDungeonCode = 9000002;
+        Save(user);
+        user = SignedIn(user.UserGoogleId);
+        HaveProperty before = jJSON.FromJSON<HaveProperty>(jJSON.ToJSON(user.UserHaveProperty));
+        DungeonSettingMenu menu = Game.Find<DungeonSettingMenu>();
+        Game.Run("call DungeonSettingMenu.ClickSearchDungeonBtn");
+        Assert.True(Game.Until(() => GameObject.Find("PopupSearchRewardNotice") != null));
+        List<DungeonReward> drawn = menu.GetSearchRewardList.ToList();
+        Assert.InRange(drawn.Count, 1, 3);
+        Assert.Equal(4, user.UserHaveProperty.UserActionKey);
+        Assert.Equal(before.UserGold + drawn.Where(r => r.RewardType == "Gold").Sum(r => r.RewardItem), user.UserHaveProperty.UserGold);
+        Assert.Equal(before.UserDiamond + drawn.Where(r => r.RewardType == "Diamond").Sum(r => r.RewardItem), user.UserHaveProperty.UserDiamond);
+        Assert.Equal(3, jAssetBundleMng.MngDungeonWaveData.Get(9000001).DungeonSearchRewardDataList.RewardList.Count);
+        for (int i = 0; i < drawn.Count; i++)
+        {
+            Assert.Single(GameObject.Find("SearchRewardItemParent").GetComponentsInChildren<PropertyReward>());
+            Game.Run("call DungeonSettingMenu.ClickRewardSearchOk");
+        }
+        Assert.Null(GameObject.Find("PopupSearchRewardNotice"));
+        Assert.Equal(jJSON.ToJSON(user.UserHaveProperty), jJSON.ToJSON(SignedIn(user.UserGoogleId).UserHaveProperty));
+
+        user = DB.Instance.USER;
+        user.UserHaveProperty.UserActionKey = 0;
+        Game.Run("call DungeonSettingMenu.ClickSearchDungeonBtn");
+        Assert.Equal(Text("NeedKey"), Notice());
+
+        // A draw of keys only: more keys than icons, and nothing that the reward popup shows.
+        DungeonRewardList searchList = jAssetBundleMng.MngDungeonWaveData.Get(9000001).DungeonSearchRewardDataList;
+        List<DungeonReward> kept = searchList.RewardList;
+        try
+        {
+            searchList.RewardList = new List<DungeonReward> { new DungeonReward { RewardType = "ActionKey", RewardItem = 10 } };
+            user.UserHaveProperty.UserActionKey = 1;
+            Game.Run("call DungeonSettingMenu.ClickSearchDungeonBtn");
+            Assert.True(Game.Until(() => !DB.Instance.AWSDDB.isSaving && user.ServerState == UserInfo.SERVERSTATE.NONE, 3f));
+            Assert.Equal(10, user.UserHaveProperty.UserActionKey);
+            Assert.All(Game.Find<DungeonSettingMenu>().KeyObjList, k => Assert.True(k.activeSelf));
+            Assert.Null(GameObject.Find("PopupSearchRewardNotice"));
+            Game.NoErrorsFrom("DungeonSettingMenu");
+        }
+        finally
+        {
+            searchList.RewardList = kept;
+        }
+    }
+
+    [Fact]
+    public void KeysRegrowOnePerHalfHourOfServerTimeUpToFive()
+    {
+        UserInfo user = SignedIn();
+        DungeonSettingMenu menu = Game.Find<DungeonSettingMenu>();
+        user.UserHaveProperty.UserActionKey = 2;
+        user.UserHaveProperty.UserActionKeyLastGetTime = DateTime.UtcNow.AddMinutes(-65).ToString();
+        Game.Run("call DungeonSettingMenu.FirstInMenuGetDungeonSearchKey");
+        Assert.True(Game.Until(() => user.IsGetFirstKey));
+        Assert.Equal(4, user.UserHaveProperty.UserActionKey);
+        Assert.Equal("4", menu.LabelKeyCnt.text);
+        Assert.Equal(new[] { true, true, true, true, false }, menu.KeyObjList.Select(k => k.activeSelf));
+        Assert.InRange((DateTime.UtcNow - DateTime.Parse(user.UserHaveProperty.UserActionKeyLastGetTime)).TotalMinutes, 4, 6);
+
+        menu.IsGetDungeonSearchKey = true;
+        Game.Run("wait 1");
+        Assert.Equal(4, user.UserHaveProperty.UserActionKey);
+        user.NextGetKeyTimeDungeonMenu = DateTime.Now.AddSeconds(-1);
+        user.UserHaveProperty.UserActionKeyLastGetTime = DateTime.UtcNow.AddMinutes(-31).ToString();
+        Assert.True(Game.Until(() => menu.KeyObjList[4].activeSelf));
+        Assert.Equal(5, user.UserHaveProperty.UserActionKey);
+        Game.NoErrorsFrom("DungeonSettingMenu");
+    }
+
+    [Fact]
+    public void FloorListChallengesTheCurrentFloorWithAKeyAndSearchesOlderOnes()
+    {
+        UserInfo user = SignedIn();
+        user.UserChallengeDungeonCode = 9000003;
+        user.UserHaveProperty.UserActionKey = 2;
+        Save(user);
+        user = SignedIn(user.UserGoogleId);
+        DungeonItem[] floors = Enumerable.Range(0, 3).Select(i => Find<DungeonItem>("DungeonItem" + i)).ToArray();
+        Assert.Equal(new[] { "수색", "수색", "도전" }, floors.Select(f => f.LabelBtnStart.text));
+        Assert.Equal("Dungeon 2 floor", floors[1].LabelDungeonNum.text);
+        int gold = user.UserHaveProperty.UserGold;
+
+        floors[0].BtnDungeonItem();
+        Assert.True(Game.Until(() => GameObject.Find("PopupSearchReward") != null));
+        Assert.Equal(gold + 200, user.UserHaveProperty.UserGold);
+        Assert.Equal(new[] { "ui_icon_gold", "ui_icon_soulstone" }, Game.Find<PopupSearchReward>().GetComponentsInChildren<PropertyReward>().Select(p => p.SpriteRewardType.spriteName));
+        Game.Run("call PopupSearchReward.ClickBtnCloss");
+
+        floors[2].BtnDungeonItem();
+        Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
+        Assert.Equal(BATTLEKIND.DUNGEON, user.UserBattleKind);
+        Assert.Equal(0, user.UserHaveProperty.UserActionKey);
+
+        user = SignedIn(user.UserGoogleId);
+        Find<DungeonItem>("DungeonItem1").BtnDungeonItem();
+        Assert.NotNull(GameObject.Find("PopupNoSoulStone"));
+    }
 }
