@@ -215,8 +215,10 @@ public class LobbyTests
         try
         {
             PlayFabServer.TitleData["ServerCheck"] = "true";
+            user.UserChallengeDungeonCode = 9000004;
             Engine.LoadScene("Mainmenu");
             Assert.True(Game.Until(() => Notice() == "Quit battle king  for gameserver inspection."));
+            Assert.Equal(3, Social.Achievements[COMMON.ACHIVEDUNGEON]);
             UnityEngine.Object.FindObjectsOfType<PopupCommonNotice>().Last().ClickDone();
             Assert.True(Engine.QuitRequested);
         }
