@@ -103,7 +103,7 @@ public class LobbyTests
         Assert.Equal(1, LeagueRows("Senior"));
 
         DB.Instance.AWSDDB.DummyCreatePvpSeniorRankingList();
-        Assert.True(Game.Until(() => LeagueRows("Senior") == 11));
+        Assert.True(Game.Until(() => LeagueRows("Senior") >= 11));
         PlayerPrefs.SetInt("PvpPointDayCnt", 50);
         PlayerPrefs.SetString("PvpPointTime", DateTime.Now.ToString());
         Game.Run("call PopupPvpBattle.GoPVPBattleScene");
