@@ -53,7 +53,13 @@ public class UISprite : UIWidget
 {
     public string spriteName { get; set; } = "";
     public UIAtlas atlas { get; set; }
-    public float fillAmount { get; set; } = 1f;
+    float fill = 1f;
+
+    public float fillAmount
+    {
+        get { return fill; }
+        set { fill = Mathf.Clamp01(value); }
+    }
 }
 
 public class UITexture : UIWidget

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player: loads a scene from the table (its objects, components and inspector values; the
 // prefabs the code loads; the models' clips), runs one frame, then reads commands, one a line,
 // from standard input and runs frames only when told. Commands: wait S, tap NAME, call Type.Method [args],
-// type NAME TEXT, key KEYCODE, show, quit. It ends at the end of input or when the game quits.
+// type NAME TEXT, key KEYCODE, mouse X Y down|move|up, show, quit. It ends at the end of input or when the game quits.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -73,7 +73,7 @@ namespace Player
             {
                 SceneObject o = table[i];
                 GameObject parent = o.Parent != null ? made[o.Parent] : asset && i > 0 ? objects[0] : null;
-                GameObject go = objects[i] = made[o.Name] = Engine.CreateSceneObject(o.Name, o.Active, parent, asset);
+                GameObject go = objects[i] = made[o.Name] = Engine.CreateSceneObject(o.Name, o.Active, parent, asset, o.Placeholder);
                 if (o.Position.HasValue)
                     go.transform.localPosition = o.Position.Value;
                 if (o.Layer != null)
@@ -117,8 +117,8 @@ namespace Player
             }
         }
 
-        // A number, a string, an enum member's name, "x y z", the name of an object or child (for a GameObject or a
-        // component), or a comma-separated list of these for an array or a list.
+        // A number, a string, an enum member's name, "x y z" or "x y", layer names (for a LayerMask), the name of an
+        // object or child (for a GameObject or a component), or a comma-separated list of these for an array or a list.
         static object Value(string text, Type type, System.Collections.Generic.Dictionary<string, GameObject> made)
         {
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)))
@@ -139,10 +139,12 @@ namespace Player
             }
             if (type.IsEnum)
                 return Enum.Parse(type, text);
-            if (type == typeof(Vector3))
+            if (type == typeof(LayerMask))
+                return (LayerMask)text.Split(',').Sum(n => 1 << LayerMask.NameToLayer(n.Trim()));
+            if (type == typeof(Vector3) || type == typeof(Vector2))
             {
                 float[] v = text.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
-                return new Vector3(v[0], v[1], v[2]);
+                return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
@@ -170,6 +172,11 @@ namespace Player
                     break;
                 case "key":
                     Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+                    break;
+                case "mouse":
+                    string[] xyAction = rest.Split(' ');
+                    Input.Mouse(new Vector3(float.Parse(xyAction[0], CultureInfo.InvariantCulture), float.Parse(xyAction[1], CultureInfo.InvariantCulture), 0f),
+                        xyAction[2] == "down" ? true : xyAction[2] == "up" ? false : (bool?)null);
                     break;
                 case "show":
                     Show();
@@ -237,7 +244,7 @@ namespace Player
             }
         }
 
-        // Every active UILabel's text and UISprite's sprite name, by hierarchy path.
+        // Every active UILabel's text and UISprite's sprite name (and its fill when not full), by hierarchy path.
         public static void Show()
         {
             foreach (UIWidget w in UnityEngine.Object.FindObjectsOfType<UIWidget>())
@@ -247,7 +254,7 @@ namespace Player
                 if (label != null && w.enabled)
                     Console.WriteLine(Path(w.transform) + ": " + label.text);
                 else if (sprite != null && w.enabled)
-                    Console.WriteLine(Path(w.transform) + " [" + sprite.spriteName + "]");
+                    Console.WriteLine(Path(w.transform) + " [" + sprite.spriteName + "]" + (sprite.fillAmount < 1f ? " fill " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""));
             }
         }
 

@@ -17,6 +17,8 @@ namespace Player
         public Vector3? Position;
         public string Layer;
         public string Tag;
+        // False: the object holds only the components listed (GetComponent adds none, its fields stay as set).
+        public bool Placeholder = true;
         // Inspector values by "field" or "Type.field" (see Program.Value for their forms).
         public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
 

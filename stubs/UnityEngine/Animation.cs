@@ -169,8 +169,11 @@ namespace UnityEngine
             }
         }
 
+        // A clip already playing goes on without rewinding, as Unity's does.
         public bool Play(string animationName)
         {
+            if (playing && State == animationName)
+                return true;
             State = animationName;
             time = 0f;
             playing = true;

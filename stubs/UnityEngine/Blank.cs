@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): the parts that are blank here. Rendering (cameras map world to
-// screen as identity), audio (Play records what would play), particles, GUI, attributes. Animation is in Animation.cs.
+// screen as identity), audio (Play records what would play), particles, GUI, attributes; a nav agent walks straight
+// to its destination. Animation is in Animation.cs.
 using System;
 using System.Collections.Generic;
 
@@ -120,7 +121,13 @@ namespace UnityEngine
         public float angularSpeed { get; set; } = 120f;
         public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
-        public Vector3 destination { get; set; }
+        Vector3? target;
+
+        public Vector3 destination
+        {
+            get { return target ?? transform.position; }
+            set { target = value; }
+        }
 
         public float remainingDistance
         {
@@ -135,7 +142,15 @@ namespace UnityEngine
 
         public void Stop()
         {
-            destination = transform.position;
+            target = null;
+        }
+
+        // Walks straight toward the destination at its speed (no mesh here).
+        internal void Tick(float delta)
+        {
+            Vector3 way = destination - transform.position;
+            float step = speed * delta;
+            transform.position = way.magnitude <= step ? destination : transform.position + way.normalized * step;
         }
     }
 

@@ -114,10 +114,10 @@ namespace UnityEngine
             loading = true;
         }
 
-        // A scene object, or with asset an object of a prefab.
-        public static GameObject CreateSceneObject(string name, bool active, GameObject parent, bool asset = false)
+        // A scene object, or with asset an object of a prefab; without placeholder it holds only what it is given.
+        public static GameObject CreateSceneObject(string name, bool active, GameObject parent, bool asset = false, bool placeholder = true)
         {
-            GameObject go = new GameObject(name, asset) { placeholder = true, sceneObject = !asset };
+            GameObject go = new GameObject(name, asset) { placeholder = placeholder, sceneObject = !asset };
             go.selfActive = active;
             if (parent != null)
                 go.transform.SetParent(parent.transform, false);
@@ -266,6 +266,9 @@ namespace UnityEngine
             foreach (Animation a in FindObjects(typeof(Animation)).ToArray())
                 if (a.enabled && !a.destroyed)
                     a.Tick(Time.deltaTime);
+            foreach (NavMeshAgent n in FindObjects(typeof(NavMeshAgent)).ToArray())
+                if (n.enabled && !n.destroyed)
+                    n.Tick(Time.deltaTime);
             RunInvokes();
             StepCoroutines(false);
             foreach (MonoBehaviour mb in behaviours.ToArray())

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Time (a fixed 1/30 s frame scaled by timeScale), Input fed by the
-// Player, a fixed 1280x720 Screen, Application, Debug to standard output, PlayerPrefs in a file, Resources.
+// Player (keys, the mouse), a fixed 1280x720 Screen, Application, Debug to standard output, PlayerPrefs in a file, Resources.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +38,7 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static bool mouseHeld, mouseReleased;
 
         public static Vector3 mousePosition { get; set; }
 
@@ -47,14 +48,25 @@ namespace UnityEngine
             held.Add(key);
         }
 
+        // The Player moves the mouse to a screen point, pressing (true) or releasing (false) its button there; a
+        // release shows in the next frame.
+        public static void Mouse(Vector3 position, bool? press)
+        {
+            mousePosition = position;
+            mouseReleased = press == false && mouseHeld;
+            mouseHeld = press ?? mouseHeld;
+        }
+
         internal static void EndFrame()
         {
             held.Clear();
+            mouseReleased = false;
         }
 
         internal static void Clear()
         {
             held.Clear();
+            mouseHeld = mouseReleased = false;
         }
 
         public static bool GetKeyDown(KeyCode key)
@@ -69,12 +81,12 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button)
         {
-            return false;
+            return button == 0 && mouseHeld;
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return false;
+            return button == 0 && mouseReleased;
         }
     }
 
