@@ -227,7 +227,7 @@ public class yHeroCtrl : yCharacterCtrl
     {
         if (MyTargetEnemy == null)
             return false;
-        if (MyTargetEnemy.GetComponent<yMonsterCtrl>().HP == 0)
+        if (MyTargetEnemy.GetComponent<yCharacterCtrl>().HP == 0)
             return false;
 
         return true;
