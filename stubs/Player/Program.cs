@@ -175,8 +175,7 @@ namespace Player
                     break;
                 case "mouse":
                     string[] xyAction = rest.Split(' ');
-                    Input.Mouse(new Vector3(float.Parse(xyAction[0], CultureInfo.InvariantCulture), float.Parse(xyAction[1], CultureInfo.InvariantCulture), 0f),
-                        xyAction[2] == "down" ? true : xyAction[2] == "up" ? false : (bool?)null);
+                    Mouse(new Vector3(float.Parse(xyAction[0], CultureInfo.InvariantCulture), float.Parse(xyAction[1], CultureInfo.InvariantCulture), 0f), xyAction[2]);
                     break;
                 case "show":
                     Show();
@@ -205,6 +204,27 @@ namespace Player
             if (go == null)
                 throw new ArgumentException("No active object " + name);
             return go;
+        }
+
+        static GameObject pressed;
+
+        // The mouse pressed (down), moved or released (up) at a screen point: the engine's input, and what NGUI's
+        // UICamera sends to the UI object under a press (a collider on the UI layer): OnPress, OnDrag while it moves.
+        public static void Mouse(Vector3 point, string action)
+        {
+            Vector3 last = Input.mousePosition;
+            Input.Mouse(point, action == "down" ? true : action == "up" ? false : (bool?)null);
+            RaycastHit hit;
+            if (action == "down")
+                pressed = Physics.Raycast(new Ray(point - Vector3.forward * 1000f, Vector3.forward), out hit, 2000f, 1 << LayerMask.NameToLayer("UI")) ? hit.collider.gameObject : null;
+            if (pressed == null)
+                return;
+            if (action == "move")
+                pressed.SendMessage("OnDrag", new Vector2(point.x - last.x, point.y - last.y));
+            else
+                pressed.SendMessage("OnPress", action == "down");
+            if (action == "up")
+                pressed = null;
         }
 
         // What UICamera does on a touch.
