@@ -379,7 +379,7 @@ public class yPlayerCtrl : MonoBehaviour {
     {
         if (MyTarget != null)
         {
-            MyTarget.GetComponent<yUnitCtrl>().OnDamage(MyAtt.GetDamage(), null, null);
+            MyTarget.GetComponent<yUnitAttribute>().OnDamage(MyAtt.GetDamage());
 		}
      
 
