@@ -26,4 +26,33 @@ public class PrototypeTests
             Engine.Paced = true;
         }
     }
+
+    // The Mecanim hero holds its weapon and shield, moves by an arrow key, to a picked point and by the joystick,
+    // and a picked enemy is chased and hit on the attack clips' events.
+    [Fact]
+    public void MecanimHeroMovesAndHitsThePickedEnemy()
+    {
+        Game.Start("Scripts");
+        Engine.Paced = false;
+        try
+        {
+            Transform hero = GameObject.Find("Hero").transform;
+            Assert.NotNull(GameObject.Find("Hero/WeaponR/Sword(Clone)"));
+            Assert.NotNull(GameObject.Find("Hero/WeaponL/Shield(Clone)"));
+            Game.Run("key RightArrow", "wait 0.5");
+            Assert.Equal(2f, hero.position.x, 1);
+            Game.Run("mouse 3 2 down", "wait 0.2", "mouse 3 2 up", "wait 0.5");
+            Assert.True(Vector3.Distance(hero.position, new Vector3(3, 2, -10)) < 0.1f);
+            Game.Run("mouse 100 100 down", "mouse 60 100 move", "wait 0.5", "mouse 60 100 up", "wait 0.5");
+            Assert.True(hero.position.x < -1f);
+            Game.Run("mouse 8 0 down", "wait 0.1", "mouse 8 0 up", "wait 3");
+            Assert.True(GameObject.Find("Enemy1").GetComponent<yUnitAttribute>().HP < 1000f);
+            Assert.Equal(1000f, GameObject.Find("Enemy2").GetComponent<yUnitAttribute>().HP);
+            Assert.Empty(Engine.Errors);
+        }
+        finally
+        {
+            Engine.Paced = true;
+        }
+    }
 }
