@@ -55,4 +55,27 @@ public class PrototypeTests
             Engine.Paced = true;
         }
     }
+
+    // yPlayMain's PhotonConnect reaches a room of its own, where its GamePlayer sends the Google id; the second
+    // player's GamePlayer sends its own, which becomes the enemy's, and with two players the duel gets the enemy deck.
+    [Fact]
+    public void PhotonDuelJoinsARoomAndTradesGoogleIds()
+    {
+        Game.Start("Battle");
+        try
+        {
+            DB.Instance.USER.UserGoogleId = "alice";
+            Game.Run("call yPlayMain.PhotonConnect", "wait 0.5");
+            Assert.Contains("PlayMain/LabelTest: /Robby/CreateRoom/JoinRoom/CraetePlayer/SendID", Game.Screen());
+            Assert.Contains("{\"IsGetID\":false,\"PlayerID\":\"alice\"}", PhotonNetwork.Sent);
+            PhotonNetwork.TestOtherPlayer("{\"IsGetID\":true,\"PlayerID\":\"bob\"}");
+            Engine.RunFrame();
+            Assert.Equal("bob", DB.Instance.USER.EnemyGoogleId);
+            Assert.Equal(yPlayMain.PLAYSTATE.GETENEMYDECK, Game.Find<yPlayMain>().MyState);
+        }
+        finally
+        {
+            PhotonNetwork.Disconnect();
+        }
+    }
 }

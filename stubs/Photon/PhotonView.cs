@@ -1,14 +1,29 @@
 // Stand-in for Photon PUN 1.x (Exit Games' networking for Unity): the view a networked object carries and the stream
-// its OnPhotonSerializeView writes and reads. There is no other client here, so every view is the local player's and
-// no stream is ever sent; a stream is only a queue of the values put into it.
+// its OnPhotonSerializeView writes and reads. A view is this client's own unless it is the second player's copy that a
+// test made (PhotonNetwork.TestOtherPlayer); a stream is only a queue of the values put into it.
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public class PhotonView : MonoBehaviour
 {
+    internal bool mine = true;
+
     public bool isMine
     {
-        get { return true; }
+        get { return mine; }
+    }
+
+    // Calls OnPhotonSerializeView on the object's components, as PUN calls those the view observes.
+    internal void Serialize(PhotonStream stream)
+    {
+        foreach (MonoBehaviour mb in gameObject.components.OfType<MonoBehaviour>().ToArray())
+        {
+            MethodInfo m = mb.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (m != null)
+                m.Invoke(mb, new object[] { stream, new PhotonMessageInfo() });
+        }
     }
 }
 
@@ -45,6 +60,11 @@ public class PhotonStream
     public object ReceiveNext()
     {
         return values.Count > 0 ? values.Dequeue() : null;
+    }
+
+    internal object[] Values()
+    {
+        return values.ToArray();
     }
 }
 

@@ -69,7 +69,11 @@ namespace Player
             ["yMonsterCtrl.Effectlist"] = 3,
         };
 
-        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
+        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>
+        {
+            // The Photon duel's player object, that yPlayMain creates over the network once in the room.
+            ["GamePlayer"] = new[] { new SceneObject("GamePlayer", "GamePlayer", "PhotonView") { Placeholder = false } },
+        };
 
         // The models' clips: the prototype's legacy ones (hero and monsters alike), the Mecanim hero's states.
         public static readonly Dictionary<string, Clip> Clips = new[] { "HeroModel", "MonsterModel" }.SelectMany(model => new Dictionary<string, Clip>
