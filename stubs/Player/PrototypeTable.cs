@@ -28,13 +28,16 @@ namespace Player
                 new SceneObject("JoystickBall", "yJoystickball") { Parent = "Joystick", Placeholder = false, Values = { ["MyManager"] = "Joystick" } },
                 new SceneObject("PickingSystem", "yPickingSystem") { Placeholder = false, Values = { ["UICamera"] = "Camera", ["PickCamera"] = "Main Camera",
                     ["AttackTarget"] = "Enemy", ["UILayer"] = "UI", ["mask"] = "Ground", ["NotPickMask"] = "Obstacle" } },
-                new SceneObject("Hero", "yHeroCtrl", "NavMeshAgent", "CapsuleCollider") { Layer = "Player", Values = { ["MyMaxHP"] = "300", ["MyDamage"] = "15 25", ["Critical"] = "30",
-                    ["AttackAnilist"] = "attack01,attack02", ["MyTomb"] = "Tomb", ["RetryBtn"] = "RetryBtn", ["MyHPUI"] = "HeroHP" } },
+                new SceneObject("Hero", "yHeroCtrl", "NavMeshAgent", "CapsuleCollider") { Layer = "Player", Values = { ["MyMaxHP"] = "300",
+                    ["MyDamage"] = "15 25", ["Critical"] = "30", ["AttackAnilist"] = "attack01,attack02", ["MyTomb"] = "Tomb", ["RetryBtn"] = "RetryBtn",
+                    ["MyHPUI"] = "HeroHP" } },
                 new SceneObject("HeroModel", "Animation", "yCharacterAniEvent") { Parent = "Hero" },
                 Range("HeroRange", "Hero", 9),
                 new SceneObject("Tomb") { Parent = "Hero", Active = false },
-                new SceneObject("Statue", "yStaue", "CapsuleCollider") { Position = new Vector3(0, 0, 1), Layer = "Enemy", Placeholder = false, Values = { ["MyMaxHP"] = "40" } },
-            }.Concat(Monster(1, new Vector3(1.5f, 0, 0), 60)).Concat(Monster(2, new Vector3(-1.5f, 0, 0), 2000)).Concat(Monster(3, new Vector3(0, 0, -1.5f), 2000)).ToArray(),
+                new SceneObject("Statue", "yStaue", "CapsuleCollider") { Position = new Vector3(0, 0, 1), Layer = "Enemy", Placeholder = false,
+                    Values = { ["MyMaxHP"] = "40" } },
+            }.Concat(Monster(1, new Vector3(1.5f, 0, 0), 60)).Concat(Monster(2, new Vector3(-1.5f, 0, 0), 2000))
+                .Concat(Monster(3, new Vector3(0, 0, -1.5f), 2000)).ToArray(),
 
             // The Mecanim hero (Assets/Resources/Scripts): the hero with its items, two enemy units standing still,
             // the ground it is picked on (its surface at z -10, in front of the picking ray's reach), the picking system
@@ -47,17 +50,17 @@ namespace Player
                 new SceneObject("Camera", "Camera") { Parent = "UI Root" },
                 new SceneObject("Numbers") { Parent = "UI Root" },
                 new SceneObject("Joystick", "yVirtualJoystick", "UIPanel") { Parent = "UI Root", Values = { ["MyPanel"] = "Joystick", ["alpha"] = "0" } },
-                new SceneObject("JoystickBall", "yJoystickball", "SphereCollider") { Parent = "Joystick", Position = new Vector3(100, 100, 0), Layer = "UI", Placeholder = false,
-                    Values = { ["MyManager"] = "Joystick", ["radius"] = "40" } },
+                new SceneObject("JoystickBall", "yJoystickball", "SphereCollider") { Parent = "Joystick", Position = new Vector3(100, 100, 0), Layer = "UI",
+                    Placeholder = false, Values = { ["MyManager"] = "Joystick", ["radius"] = "40" } },
                 new SceneObject("PickingSystem", "yPickingSystem") { Placeholder = false, Values = { ["UICamera"] = "Camera", ["PickCamera"] = "Main Camera",
                     ["AttackTarget"] = "Enemy", ["UILayer"] = "UI", ["mask"] = "Ground", ["NotPickMask"] = "Obstacle" } },
                 new SceneObject("Ground", "BoxCollider") { Position = new Vector3(0, 0, 990), Layer = "Ground", Values = { ["size"] = "2000 2000 2000" } },
                 new SceneObject("Items", "yItemlist") { Values = { ["Weaponlist"] = "Sword", ["Shieldlist"] = "Shield" } },
                 new SceneObject("Sword") { Parent = "Items" },
                 new SceneObject("Shield") { Parent = "Items" },
-                new SceneObject("Hero", "yPlayerCtrl", "NavMeshAgent", "yRangeSystem", "SphereCollider", "yUnitAttribute", "Animator") { Position = new Vector3(0, 0, -10), Layer = "Player", Placeholder = false,
-                    Values = { ["WeaponR"] = "WeaponR", ["WeaponL"] = "WeaponL", ["Itemlist"] = "Items", ["Targetlayer"] = "9", ["isTrigger"] = "True", ["radius"] = "4",
-                    ["HP"] = "500", ["AP"] = "30" } },
+                new SceneObject("Hero", "yPlayerCtrl", "NavMeshAgent", "yRangeSystem", "SphereCollider", "yUnitAttribute", "Animator") {
+                    Position = new Vector3(0, 0, -10), Layer = "Player", Placeholder = false, Values = { ["WeaponR"] = "WeaponR", ["WeaponL"] = "WeaponL",
+                    ["Itemlist"] = "Items", ["Targetlayer"] = "9", ["isTrigger"] = "True", ["radius"] = "4", ["HP"] = "500", ["AP"] = "30" } },
                 new SceneObject("WeaponR") { Parent = "Hero" },
                 new SceneObject("WeaponL") { Parent = "Hero" },
             }.Concat(Enemy("Enemy1", new Vector3(8, 0, -10))).Concat(Enemy("Enemy2", new Vector3(-8, 0, -10))).ToArray(),
@@ -98,7 +101,8 @@ namespace Player
         static SceneObject SkillButton(int number, string key, float cooldown)
         {
             return new SceneObject("Skill" + number, "ySkillBtn", "UISprite") { Parent = "UI Root", Values = { ["spriteName"] = "skill0" + number,
-                ["TestKey"] = key, ["CallFunction"] = "OnSkill0" + number, ["Cooldowntime"] = cooldown.ToString(), ["MyActionSprite"] = "Skill" + number, ["MyManager"] = "Hero" } };
+                ["TestKey"] = key, ["CallFunction"] = "OnSkill0" + number, ["Cooldowntime"] = cooldown.ToString(), ["MyActionSprite"] = "Skill" + number,
+                ["MyManager"] = "Hero" } };
         }
 
         // A range trigger that lists the targets of that layer which come into it.
@@ -113,8 +117,9 @@ namespace Player
         {
             return new[]
             {
-                new SceneObject(name, "yUnitCtrl", "yUnitAttribute", "yAstarNavigation", "yRangeSystem", "SphereCollider", "Animator") { Position = position, Layer = "Enemy",
-                    Values = { ["yUnitCtrl.enabled"] = "False", ["HP"] = "1000", ["MyHP"] = name + "HP", ["Movespeed"] = "0", ["Targetlayer"] = "8", ["isTrigger"] = "True", ["radius"] = "1" } },
+                new SceneObject(name, "yUnitCtrl", "yUnitAttribute", "yAstarNavigation", "yRangeSystem", "SphereCollider", "Animator") {
+                    Position = position, Layer = "Enemy", Values = { ["yUnitCtrl.enabled"] = "False", ["HP"] = "1000", ["MyHP"] = name + "HP",
+                    ["Movespeed"] = "0", ["Targetlayer"] = "8", ["isTrigger"] = "True", ["radius"] = "1" } },
                 new SceneObject(name + "HP", "yUiPosition") { Parent = "UI Root", Active = false },
                 new SceneObject(name + "HPBar", "UISprite") { Parent = name + "HP", Values = { ["spriteName"] = "hp_bar" } },
                 new SceneObject(name + "HPSlider", "UISlider") { Parent = name + "HP", Values = { ["foregroundWidget"] = name + "HPBar" } },
