@@ -73,7 +73,7 @@ namespace Player
             {
                 SceneObject o = table[i];
                 GameObject parent = o.Parent != null ? made[o.Parent] : asset && i > 0 ? objects[0] : null;
-                GameObject go = objects[i] = made[o.Name] = Engine.CreateSceneObject(o.Name, o.Active, parent, asset);
+                GameObject go = objects[i] = made[o.Name] = Engine.CreateSceneObject(o.Name, o.Active, parent, asset, o.Placeholder);
                 if (o.Position.HasValue)
                     go.transform.localPosition = o.Position.Value;
                 if (o.Layer != null)
@@ -118,7 +118,7 @@ namespace Player
         }
 
         // A number, a string, an enum member's name, "x y z", the name of an object or child (for a GameObject or a
-        // component), or a comma-separated list of these for an array or a list.
+        // component), an asset's name (a blank asset), or a comma-separated list of these for an array or a list.
         static object Value(string text, Type type, System.Collections.Generic.Dictionary<string, GameObject> made)
         {
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)))
@@ -137,6 +137,8 @@ namespace Player
                     go = GameObject.Find(text);
                 return go == null || type == typeof(GameObject) ? go : (object)go.GetComponent(type);
             }
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+                return Activator.CreateInstance(type);
             if (type.IsEnum)
                 return Enum.Parse(type, text);
             if (type == typeof(Vector3))

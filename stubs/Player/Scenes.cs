@@ -17,6 +17,8 @@ namespace Player
         public Vector3? Position;
         public string Layer;
         public string Tag;
+        // False for a prefab's object that holds only what the table gives: no placeholder fields, GetComponent adds nothing.
+        public bool Placeholder = true;
         // Inspector values by "field" or "Type.field" (see Program.Value for their forms).
         public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
 

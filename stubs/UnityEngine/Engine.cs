@@ -114,10 +114,10 @@ namespace UnityEngine
             loading = true;
         }
 
-        // A scene object, or with asset an object of a prefab.
-        public static GameObject CreateSceneObject(string name, bool active, GameObject parent, bool asset = false)
+        // A scene object, or with asset an object of a prefab; without placeholder it holds only what the table gives.
+        public static GameObject CreateSceneObject(string name, bool active, GameObject parent, bool asset = false, bool placeholder = true)
         {
-            GameObject go = new GameObject(name, asset) { placeholder = true, sceneObject = !asset };
+            GameObject go = new GameObject(name, asset) { placeholder = placeholder, sceneObject = !asset };
             go.selfActive = active;
             if (parent != null)
                 go.transform.SetParent(parent.transform, false);
