@@ -1,0 +1,157 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class CombatTests
+{
+    // The Battle scene as the Player builds it, its own wave flow stopped so that only the test's units fight.
+    static yPlayMain Stage()
+    {
+        Game.LoadBundles();
+        Game.Start("Battle");
+        yPlayMain main = Game.Find<yPlayMain>();
+        main.enabled = false;
+        yMapManager map = Game.Find<yMapManager>();
+        map.ArmyPath = new[] { new GameObject("EnemyGate") };
+        map.ArmyPath[0].transform.position = new Vector3(40f, 0f, 0f);
+        map.EnemyPath = new[] { new GameObject("ArmyGate") };
+        map.EnemyPath[0].transform.position = new Vector3(-40f, 0f, 0f);
+        return main;
+    }
+
+    // A unit made as yPlayMain.CreateEnemy/CreateArmy make it (the prefab, its side, its stats, its list), moved to x.
+    static yUnitCtrl Spawn(string name, yUnitCtrl.UNITOWNER side, float x)
+    {
+        MonsterData data = jAssetBundleMng.MngMonsterData.GetMonsterTotalData().Values.First(m => m.MonsterImgName == name);
+        HaveMonster monster = new HaveMonster { MonsterCode = data.MonsterCode, MonsterLv = 1, MonsterRank = "M" };
+        yPlayMain main = Game.Find<yPlayMain>();
+        string create = side == yUnitCtrl.UNITOWNER.ENEMY ? "CreateEnemy" : "CreateArmy";
+        typeof(yPlayMain).GetMethod(create, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { monster, false });
+        GameObject unit = (side == yUnitCtrl.UNITOWNER.ENEMY ? main.EnemyList : main.ArmyList).Last();
+        unit.transform.position = new Vector3(x, 0f, 0f);
+        return unit.GetComponent<yUnitCtrl>();
+    }
+
+    static void Frames(float seconds)
+    {
+        Engine.Paced = false;
+        try
+        {
+            Game.Run("wait " + seconds);
+        }
+        finally
+        {
+            Engine.Paced = true;
+        }
+    }
+
+    static bool Until(System.Func<bool> condition, float seconds)
+    {
+        Engine.Paced = false;
+        try
+        {
+            return Game.Until(condition, seconds);
+        }
+        finally
+        {
+            Engine.Paced = true;
+        }
+    }
+
+    static yUnitAttribute Att(yUnitCtrl unit)
+    {
+        return unit.GetComponent<yUnitAttribute>();
+    }
+
+    static bool Hurt(yUnitCtrl unit)
+    {
+        return Att(unit).HP < Att(unit).MAXHP;
+    }
+
+    const yUnitCtrl.UNITOWNER Player = yUnitCtrl.UNITOWNER.PLAYER;
+    const yUnitCtrl.UNITOWNER Enemy = yUnitCtrl.UNITOWNER.ENEMY;
+
+    [Fact]
+    public void UnitsFightWithHpBarsAndNumbersAndTheirCorpsesAreRemoved()
+    {
+        yPlayMain main = Stage();
+        yUnitCtrl skeleton = Spawn("Skeleton", Player, 0f);
+        yUnitCtrl swordsman = Spawn("SkullSwordsman", Enemy, 3f);
+
+        Assert.True(Until(() => Game.Screen().Contains("UI Root/Numbers/Number") && Hurt(skeleton) && Hurt(swordsman), 5f));
+        string screen = Game.Screen();
+        Assert.Contains("UI Root/UIBars/HP_Bar(Clone) [bar_red]", screen);
+        Assert.Contains("UI Root/UIBars/HP_Bar(Clone) [bar_blue]", screen);
+        Assert.True(Until(() => skeleton.MyState == yUnitCtrl.EnemyState.DOWN, 30f));
+        Assert.Equal(LayerMask.NameToLayer("PlayerCorpse"), skeleton.gameObject.layer);
+        Assert.False(skeleton.GetComponent<CapsuleCollider>().enabled);
+        Assert.Contains(skeleton.gameObject, main.ArmyList);
+        Frames(0.1f);
+        Assert.NotEqual(yUnitCtrl.EnemyState.BATTLE, swordsman.MyState);
+
+        Assert.True(Until(() => skeleton == null, 13f));
+        Assert.Empty(main.ArmyList);
+        Assert.Single(main.EnemyList);
+        Assert.DoesNotContain("[bar_blue]", Game.Screen());
+        Game.NoErrorsFrom("yUnitCtrl");
+        Game.NoErrorsFrom("yUnitAttribute");
+    }
+
+    // The number of the enemies around x = 1.3 that the unit's first blow hurts.
+    static int FirstBlow(string attacker)
+    {
+        Stage();
+        yUnitCtrl unit = Spawn(attacker, Player, 0f);
+        yUnitCtrl[] enemies = { Spawn("Defender", Enemy, 1.2f), Spawn("Defender", Enemy, 1.3f), Spawn("Defender", Enemy, 1.4f) };
+        enemies[0].transform.position += new Vector3(0f, 0f, 0.6f);
+        enemies[1].transform.position -= new Vector3(0f, 0f, 0.6f);
+        foreach (yUnitCtrl e in enemies)
+            e.fMyAttackDelay = 100f;
+        Assert.True(Until(() => enemies.Any(Hurt), 5f));
+        return enemies.Count(Hurt);
+    }
+
+    [Fact]
+    public void MeleeHitsOneTheTwoNearestOrAllInReach()
+    {
+        Assert.Equal(1, FirstBlow("Skeleton"));
+        Assert.Equal(2, FirstBlow("DoubleAxe"));
+        Assert.Equal(3, FirstBlow("Twohand"));
+    }
+
+    // The projectile that the shooter's first attack loads, and the target's loss when it lands.
+    static float Shot(string shooter, string projectile)
+    {
+        Stage();
+        Spawn(shooter, Player, 0f);
+        yUnitCtrl target = Spawn("Defender", Enemy, 7f);
+        target.DontMove();
+        Assert.True(Until(() => GameObject.Find(projectile + "(Clone)") != null, 5f));
+        Assert.True(Until(() => Hurt(target), 3f));
+        return Att(target).MAXHP - Att(target).HP;
+    }
+
+    [Fact]
+    public void ArrowsElecballsAndMagicballsHitTheirTarget()
+    {
+        Assert.Equal(26f, Shot("Dealer", "Arrow"));
+        Assert.Equal(45f, Shot("Mechanic", "Elecball"));
+        Assert.Equal(40f, Shot("Wizard", "Magicball"));
+    }
+
+    [Fact]
+    public void BombsHitEveryEnemyNearTheirFallOnce()
+    {
+        Stage();
+        yUnitCtrl cannon = Spawn("Cannon", Player, 0f);
+        yUnitCtrl near = Spawn("Defender", Enemy, 7f), beside = Spawn("Defender", Enemy, 8f), far = Spawn("Defender", Enemy, 12f);
+        foreach (yUnitCtrl e in new[] { near, beside, far })
+            e.DontMove();
+        Assert.True(Until(() => Hurt(near), 5f));
+        Frames(0.5f);
+        Assert.Equal(Att(cannon).AP, Att(near).MAXHP - Att(near).HP);
+        Assert.Equal(Att(cannon).AP, Att(beside).MAXHP - Att(beside).HP);
+        Assert.False(Hurt(far));
+    }
+}
