@@ -154,4 +154,91 @@ public class CombatTests
         Assert.Equal(Att(cannon).AP, Att(beside).MAXHP - Att(beside).HP);
         Assert.False(Hurt(far));
     }
+
+    // A unit that stays where it is and does not attack.
+    static yUnitCtrl Still(yUnitCtrl unit)
+    {
+        unit.DontMove();
+        unit.fMyAttackDelay = 1000f;
+        return unit;
+    }
+
+    [Fact]
+    public void HealersHealHurtFriendsAndAngelsClearTheirDebuffs()
+    {
+        Stage();
+        yUnitCtrl healer = Still(Spawn("Healer", Player, 0f));
+        yUnitCtrl friend = Still(Spawn("Skeleton", Player, 1f));
+        Frames(0.1f);
+        healer.OnDamage(50f, null, null);
+        friend.OnDamage(50f, null, null);
+        Frames(6f);
+        Assert.Equal(190f, Att(healer).HP);
+        Assert.Equal(90f, Att(friend).HP);
+
+        Stage();
+        yUnitCtrl angel = Still(Spawn("Angel", Player, 0f));
+        friend = Still(Spawn("Defender", Player, 1f));
+        Frames(0.1f);
+        Att(friend).AddDeBuff(yUnitAttribute.DEBUFF_TYPE.STURN, 0f, 100f, 0f);
+        friend.OnDamage(100f, null, null);
+        Frames(5.1f);
+        Assert.Equal(530f, Att(friend).HP);
+        Assert.True(Att(friend).CheckState(yUnitAttribute.DEBUFF_TYPE.STURN));
+        Frames(6f);
+        Assert.False(Att(friend).CheckState(yUnitAttribute.DEBUFF_TYPE.STURN));
+    }
+
+    [Fact]
+    public void BraveBrothersPairTheDealerAttacksTwiceAsOftenAndTheTankerHeals()
+    {
+        Stage();
+        yUnitCtrl dealer = Spawn("Dealer", Player, 0f);
+        Frames(0.1f);
+        yUnitCtrl defender = Spawn("Defender", Player, 1f);
+        Frames(0.1f);
+        Assert.Equal(Att(dealer).SP * 0.5f, dealer.fMyAttackDelay, 3);
+        defender.OnDamage(100f, null, null);
+        Frames(5.1f);
+        Assert.Equal(530f, Att(defender).HP);
+    }
+
+    [Fact]
+    public void SlayersRaiseTheAttackOfFriendsAndAvengersReturnTheDamageTaken()
+    {
+        Stage();
+        yUnitCtrl slayer = Still(Spawn("Slayer", Player, 0f));
+        yUnitCtrl friend = Still(Spawn("Skeleton", Player, 1f));
+        Frames(9f);
+        Assert.Equal(Att(friend).AP * 1.5f, Att(friend).GetDamage());
+        Assert.Equal(Att(slayer).AP * 1.5f, Att(slayer).GetDamage());
+        Frames(3f);
+        Assert.Equal(Att(friend).AP, Att(friend).GetDamage());
+
+        Stage();
+        yUnitCtrl avenger = Spawn("Avenger", Player, 0f);
+        yUnitCtrl target = Still(Spawn("Defender", Enemy, 1.4f));
+        Frames(0.1f);
+        avenger.OnDamage(100f, null, null);
+        Assert.True(Until(() => Hurt(target), 5f));
+        Assert.Equal(Att(avenger).AP + 50f, Att(target).MAXHP - Att(target).HP);
+    }
+
+    [Fact]
+    public void CowardBillHealsWhenHalfDownAndDrawsTheEnemysAttacks()
+    {
+        Stage();
+        yUnitCtrl bill = Spawn("CowardBill", Player, 0f);
+        yUnitCtrl friend = Spawn("Skeleton", Player, 2f);
+        yUnitCtrl enemy = Still(Spawn("Skeleton", Enemy, 3f));
+        Frames(0.5f);
+        enemy.OnChangeState(yUnitCtrl.EnemyState.SEEK);
+        enemy.MyTarget = friend.gameObject;
+        Frames(1.1f);
+        Assert.Equal(bill.gameObject, enemy.MyTarget);
+        bill.fMyAttackDelay = 1000f;
+        bill.OnDamage(420f, null, null);
+        Assert.True(Until(() => Att(bill).HP > 400f, 11f));
+        Assert.Equal(500f, Att(bill).HP);
+    }
 }
