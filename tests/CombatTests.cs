@@ -241,4 +241,41 @@ public class CombatTests
         Assert.True(Until(() => Att(bill).HP > 400f, 11f));
         Assert.Equal(500f, Att(bill).HP);
     }
+
+    [Fact]
+    public void WarlocksSecondMarkKillsAndManticoresPoisonAndSlow()
+    {
+        Stage();
+        yUnitCtrl warlock = Still(Spawn("Warlock", Player, 0f));
+        yUnitCtrl target = Still(Spawn("Defender", Enemy, 5f));
+        Assert.True(Until(() => Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.DETHMARK), 10f));
+        Assert.Equal(Att(target).MAXHP, Att(target).HP);
+        Assert.True(Until(() => target.MyState == yUnitCtrl.EnemyState.DOWN, 10f));
+
+        Stage();
+        Still(Spawn("Manticore", Player, 0f));
+        target = Still(Spawn("Defender", Enemy, 2f));
+        Frames(0.1f);
+        Assert.Equal(Att(target).SP * 1.3f, target.fMyAttackDelay, 3);
+        Assert.True(Until(() => Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.ADDICTEDPER), 11f));
+        Frames(3f);
+        Assert.Equal(Att(target).MAXHP * 0.94f, Att(target).HP, 1);
+    }
+
+    [Fact]
+    public void WizardsFreezeTheTargetsGroupAndCrabsEatThreeSpellsThenExplode()
+    {
+        Stage();
+        Still(Spawn("Wizard", Player, 0f));
+        yUnitCtrl target = Still(Spawn("Defender", Enemy, 5f)), beside = Still(Spawn("Skeleton", Enemy, 6f));
+        Assert.True(Until(() => Att(beside).CheckState(yUnitAttribute.DEBUFF_TYPE.FROSTNOVA), 10f));
+        Assert.True(Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.FROSTNOVA));
+
+        Stage();
+        Still(Spawn("Warlock", Player, 0f));
+        yUnitCtrl crab = Still(Spawn("Crap", Enemy, 5f));
+        yUnitCtrl neighbour = Still(Spawn("Skeleton", Player, 6f));
+        Assert.True(Until(() => crab == null, 30f));
+        Assert.Equal(yUnitCtrl.EnemyState.DOWN, neighbour.MyState);
+    }
 }
