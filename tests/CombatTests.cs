@@ -278,4 +278,22 @@ public class CombatTests
         Assert.True(Until(() => crab == null, 30f));
         Assert.Equal(yUnitCtrl.EnemyState.DOWN, neighbour.MyState);
     }
+
+    [Fact]
+    public void ThunderboltsStunAndMeteorsShareTheirDamageAmongEveryEnemy()
+    {
+        yPlayMain main = Stage();
+        Spawn("Thunderbolt", Player, 0f);
+        yUnitCtrl[] enemies = { Still(Spawn("Skeleton", Enemy, 5f)), Still(Spawn("Defender", Enemy, 30f)) };
+        Frames(6.5f);
+        Assert.Empty(main.ArmyList);
+        Frames(1f);
+        Assert.All(enemies, e => Assert.True(Att(e).CheckState(yUnitAttribute.DEBUFF_TYPE.STURN)));
+
+        Stage();
+        yUnitAttribute meteor = Att(Spawn("Meteor", Player, 0f));
+        enemies = new[] { Still(Spawn("Defender", Enemy, 5f)), Still(Spawn("Defender", Enemy, 30f)) };
+        Frames(7.5f);
+        Assert.All(enemies, e => Assert.Equal(Att(e).MAXHP - meteor.AP / 2f, Att(e).HP));
+    }
 }
