@@ -296,4 +296,26 @@ public class CombatTests
         Frames(7.5f);
         Assert.All(enemies, e => Assert.Equal(Att(e).MAXHP - meteor.AP / 2f, Att(e).HP));
     }
+
+    [Fact]
+    public void TreasuresRaiseAttackAndHealthAndAddStunVenomAndFrost()
+    {
+        Stage();
+        HaveTreasure treasure = Game.Find<yTestUserData>().Treasure;
+        treasure.KingsBladeLv = treasure.KingsCrownLv = 5;
+        treasure.HammerOfThunder = treasure.LoveOfWidowSpiderLv = treasure.FrozenHeartLv = 400;
+        yUnitCtrl skeleton = Spawn("Skeleton", Player, 0f);
+        Assert.Equal(121f, Att(skeleton).HP, 3);
+        Assert.Equal(15.4f, Att(skeleton).AP, 3);
+        yUnitCtrl target = Still(Spawn("Defender", Enemy, 1.4f));
+        Assert.True(Until(() => Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.STURN), 5f));
+
+        Stage();
+        Game.Find<yTestUserData>().Treasure = treasure;
+        Spawn("Dealer", Player, 0f);
+        Spawn("Wizard", Player, 0f);
+        target = Still(Spawn("Defender", Enemy, 7f));
+        Assert.True(Until(() => Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.ADDICTEDPER) && Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.FROST), 5f));
+        Assert.Equal(Att(target).SP * 1.7f, target.fMyAttackDelay, 3);
+    }
 }
