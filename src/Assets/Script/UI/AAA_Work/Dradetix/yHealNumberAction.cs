@@ -51,6 +51,7 @@ public class yHealNumberAction : MonoBehaviour {
 			MyTime += yGametime.Instance.GameTimeDelta;
 			if(MyTime >= 1.0f)
 			{
+				MyTime = 0.0f;
 				MyState = NUMBER_ACTION.UPPED;
 			} 
 		} else if(MyState == NUMBER_ACTION.UPPED) {
