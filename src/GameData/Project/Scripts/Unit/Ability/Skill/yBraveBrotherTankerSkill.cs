@@ -65,7 +65,7 @@ public class yBraveBrotherTankerSkill : MonoBehaviour
 	
 	void Update ()
 	{
-		if(bActive)
+		if(bActive && yGameUtil.Instance.IsTargetLive(gameObject))
 		{
 			CurTime += yGametime.Instance.GameTimeDelta;
 			if(CurTime >= Cooltime)
