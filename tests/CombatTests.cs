@@ -175,6 +175,8 @@ public class CombatTests
         Frames(6f);
         Assert.Equal(190f, Att(healer).HP);
         Assert.Equal(90f, Att(friend).HP);
+        Frames(1f);
+        Assert.Contains("UI Root/Numbers/Number30/3 [Number_3]", Game.Screen());
 
         Stage();
         yUnitCtrl angel = Still(Spawn("Angel", Player, 0f));
@@ -196,11 +198,18 @@ public class CombatTests
         yUnitCtrl dealer = Spawn("Dealer", Player, 0f);
         Frames(0.1f);
         yUnitCtrl defender = Spawn("Defender", Player, 1f);
+        dealer.DontMove();
+        defender.DontMove();
         Frames(0.1f);
         Assert.Equal(Att(dealer).SP * 0.5f, dealer.fMyAttackDelay, 3);
         defender.OnDamage(100f, null, null);
         Frames(5.1f);
         Assert.Equal(530f, Att(defender).HP);
+        defender.OnDamage(1000f, null, null);
+        Frames(6f);
+        Assert.Equal(0f, Att(defender).HP);
+        Assert.True(Until(() => defender == null, 7f));
+        Assert.Equal(Att(dealer).SP, dealer.fMyAttackDelay, 3);
     }
 
     [Fact]

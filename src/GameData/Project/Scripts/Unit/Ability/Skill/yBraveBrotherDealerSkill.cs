@@ -57,6 +57,7 @@ public class yBraveBrotherDealerSkill : MonoBehaviour
 		}
 		else
 		{
+			TempManager.fMyAttackDelay = OrgAttackSpeed;
 			MyBrother = null;
 		}
 	}
