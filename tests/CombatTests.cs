@@ -272,7 +272,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void WizardsFreezeTheTargetsGroupAndCrabsEatThreeSpellsThenExplode()
+    public void WizardsFreezeCrabsEatThreeSpellsThenExplodeAndMechanicsLightningJumps()
     {
         Stage();
         Still(Spawn("Wizard", Player, 0f));
@@ -286,6 +286,12 @@ public class CombatTests
         yUnitCtrl neighbour = Still(Spawn("Skeleton", Player, 6f));
         Assert.True(Until(() => crab == null, 30f));
         Assert.Equal(yUnitCtrl.EnemyState.DOWN, neighbour.MyState);
+
+        Stage();
+        Still(Spawn("Mechanic", Player, 0f));
+        yUnitCtrl[] chained = { Still(Spawn("Defender", Enemy, 5f)), Still(Spawn("Defender", Enemy, 7f)), Still(Spawn("Defender", Enemy, 9f)) };
+        Frames(10f);
+        Assert.All(chained, e => Assert.Equal(Att(e).MAXHP - 150f, Att(e).HP));
     }
 
     [Fact]

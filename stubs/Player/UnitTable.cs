@@ -21,7 +21,7 @@ namespace Player
         };
 
         // A unit: its root with what every unit carries, its model (the Animator and yAnimationEvent), its skill,
-        // passive or spell classes, and the root's values and effect children ("Type.field=value", "child:Name").
+        // passive or spell classes, and the root's values and effect children ("Type.field=value", "child:Name[:Component]").
         static SceneObject[] Unit(string name, string kind, string classes, params string[] values)
         {
             SceneObject root = new SceneObject(name, new[] { "yUnitAttribute", "Seeker", "RVOController", "yAstarNavigation", "yUnitCtrl" }
@@ -42,6 +42,8 @@ namespace Player
                 root.Values["fMyBattleRange"] = k[3];
                 root.Values["fMyAttackRange"] = k[4];
                 root.Values["SphereCollider.radius"] = k[5];
+                // The body is the trigger and the range sphere is not: a range meets bodies (not other ranges), and so
+                // does a bomb's blast.
                 root.Values["CapsuleCollider.isTrigger"] = "true";
                 root.Values["bShowHP"] = "true";
                 SceneObject model = new SceneObject("Model", "Animator", "yAnimationEvent") { Placeholder = false };
@@ -51,7 +53,7 @@ namespace Player
             foreach (string v in values)
             {
                 if (v.StartsWith("child:"))
-                    all.Add(new SceneObject(v.Substring(6), v.Substring(6) == "ChainLightning" ? new[] { "yChainLightning" } : new string[0]) { Placeholder = false });
+                    all.Add(new SceneObject(v.Split(':')[1], v.Split(':').Skip(2).ToArray()) { Placeholder = false });
                 else
                     root.Values[v.Substring(0, v.IndexOf('='))] = v.Substring(v.IndexOf('=') + 1);
             }
@@ -81,7 +83,7 @@ namespace Player
             ["Unit/Warlock"] = Unit("Warlock", "Magic", "yWarlockSill", "CoolTime=8", "SkillEffects=SkillEffect0,SkillEffect1", "child:SkillEffect0", "child:SkillEffect1"),
             ["Unit/Crap"] = Unit("Crap", "Single", "yCrapPassive", "DeathEffect=DeathEffect", "child:DeathEffect"),
             ["Unit/Skeleton"] = Unit("Skeleton", "Single", ""),
-            ["Unit/Mechanic"] = Unit("Mechanic", "Elec", "yMechanicSkill", "CoolTime=8", "reSkillEffect=ChainLightning", "child:ChainLightning"),
+            ["Unit/Mechanic"] = Unit("Mechanic", "Elec", "yMechanicSkill", "CoolTime=8", "reSkillEffect=ChainLightning", "child:ChainLightning:yChainLightning"),
             ["Unit/Meteor"] = Unit("Meteor", null, "yMagicMeteo", "resourceEffects=Effect0,Effect1", "SoundList=Appear,Strike", "child:Effect0", "child:Effect1"),
             ["Unit/Thunderbolt"] = Unit("Thunderbolt", null, "yThunderbolt", "resourceEffects=Effect0,Effect1,Effect2", "SoundList=Appear,Strike", "child:Effect0", "child:Effect1", "child:Effect2"),
             ["Unit/SkullSwordsman"] = Unit("SkullSwordsman", "Single", ""),
