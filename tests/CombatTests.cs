@@ -308,8 +308,12 @@ public class CombatTests
         Stage();
         yUnitAttribute meteor = Att(Spawn("Meteor", Player, 0f));
         enemies = new[] { Still(Spawn("Defender", Enemy, 5f)), Still(Spawn("Defender", Enemy, 30f)) };
-        Frames(7.5f);
-        Assert.All(enemies, e => Assert.Equal(Att(e).MAXHP - meteor.AP / 2f, Att(e).HP));
+        Frames(2f);
+        yUnitCtrl thunderbolt = Spawn("Thunderbolt", Enemy, 20f);
+        Frames(5.5f);
+        Assert.All(enemies, e => Assert.Equal(Att(e).MAXHP - meteor.AP / 3f, Att(e).HP));
+        Assert.True(thunderbolt == null);
+        Game.NoErrorsFrom("yUnitAttribute");
     }
 
     [Fact]

@@ -301,7 +301,7 @@ public class yUnitAttribute : MonoBehaviour
 		
 		if(MyManager.MySkill != null) MyManager.MySkill.OnRecieveDamage(Damage);
 		
-		if(this.Show == false)
+		if(this.Show == false && MyHP != null)
 		{
 			this.Show = true;
 			this.MyHP.gameObject.SetActive(Show);
@@ -311,7 +311,7 @@ public class yUnitAttribute : MonoBehaviour
 		
 		if(HP <= 0)
 		{
-			MyHP.ChangeValue(0f);
+			if(MyHP != null) MyHP.ChangeValue(0f);
 			HP = 0f;
 			
 			if(MyHP != null) Destroy(MyHP.gameObject);
@@ -320,7 +320,7 @@ public class yUnitAttribute : MonoBehaviour
 		}
 		else
 		{
-			MyHP.ChangeValue(HP / TotalHP);
+			if(MyHP != null) MyHP.ChangeValue(HP / TotalHP);
 		}
 		
 		if(ShowDamageNumber)
