@@ -141,6 +141,19 @@ public class CombatTests
     }
 
     [Fact]
+    public void AnArrowWhoseTargetIsGoneIsRemoved()
+    {
+        Stage();
+        Spawn("Dealer", Player, 0f);
+        yUnitCtrl crab = Still(Spawn("Crap", Enemy, 7f));
+        Assert.True(Until(() => GameObject.Find("Arrow(Clone)") != null, 5f));
+        crab.OnDeathEffect();
+        Frames(1f);
+        Assert.Null(GameObject.Find("Arrow(Clone)"));
+        Game.NoErrorsFrom("yRangeArrowCtrl");
+    }
+
+    [Fact]
     public void BombsHitEveryEnemyNearTheirFallOnce()
     {
         Stage();

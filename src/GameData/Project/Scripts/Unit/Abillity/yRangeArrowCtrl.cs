@@ -55,7 +55,7 @@ public class yRangeArrowCtrl : MonoBehaviour
 		Vector3 mypos = transform.position;
 
 		Vector3 pos = this.transform.position;
-		Vector3 targetpos1 = trTarget.transform.position;
+		Vector3 targetpos1 = trTarget != null ? trTarget.transform.position : pos + transform.forward * MaxDistance;
 		float TargetDist = Vector3.Distance(pos, targetpos1);
 		if (TargetDist < 1.0f)
 		{
