@@ -118,7 +118,8 @@ namespace Player
         }
 
         // A number, a string, an enum member's name, "x y z" or "x y", layer names (for a LayerMask), the name of an
-        // object or child (for a GameObject or a component), or a comma-separated list of these for an array or a list.
+        // object or child (for a GameObject or a component), an asset's name (a blank asset), or a comma-separated
+        // list of these for an array or a list.
         static object Value(string text, Type type, System.Collections.Generic.Dictionary<string, GameObject> made)
         {
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)))
@@ -137,6 +138,8 @@ namespace Player
                     go = GameObject.Find(text);
                 return go == null || type == typeof(GameObject) ? go : (object)go.GetComponent(type);
             }
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+                return Activator.CreateInstance(type);
             if (type.IsEnum)
                 return Enum.Parse(type, text);
             if (type == typeof(LayerMask))
