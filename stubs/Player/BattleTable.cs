@@ -19,10 +19,52 @@ namespace Player
             new SceneObject("Numbers") { Parent = "UI Root" },
             new SceneObject("BattleMessage", "yBattleMessageMachine") { Parent = "UI Root" },
             new SceneObject("BattleUI", "yBattleUIManager") { Parent = "UI Root" },
+            new SceneObject("Center") { Parent = "BattleUI" },
             new SceneObject("PlaySpeed", "yPlaySpeedButton", "UISprite") { Parent = "UI Root" },
             new SceneObject("PlayerLife", "yPlayerLifeUI") { Parent = "UI Root" },
-            new SceneObject("Map", "yMapManager"),
+            new SceneObject("Map", "yMapManager")
+            {
+                Values = { ["MapList"] = "DungeonMap,InfinityMap,PvpMap", ["EnemyPath"] = "EnemyPath0,EnemyPath1,EnemyPath2", ["ArmyPath"] = "ArmyPath0,ArmyPath1,ArmyPath2" }
+            },
             new SceneObject("Timmer", "yTimmer") { Parent = "UI Root" },
+            // Per side: the energy bars, the strip of unit icons and the next unit's card (the fields of yPlayMain
+            // of these names take them).
+            new SceneObject("PlayerEnergy", "yBattleEnergyMachine") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
+            new SceneObject("EnemyEnergy", "yBattleEnergyMachine") { Parent = "UI Root", Values = { ["MyOwner"] = "ENEMY" } },
+            new SceneObject("ArmyIconManager", "yBattleIconManager") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
+            new SceneObject("EnemyIconManager", "yBattleIconManager") { Parent = "UI Root", Values = { ["MyOwner"] = "ENEMY" } },
+            new SceneObject("ArmyNextIcon", "yShowNextIcon") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
+            new SceneObject("EnemyNextIcon", "yShowNextIcon") { Parent = "UI Root", Values = { ["MyOwner"] = "ENEMY" } },
+            new SceneObject("LeftEnergy", "yLeftEnergy") { Parent = "UI Root" },
+            new SceneObject("AutoBattle", "yAutoBattleButton") { Parent = "UI Root" },
+            new SceneObject("LoadingContents", "LoadingContents") { Parent = "UI Root" },
+            // What opens when a battle ends: the result banners (instantiated under BattleUI's Center), the
+            // reward popups, the menu back to the lobby; and the option popup.
+            new SceneObject("Banners") { Parent = "UI Root", Active = false },
+            new SceneObject("UIResources0", "UILabel") { Parent = "Banners", Values = { ["text"] = "WIN" } },
+            new SceneObject("UIResources1", "UILabel") { Parent = "Banners", Values = { ["text"] = "LOSE" } },
+            new SceneObject("UIResources2", "UILabel") { Parent = "Banners", Values = { ["text"] = "DRAW" } },
+            new SceneObject("UIResources3", "UILabel") { Parent = "Banners", Values = { ["text"] = "CLEAR" } },
+            new SceneObject("UIResources4", "UILabel") { Parent = "Banners", Values = { ["text"] = "FAIL" } },
+            new SceneObject("UIResources5", "UILabel") { Parent = "Banners", Values = { ["text"] = "FIGHT" } },
+            new SceneObject("PopupDungeonReward", "PopupDungeonReward") { Parent = "UI Root", Active = false, Values = { ["PlayMenuObj"] = "PlayMain" } },
+            new SceneObject("PopupInfinityReward", "PopupInfinityReward") { Parent = "UI Root", Active = false, Values = { ["PlayMenuObj"] = "PlayMain" } },
+            new SceneObject("MyMenu") { Parent = "UI Root", Active = false },
+            new SceneObject("BattleOption", "yBattleOption") { Parent = "UI Root", Active = false },
+            // The three maps (scenery for the dungeon, endless and PvP battles) and the one lane that yMapManager
+            // gives every map: each side starts at its end and walks to the other side's gate.
+            new SceneObject("Maps") { Active = false },
+            new SceneObject("DungeonMap") { Parent = "Maps" },
+            new SceneObject("InfinityMap") { Parent = "Maps" },
+            new SceneObject("PvpMap") { Parent = "Maps" },
+            new SceneObject("EnemyStartPoint") { Parent = "Map", Position = new Vector3(0f, 0f, 30f) },
+            new SceneObject("EnemyPath0") { Parent = "Map", Position = new Vector3(0f, 0f, 10f) },
+            new SceneObject("EnemyPath1") { Parent = "Map", Position = new Vector3(0f, 0f, -10f) },
+            new SceneObject("EnemyPath2") { Parent = "Map", Position = new Vector3(0f, 0f, -32f) },
+            new SceneObject("ArmyStartPoint") { Parent = "Map", Position = new Vector3(0f, 0f, -30f) },
+            new SceneObject("ArmyPath0") { Parent = "Map", Position = new Vector3(0f, 0f, -10f) },
+            new SceneObject("ArmyPath1") { Parent = "Map", Position = new Vector3(0f, 0f, 10f) },
+            new SceneObject("ArmyPath2") { Parent = "Map", Position = new Vector3(0f, 0f, 32f) },
         };
 
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
@@ -36,11 +78,34 @@ namespace Player
             ["yBGMList.EndlessBattle"] = 1,
             ["yBGMList.PVP"] = 1,
             ["yBGMList.PlayEffectSounds"] = 5,
-            ["yMapManager.MapList"] = 3,
             ["yTimmer.Min"] = 2,
             ["yTimmer.Sec"] = 2,
         };
 
-        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
+        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>
+        {
+            // A unit's card: its picture, labels and cooldown cover, and the collider that takes the tap. The deck
+            // menu and sub-menu that a menu icon is given after it is made sit in an inactive child here.
+            ["UI/UnitIcon"] = new[]
+            {
+                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider") 
+                {
+                    Values =
+                    {
+                        ["MyIcon"] = "MyIcon", ["MyGrade"] = "MyGrade", ["MyBg"] = "MyBg", ["MyCooltime"] = "MyCooltime", ["MyNameLabel"] = "MyNameLabel",
+                        ["MyLevelLabel"] = "MyLevelLabel", ["MyRankLabel"] = "MyRankLabel", ["MyCostLabel"] = "MyCostLabel", ["MyManager"] = "Menu", ["MyMenu"] = "Menu",
+                    }
+                },
+                new SceneObject("MyIcon", "UISprite"),
+                new SceneObject("MyGrade", "UISprite"),
+                new SceneObject("MyBg", "UISprite"),
+                new SceneObject("MyCooltime", "UISprite"),
+                new SceneObject("MyNameLabel", "UILabel"),
+                new SceneObject("MyLevelLabel", "UILabel"),
+                new SceneObject("MyRankLabel", "UILabel"),
+                new SceneObject("MyCostLabel", "UILabel"),
+                new SceneObject("Menu", "yWaveSettingMenu", "yIconSubMenu") { Active = false },
+            },
+        };
     }
 }
