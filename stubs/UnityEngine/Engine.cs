@@ -246,7 +246,7 @@ namespace UnityEngine
             double wait = nextFrame - clock.Elapsed.TotalSeconds;
             if (wait > 0 && Paced)
                 System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
-            nextFrame = Math.Max(nextFrame, clock.Elapsed.TotalSeconds - Time.Frame) + Time.Frame;
+            nextFrame = Math.Max(Paced ? nextFrame : 0, clock.Elapsed.TotalSeconds - Time.Frame) + Time.Frame;
             Time.Advance();
             Physics.TriggerPass();
             foreach (MonoBehaviour mb in behaviours.ToArray())
