@@ -84,16 +84,17 @@ namespace Player
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>
         {
-            // A unit's card: its picture, labels and cooldown cover, and the collider that takes the tap. The deck
-            // menu and sub-menu that a menu icon is given after it is made sit in an inactive child here.
+            // A unit's card: its picture, labels and cooldown cover, and the collider that takes the tap (the deck
+            // menu that a menu icon is given is set by its maker).
             ["UI/UnitIcon"] = new[]
             {
-                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider") 
+                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider")
                 {
+                    Placeholder = false,
                     Values =
                     {
                         ["MyIcon"] = "MyIcon", ["MyGrade"] = "MyGrade", ["MyBg"] = "MyBg", ["MyCooltime"] = "MyCooltime", ["MyNameLabel"] = "MyNameLabel",
-                        ["MyLevelLabel"] = "MyLevelLabel", ["MyRankLabel"] = "MyRankLabel", ["MyCostLabel"] = "MyCostLabel", ["MyManager"] = "Menu", ["MyMenu"] = "Menu",
+                        ["MyLevelLabel"] = "MyLevelLabel", ["MyRankLabel"] = "MyRankLabel", ["MyCostLabel"] = "MyCostLabel",
                     }
                 },
                 new SceneObject("MyIcon", "UISprite"),
@@ -104,7 +105,6 @@ namespace Player
                 new SceneObject("MyLevelLabel", "UILabel"),
                 new SceneObject("MyRankLabel", "UILabel"),
                 new SceneObject("MyCostLabel", "UILabel"),
-                new SceneObject("Menu", "yWaveSettingMenu", "yIconSubMenu") { Active = false },
             },
         };
     }
