@@ -492,9 +492,11 @@ namespace UnityEngine
         // Forget everything: for a fresh start in the same process.
         public static void Reset()
         {
-            foreach (GameObject go in Live().ToArray())
-                if (go.transform.parent == null)
-                    DestroyNow(go);
+            // Again while some go: an OnDestroy that asks for a singleton makes it anew.
+            while (Live().Any(g => g.transform.parent == null))
+                foreach (GameObject go in Live().ToArray())
+                    if (go.transform.parent == null)
+                        DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             invokes.Clear();
