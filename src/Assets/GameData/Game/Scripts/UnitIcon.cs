@@ -246,7 +246,7 @@ public class yUnitIcon : MonoBehaviour
 		if( Manager.PlayerEnergy.ENERGY >= MyData.Cost && MyData.Cost <= LEFTENERGY.LEFT && Manager.PlayerEnergy.UseEnergy(MyData.Cost) == true)
 		{
 			Manager.SelectedIcon(HaveMonsterData);
-			yBattleIconManager IconManager= FindObjectOfType<yBattleIconManager>();  
+			yBattleIconManager IconManager= Manager.ArmyIconManager;  
 			IconManager.RemoveIcon(Number);
 		}
 	}
@@ -255,7 +255,7 @@ public class yUnitIcon : MonoBehaviour
 	{
 		yPlayMain Manager= FindObjectOfType<yPlayMain>();  
 		Manager.SelectedIcon(HaveMonsterData);
-		yBattleIconManager IconManager= FindObjectOfType<yBattleIconManager>();  
+		yBattleIconManager IconManager= Manager.ArmyIconManager;  
 		IconManager.RemoveIcon(Number);
 	}
 	public void SetCooltime(float t)
