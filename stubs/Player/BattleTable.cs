@@ -31,8 +31,8 @@ namespace Player
             // of these names take them).
             new SceneObject("PlayerEnergy", "yBattleEnergyMachine") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
             new SceneObject("EnemyEnergy", "yBattleEnergyMachine") { Parent = "UI Root", Values = { ["MyOwner"] = "ENEMY" } },
-            new SceneObject("ArmyIconManager", "yBattleIconManager") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
             new SceneObject("EnemyIconManager", "yBattleIconManager") { Parent = "UI Root", Values = { ["MyOwner"] = "ENEMY" } },
+            new SceneObject("ArmyIconManager", "yBattleIconManager") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
             new SceneObject("ArmyNextIcon", "yShowNextIcon") { Parent = "UI Root", Values = { ["MyOwner"] = "PLAYER" } },
             new SceneObject("EnemyNextIcon", "yShowNextIcon") { Parent = "UI Root", Values = { ["MyOwner"] = "ENEMY" } },
             new SceneObject("LeftEnergy", "yLeftEnergy") { Parent = "UI Root" },
@@ -51,6 +51,22 @@ namespace Player
             new SceneObject("PopupInfinityReward", "PopupInfinityReward") { Parent = "UI Root", Active = false, Values = { ["PlayMenuObj"] = "PlayMain" } },
             new SceneObject("MyMenu") { Parent = "UI Root", Active = false },
             new SceneObject("BattleOption", "yBattleOption") { Parent = "UI Root", Active = false },
+            // The battle tutorial over the HUD: its steps in order (a pause while the first is read, the second
+            // saved, the last pointing at the speed button and closing the battle tutorial), the speech bubble, the
+            // pointer and the focus box.
+            new SceneObject("BattleTutorial", "yTutorialManager")
+            {
+                Parent = "UI Root",
+                Values = { ["Type"] = "Battle", ["BG"] = "TutorialBG", ["ShowTouchTarget"] = "TouchTarget", ["FocusBox"] = "FocusBox" }
+            },
+            new SceneObject("TutorialBG", "UISprite", "BoxCollider") { Parent = "BattleTutorial" },
+            new SceneObject("Step1", "yTutorial") { Parent = "BattleTutorial", Placeholder = false, Values = { ["Content"] = "BattleTutorial1", ["DelayTimes"] = "1", ["BattlePause"] = "true" } },
+            new SceneObject("Step2", "yTutorial") { Parent = "BattleTutorial", Placeholder = false, Values = { ["Content"] = "BattleTutorial2", ["Save"] = "true" } },
+            new SceneObject("Step3", "yTutorial") { Parent = "BattleTutorial", Placeholder = false, Values = { ["Content"] = "BattleTutorial3", ["TargetName"] = "PlaySpeed", ["BattleSave"] = "true" } },
+            new SceneObject("Contents", "yTutorialContents") { Parent = "BattleTutorial", Values = { ["MyLabel"] = "TutorialLabel" } },
+            new SceneObject("TutorialLabel", "UILabel", "UILocalize") { Parent = "Contents" },
+            new SceneObject("TouchTarget", "UISprite") { Parent = "BattleTutorial", Active = false },
+            new SceneObject("FocusBox", "yFocusbox") { Parent = "BattleTutorial", Active = false },
             // The three maps (scenery for the dungeon, endless and PvP battles) and the one lane that yMapManager
             // gives every map: each side starts at its end and walks to the other side's gate.
             new SceneObject("Maps") { Active = false },
@@ -80,6 +96,7 @@ namespace Player
             ["yBGMList.PlayEffectSounds"] = 5,
             ["yTimmer.Min"] = 2,
             ["yTimmer.Sec"] = 2,
+            ["yTutorialContents.Soundlist"] = 2,
         };
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>
