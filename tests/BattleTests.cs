@@ -65,7 +65,7 @@ public class BattleTests
     }
 
     // An opponent with one hero in its league's ranking (each test its own league), then the user of the same score
-    // and the lobby's Start.
+    // and ranking, and the lobby's Start.
     static UserInfo StartPvp(int score, Action<MyDelegate> saveRanking)
     {
         UserInfo enemy = NewUser(0, 1);
@@ -74,6 +74,7 @@ public class BattleTests
         string enemyId = enemy.UserGoogleId;
         UserInfo user = NewUser(0);
         user.UserPvpScore = score;
+        Saved(done => DB.Instance.AWSDDB.DdbSaveUserInfo(() => saveRanking(done), null));
         PopupPvpBattle lobby = new GameObject("PopupPvpBattle").AddComponent<PopupPvpBattle>();
         lobby.User = user;
         lobby.Awsddb = DB.Instance.AWSDDB;
@@ -125,6 +126,8 @@ public class BattleTests
         Assert.True(Game.Until(() => Engine.LoadedScene == "Mainmenu"));
         Assert.Equal((1005, 1, 3, gold + 20), (user.UserPvpScore, user.UserPvpInfoData.WinCount, user.UserPvpInfoData.PvpPoint, user.UserHaveProperty.UserGold));
         Assert.Equal(1005, RankingRow(user).PvpScore);
+        user.UserPvpScore = 990;
+        Assert.Null(RankingRow(user));
         Game.NoErrors();
     }
 
