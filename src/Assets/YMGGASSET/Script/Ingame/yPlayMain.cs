@@ -1883,14 +1883,12 @@ public class yPlayMain : MonoBehaviour
 			if (User.UserBattleKind == BATTLEKIND.PVP)
 			{
 				User.UserPvpInfoData.IsSeasonPvp = true;
+				User.UserPvpInfoData.RunWinCount = 0;
+				User.UserPvpScore += 15;
 			}
 
             PrevPvpLeague = "UserLeague";
             CurrPvpLeague = "UserLeague";
-
-            User.UserPvpInfoData.RunWinCount = 0;
-
-            User.UserPvpScore += 15;
 
             SOUND.Instance.StopBGM();
             MyPlaySoundManager.PlaySound(yBGMList.PLAYEFFECTSOUND.LOSE);
