@@ -219,8 +219,8 @@ public class BattleTests
         Assert.Null(GameObject.Find("BattleTutorial"));
     }
 
-    [Fact]
-    public void OfflineTestBattleFightsTheTestDecksAndSavesNothing()
+    // "Battle" started alone, with three heroes in the test user's deck (kept by the test tools in PlayerPrefs).
+    static void StartOffline()
     {
         Game.Start("Battle");
         WaveDeckList decks = new WaveDeckList();
@@ -229,12 +229,29 @@ public class BattleTests
             decks.WaveDeckAll[0].WaveList.Add(new DeckMonster { Monster = COMMON.UnitCodeToMonsterdata(code, "M", "DungeonMonster") });
         PlayerPrefs.SetString("BATTLEKING_TEST_USER_DECK_DATA", jJSON.ToJSON(decks));
         Engine.LoadScene("Battle");
+    }
 
+    [Fact]
+    public void OfflineTestBattleFightsTheTestDecksAndSavesNothing()
+    {
+        StartOffline();
         Assert.True(Fight(() => Main().MyState >= yPlayMain.PLAYSTATE.SUCCESS, 600));
         Assert.False(DB.Instance.IsLoginUser);
         Assert.Matches("Center/UIResources[012]\\(Clone\\)", Game.Screen());
         Assert.Equal(BATTLEKIND.DUNGEON, DB.Instance.USER.UserBattleKind);
         Game.NoErrorsFrom("yPlayMain");
+    }
+
+    [Fact]
+    public void DungeonDrawByTheTimerLeavesThePvpScoreAlone()
+    {
+        StartOffline();
+        Assert.True(Game.Until(() => Main().MyState == yPlayMain.PLAYSTATE.PLAYING));
+        Main().TimeOver();
+        Game.Run("wait 0.1");
+        Assert.Equal(yPlayMain.PLAYSTATE.DRAW, Main().MyState);
+        Assert.Contains("Center/UIResources2(Clone): DRAW", Game.Screen());
+        Assert.Equal(0, DB.Instance.USER.UserPvpScore);
     }
 
     [Fact]
