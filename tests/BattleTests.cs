@@ -64,6 +64,15 @@ public class BattleTests
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
     }
 
+    // The endless lobby's Start.
+    static void StartEndless(UserInfo user)
+    {
+        PopupEndlessBattle popup = new GameObject("PopupEndlessBattle").AddComponent<PopupEndlessBattle>();
+        popup.User = user;
+        popup.GoEndlessBattleScene();
+        Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
+    }
+
     // An opponent with one hero in its league's ranking (each test its own league), then the user of the same score
     // and ranking, and the lobby's Start.
     static UserInfo StartPvp(int score, Action<MyDelegate> saveRanking)
@@ -148,7 +157,6 @@ public class BattleTests
         Assert.True(Game.Until(() => Engine.LoadedScene == "Mainmenu"));
         Assert.Equal((1585, 1), (user.UserPvpScore, user.UserPvpInfoData.LoseCount));
         Assert.Equal(1585, RankingRow(user).PvpScore);
-        SOUND.Instance.MusicToggle();
     }
 
     [Fact]
@@ -156,10 +164,7 @@ public class BattleTests
     {
         UserInfo user = NewUser(1);
         int gold = user.UserHaveProperty.UserGold, stones = user.UserHaveProperty.UserSoulStone;
-        PopupEndlessBattle popup = new GameObject("PopupEndlessBattle").AddComponent<PopupEndlessBattle>();
-        popup.User = user;
-        popup.GoEndlessBattleScene();
-        Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
+        StartEndless(user);
         Assert.True(Fight(() => Main().MyState == yPlayMain.PLAYSTATE.PLAYING && Main().PlayerEnergy.ENERGY >= 3, 30));
 
         Game.Run("tap ArmyIconManager/Defender");
@@ -187,10 +192,7 @@ public class BattleTests
     {
         UserInfo user = NewUser(1);
         int gold = user.UserHaveProperty.UserGold;
-        PopupEndlessBattle popup = new GameObject("PopupEndlessBattle").AddComponent<PopupEndlessBattle>();
-        popup.User = user;
-        popup.GoEndlessBattleScene();
-        Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
+        StartEndless(user);
         Assert.True(Fight(() => Main().MyState == yPlayMain.PLAYSTATE.FAIL, 120));
         Assert.Contains("Center/UIResources4(Clone): FAIL", Game.Screen());
         Assert.Empty(Game.Find<yPlayerLifeUI>().HeartList);
