@@ -141,6 +141,21 @@ public class BattleTests
     }
 
     [Fact]
+    public void PvpDrawByTheTimerRefundsTheStakeAndEndsTheWinStreak()
+    {
+        UserInfo user = StartPvp(300, done => DB.Instance.AWSDDB.DdbSaveUserPvpJuniorRanking(done, null));
+        user.UserPvpInfoData.RunWinCount = 2;
+        Assert.True(Game.Until(() => Main().MyState == yPlayMain.PLAYSTATE.PLAYING));
+        Assert.Equal(285, user.UserPvpScore);
+        Main().TimeOver();
+        Game.Run("wait 0.1");
+        Assert.Contains("Center/UIResources2(Clone): DRAW", Game.Screen());
+        Assert.Equal((300, 0, 1), (user.UserPvpScore, user.UserPvpInfoData.RunWinCount, user.UserPvpInfoData.TotalCount));
+        Game.Run("call yPlayMain.GoToLoby");
+        Assert.True(Game.Until(() => Engine.LoadedScene == "Mainmenu"));
+    }
+
+    [Fact]
     public void ControlsKeepAutoBattleOpenTheOptionsOnEscapeAndLeavingAPvpBattleCountsALoss()
     {
         UserInfo user = StartPvp(1600, done => DB.Instance.AWSDDB.DdbSaveUserPvpChampionRanking(done, null));
