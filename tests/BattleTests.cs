@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Amazon.DynamoDBv2;
+using Amazon.DynamoDBv2.Model;
+using Amazon.Runtime;
 using UnityEngine;
 using Xunit;
 
@@ -73,11 +77,12 @@ public class BattleTests
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
     }
 
-    // An opponent with one hero in its league's ranking (each test its own league), then the user of the same score
-    // and ranking, and the lobby's Start.
+    // An opponent with one hero alone in its league's ranking, then the user of the same score and ranking, and the
+    // lobby's Start.
     static UserInfo StartPvp(int score, Action<MyDelegate> saveRanking)
     {
         UserInfo enemy = NewUser(0, 1);
+        ClearLeague(DB.Instance.AWSDDB.GetUserLeague(score));
         enemy.UserPvpScore = score;
         Saved(done => DB.Instance.AWSDDB.DdbSaveUserInfo(() => saveRanking(done), null));
         string enemyId = enemy.UserGoogleId;
@@ -91,6 +96,15 @@ public class BattleTests
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
         Assert.Equal(enemyId, user.EnemyGoogleId);
         return user;
+    }
+
+    static void ClearLeague(string league)
+    {
+        string table = "Ranking" + league + "Table";
+        AmazonDynamoDBConfig config = new AmazonDynamoDBConfig { ServiceURL = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT"), AuthenticationRegion = "us-east-1" };
+        using (AmazonDynamoDBClient client = new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"), config))
+            foreach (Dictionary<string, AttributeValue> row in client.ScanAsync(new ScanRequest(table)).Result.Items)
+                client.DeleteItemAsync(table, new Dictionary<string, AttributeValue> { ["GoogleId"] = row["GoogleId"] }).Wait();
     }
 
     static PvpTopRankerData RankingRow(UserInfo user)
@@ -143,14 +157,14 @@ public class BattleTests
     [Fact]
     public void PvpDrawByTheTimerRefundsTheStakeAndEndsTheWinStreak()
     {
-        UserInfo user = StartPvp(300, done => DB.Instance.AWSDDB.DdbSaveUserPvpJuniorRanking(done, null));
+        UserInfo user = StartPvp(1200, done => DB.Instance.AWSDDB.DdbSaveUserPvpVeteranRanking(done, null));
         user.UserPvpInfoData.RunWinCount = 2;
         Assert.True(Game.Until(() => Main().MyState == yPlayMain.PLAYSTATE.PLAYING));
-        Assert.Equal(285, user.UserPvpScore);
+        Assert.Equal(1185, user.UserPvpScore);
         Main().TimeOver();
         Game.Run("wait 0.1");
         Assert.Contains("Center/UIResources2(Clone): DRAW", Game.Screen());
-        Assert.Equal((300, 0, 1), (user.UserPvpScore, user.UserPvpInfoData.RunWinCount, user.UserPvpInfoData.TotalCount));
+        Assert.Equal((1200, 0, 1), (user.UserPvpScore, user.UserPvpInfoData.RunWinCount, user.UserPvpInfoData.TotalCount));
         Game.Run("call yPlayMain.GoToLoby");
         Assert.True(Game.Until(() => Engine.LoadedScene == "Mainmenu"));
     }
