@@ -99,30 +99,7 @@ namespace Player
             ["yTutorialContents.Soundlist"] = 2,
         };
 
-        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>
-        {
-            // A unit's card: its picture, labels and cooldown cover, and the collider that takes the tap (the deck
-            // menu that a menu icon is given is set by its maker).
-            ["UI/UnitIcon"] = new[]
-            {
-                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider")
-                {
-                    Placeholder = false,
-                    Values =
-                    {
-                        ["MyIcon"] = "MyIcon", ["MyGrade"] = "MyGrade", ["MyBg"] = "MyBg", ["MyCooltime"] = "MyCooltime", ["MyNameLabel"] = "MyNameLabel",
-                        ["MyLevelLabel"] = "MyLevelLabel", ["MyRankLabel"] = "MyRankLabel", ["MyCostLabel"] = "MyCostLabel",
-                    }
-                },
-                new SceneObject("MyIcon", "UISprite"),
-                new SceneObject("MyGrade", "UISprite"),
-                new SceneObject("MyBg", "UISprite"),
-                new SceneObject("MyCooltime", "UISprite"),
-                new SceneObject("MyNameLabel", "UILabel"),
-                new SceneObject("MyLevelLabel", "UILabel"),
-                new SceneObject("MyRankLabel", "UILabel"),
-                new SceneObject("MyCostLabel", "UILabel"),
-            },
-        };
+        // The battle's unit icons are MenuTable's UI/UnitIcon.
+        public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
     }
 }

@@ -98,7 +98,7 @@ namespace Player
             // belongs to is the scene's (the menu sets it, a battle has none).
             ["UI/UnitIcon"] = new[]
             {
-                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider") { Values = {
+                new SceneObject("UnitIcon", "yUnitIcon", "BoxCollider") { Placeholder = false, Values = {
                     ["MyManager"] = "WaveSetting", ["User"] = "Database", ["MyIcon"] = "MyIcon", ["MyGrade"] = "MyGrade", ["MyBg"] = "MyBg",
                     ["MyCooltime"] = "MyCooltime", ["MyNameLabel"] = "MyNameLabel", ["MyLevelLabel"] = "MyLevelLabel", ["MyRankLabel"] = "MyRankLabel",
                     ["MyCostLabel"] = "MyCostLabel", ["MyDecomp"] = "MyDecomp", ["IndeckTicker1"] = "IndeckTicker1", ["IndeckTicker2"] = "IndeckTicker2",
