@@ -8,6 +8,8 @@ public class yPlayerInventory : MonoBehaviour {
 
     private List<ItemData> MyItemlist = new List<ItemData>();
 
+    public yStore Store;
+
 	// Use this for initialization
 	void Start () {
 	
@@ -25,11 +27,42 @@ public class yPlayerInventory : MonoBehaviour {
 
     public INVENTORY_MESSAGE OnBuyItem(ItemData data)
     {
-        return INVENTORY_MESSAGE.ERR_NOT_ENOUGH_BOOTY;
+        yUnitAttribute hero = PlayMain.Hero.GetComponent<yUnitAttribute>();
+        if( hero.Booty < data.Price )
+        {
+            return INVENTORY_MESSAGE.ERR_NOT_ENOUGH_BOOTY;
+        }
+        if( !CheckUnique(data) )
+        {
+            return INVENTORY_MESSAGE.ERR_UNIQUE;
+        }
+        if( !checkArtifact(data) )
+        {
+            return INVENTORY_MESSAGE.ERR_ARTIFACT;
+        }
+        hero.Booty -= data.Price;
+        MyItemlist.Add(data);
+        ShowBooty();
+        return INVENTORY_MESSAGE.BUYSUEECSS;
     }
 
     public void OnSellItem(ItemData data)
     {
+        PlayMain.Hero.GetComponent<yUnitAttribute>().Booty += data.Price / 2;
+        MyItemlist.Remove(data);
+        ShowBooty();
+    }
+
+    void ShowBooty()
+    {
+        PlayMain.InventoryBootyCount.text = PlayMain.Hero.GetComponent<yUnitAttribute>().Booty.ToString();
+    }
+
+    // Opens the store with the weapon goods.
+    public void OpenStore()
+    {
+        ShowBooty();
+        Store.OpenStore(DB.Instance.GetWeaponStoreItemData(), delegate { });
     }
 
     public List<ItemData> GetItemList()
@@ -140,11 +173,11 @@ public class yPlayerInventory : MonoBehaviour {
                             float myAp = hero.AP;
                             if( stat.ValueType == ATTRIBUTE_TYPE.POINT )
                             {
-                                hero.EqAP = stat.data;
+                                hero.EqAP += stat.data;
                             }
                             else if( stat.ValueType == ATTRIBUTE_TYPE.PERCENT )
                             {
-                                hero.EqAP = myAp * 0.001f * stat.data;
+                                hero.EqAP += myAp * 0.01f * stat.data;
                             }
                         }
                         break;
@@ -187,11 +220,11 @@ public class yPlayerInventory : MonoBehaviour {
                             float myDp = PlayMain.Hero.GetComponent<yUnitAttribute>().DP;
                             if( stat.ValueType == ATTRIBUTE_TYPE.POINT )
                             {
-                                hero.EqDP = stat.data;
+                                hero.EqDP += stat.data;
                             }
                             else if( stat.ValueType == ATTRIBUTE_TYPE.PERCENT )
                             {
-                                hero.EqDP = stat.data * myDp * 0.01f;
+                                hero.EqDP += stat.data * myDp * 0.01f;
                             }
                         }
                         break;
@@ -232,11 +265,11 @@ public class yPlayerInventory : MonoBehaviour {
                             float mySp = PlayMain.Hero.GetComponent<yUnitAttribute>().SP;
                             if( stat.ValueType == ATTRIBUTE_TYPE.POINT )
                             {
-                                hero.EqSP = stat.data;
+                                hero.EqSP += stat.data;
                             }
                             else if( stat.ValueType == ATTRIBUTE_TYPE.PERCENT )
                             {
-                                hero.EqSP = stat.data * mySp * 0.01f;
+                                hero.EqSP += stat.data * mySp * 0.01f;
                             }
                         }
                         break;
