@@ -31,6 +31,26 @@ namespace Player
                 new SceneObject("Viewer", "yStoreContentsViewer") { Parent = "Store" },
                 new SceneObject("Price", "yStorepriceviewer") { Parent = "Viewer" },
             },
+            // The small scene scripts (the folder of yVisibleTest and Test). F1 walks Walker to Goal; yObjectMoveUpDown
+            // carries Mover to and fro, so that yVisibleTest, looking from Eye at it, finds the obstacle between them
+            // and clear of them in turn; ProbeButton's EventDelegate probes again for the bundle file.
+            ["Assembly-CSharp"] = new[]
+            {
+                new SceneObject("Walker", "Seeker", "yAstarMoveTest") { Values = { ["Target"] = "Goal" } },
+                new SceneObject("Goal") { Position = new Vector3(6f, 0f, 0f) },
+                new SceneObject("Eye") { Position = new Vector3(0f, 0f, -10f) },
+                new SceneObject("Mover", "yObjectMoveUpDown") { Position = new Vector3(0f, 0f, 5f), Values = { ["MyTransform"] = "Mover", ["MoveVector"] = "1 0 0", ["MaxDist"] = "4" } },
+                new SceneObject("Obstacle", "yObstacle", "SphereCollider", "MeshRenderer") { Layer = "Obstacle" },
+                new SceneObject("Visibility", "yVisibleTest") { Values = { ["TargetA"] = "Mover", ["TargetB"] = "Eye", ["Target"] = "Obstacle" } },
+                new SceneObject("Effect", "yRendQueModify"),
+                new SceneObject("Mesh1", "MeshRenderer") { Parent = "Effect" },
+                new SceneObject("Mesh2", "MeshRenderer") { Parent = "Effect" },
+                new SceneObject("Particles", "RendQueModifyParticle"),
+                new SceneObject("Particle1", "ParticleRenderer") { Parent = "Particles" },
+                new SceneObject("Particle2", "ParticleRenderer") { Parent = "Particles" },
+                new SceneObject("Probe", "Test"),
+                new SceneObject("ProbeButton", "yTouchAction") { Values = { ["Event"] = "Probe.FindAssetBundle" } },
+            },
         };
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
