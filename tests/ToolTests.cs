@@ -85,4 +85,26 @@ public class ToolTests
             File.Delete(bundle);
         }
     }
+
+    [Fact]
+    public void LayoutFittersSizeWhatTheyNameFromTheWindow()
+    {
+        Game.Start("Script");
+        Func<string, UIWidget> widget = n => GameObject.Find(n).GetComponent<UIWidget>();
+        Assert.Equal(new Vector4(0f, 0f, 1920f, 980f), GameObject.Find("ClipPanel").GetComponent<UIPanel>().baseClipRegion);
+        Assert.Equal(1920, widget("Banner").width);
+        Assert.Equal(150f, GameObject.Find("Marker").transform.localPosition.x);
+        UIPanel list = GameObject.Find("ListPanel").GetComponent<UIPanel>();
+        Assert.Equal(new Vector4(0f, 0f, 1690f, 720f), list.baseClipRegion);
+        Assert.Equal(850f, list.clipOffset.x);
+        Assert.Equal(1700, widget("ListBar").width);
+        Assert.Equal(new[] { 1920, 1920 }, new[] { widget("Title").width, widget("TitleBack").width });
+        Assert.Equal(new[] { 1920, 1080 }, new[] { widget("Background").width, widget("Background").height });
+        Assert.Equal(new Vector3(1920f, 1080f, 1f), GameObject.Find("Background").GetComponent<BoxCollider>().size);
+        UIGrid pages = GameObject.Find("Pages").GetComponent<UIGrid>(), slots = GameObject.Find("Slots").GetComponent<UIGrid>();
+        Assert.Equal(new[] { 1920f, 1080f }, new[] { pages.cellWidth, pages.cellHeight });
+        Assert.Equal(9, slots.maxPerLine);
+        Assert.Equal(-898f, slots.transform.localPosition.x);
+        Game.NoErrors();
+    }
 }

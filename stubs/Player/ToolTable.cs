@@ -51,6 +51,24 @@ namespace Player
                 new SceneObject("Probe", "Test"),
                 new SceneObject("ProbeButton", "yTouchAction") { Values = { ["Event"] = "Probe.FindAssetBundle" } },
             },
+            // The layout fitters (all under Assets/Script), on a 1920x1080 UI root: each sizes what it names from
+            // the window's size when it wakes or starts.
+            ["Script"] = new[]
+            {
+                new SceneObject("UI Root", "UIRoot") { Values = { ["manualHeight"] = "1080" } },
+                new SceneObject("ClipPanel", "UIPanel", "yFixSizeForPanel") { Parent = "UI Root", Values = { ["MyPanel"] = "ClipPanel", ["ExcludeHeight"] = "100" } },
+                new SceneObject("Banner", "UISprite", "yFixSizeForScreen") { Parent = "ClipPanel", Values = { ["MySprite"] = "Banner", ["MyPanel"] = "ClipPanel" } },
+                new SceneObject("Marker", "yFixPosForScreen") { Parent = "ClipPanel", Position = new Vector3(100f, 0f, 0f), Values = { ["MyPanel"] = "ClipPanel", ["StaticWidth"] = "1280" } },
+                new SceneObject("Leader", "UISprite") { Parent = "UI Root", Values = { ["width"] = "200" } },
+                new SceneObject("ListPanel", "UIPanel", "yFreeSizingPanel") { Parent = "UI Root", Values = { ["LeaderSprite"] = "Leader", ["Gap"] = "10", ["Boarder"] = "5" } },
+                new SceneObject("ListBar", "UISprite", "yModifySpriteSize") { Parent = "UI Root", Values = { ["LeaderSprite"] = "Leader", ["Gap"] = "10" } },
+                new SceneObject("Title", "UILabel") { Parent = "UI Root" },
+                new SceneObject("TitleBack", "UISprite") { Parent = "UI Root" },
+                new SceneObject("TitleSizer", "ySizingForUI") { Parent = "UI Root", Values = { ["Labelist"] = "Title", ["Spritelist"] = "TitleBack" } },
+                new SceneObject("Background", "UISprite", "BoxCollider", "ySizingbypanel", "yFixColliderByPanel") { Parent = "UI Root", Values = { ["MyPanel"] = "ClipPanel" } },
+                new SceneObject("Pages", "UIGrid", "yFixGridByScreen") { Parent = "UI Root", Values = { ["MyPanel"] = "ClipPanel" } },
+                new SceneObject("Slots", "UIGrid", "yFixGridByPanelSize") { Parent = "UI Root" },
+            },
         };
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
