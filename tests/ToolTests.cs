@@ -107,4 +107,52 @@ public class ToolTests
         Assert.Equal(-898f, slots.transform.localPosition.x);
         Game.NoErrors();
     }
+
+    [Fact]
+    public void TableToolsSaveTheirTablesAndLoadThemBack()
+    {
+        string[] tables = Directory.GetFiles(Path.Combine(Application.dataPath, "Resources", "XMLTestData"));
+        byte[][] shipped = Array.ConvertAll(tables, File.ReadAllBytes);
+        Game.Start("TestScripts");
+        try
+        {
+            yUnitDataMachine units = Game.Find<yUnitDataMachine>();
+            Game.Run("call yUnitDataMachine.LoadData", "call yUnitDataMachine.CalculateUnitStatPerLevel", "call yUnitDataMachine.SaveData", "call yUnitDataMachine.LoadData");
+            Assert.Equal(180f * 1.02f * 1.02f, units.UnitDataList[2].HP, 2);
+
+            jPvpRewardData pvp = Game.Find<jPvpRewardData>();
+            Game.Run("call jPvpRewardData.LoadData");
+            pvp.Reward[0].RewardItem = 1234;
+            Game.Run("call jPvpRewardData.SaveData");
+            Assert.Equal(1234, pvp.Reward[0].RewardItem);
+
+            yDungeonData dungeon = Game.Find<yDungeonData>();
+            dungeon.Stage = yDungeonData.DUNGEONSTAGE.STAGE2;
+            Game.Run("call yDungeonData.LoadData");
+            dungeon.Reward[0].RewardItem = 777;
+            Game.Run("call yDungeonData.SaveData");
+            Assert.Equal(777, dungeon.Reward[0].RewardItem);
+
+            dungeon.Stage = yDungeonData.DUNGEONSTAGE.STAGE1;
+            Game.Run("call CreateData.CreateDungeonWaveXML", "call yDungeonData.LoadData");
+            Assert.Equal(5110005, dungeon.Deck[9].Monster.MonsterCode);
+            Assert.Equal(25, dungeon.Reward[1].RewardItem);
+            dungeon.BattleMode = BATTLEMODE.ENDLESS;
+            Game.Run("call CreateData.CreateInfinityWaveWaveMXL", "call yDungeonData.LoadData");
+            Assert.Equal(10, dungeon.Deck.Count);
+
+            yTestUserData user = Game.Find<yTestUserData>();
+            Game.Run("call yTestUserData.SetData");
+            user.Deck[0].Monster.MonsterCode = (int)UNITCODE.ACHER;
+            Game.Run("call yTestUserData.SaveData", "call yTestUserData.SetData");
+            Assert.Equal((int)UNITCODE.ACHER, user.Deck[0].Monster.MonsterCode);
+            Assert.Contains("BATTLEKING_TEST_USER_DECK_DATA", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+            Game.NoErrors();
+        }
+        finally
+        {
+            for (int i = 0; i < tables.Length; i++)
+                File.WriteAllBytes(tables[i], shipped[i]);
+        }
+    }
 }

@@ -147,6 +147,8 @@ public class CreateData : MonoBehaviour {
             dic.Add("DungeonWaveDeckList", root3[1].InnerXml);
             dic.Add("DungeonRewardList", root3[2].InnerXml);
             dic.Add("DungeonTreasure", root3[3].InnerXml);
+            dic.Add("DungeonSearchRewardList", root3[4].InnerXml);
+            dic.Add("DungeonWaveBan", root3[5].InnerXml);
             
             DungeonWaveXMLInfo.Add(dic);
         }
@@ -174,6 +176,8 @@ public class CreateData : MonoBehaviour {
             childNode.AppendChild(xmlDoc1.CreateElement("DungeonWaveDeckList")).InnerText = d["DungeonWaveDeckList"];
             childNode.AppendChild(xmlDoc1.CreateElement("DungeonRewardList")).InnerText = d["DungeonRewardList"];
             childNode.AppendChild(xmlDoc1.CreateElement("DungeonTreasure")).InnerText = d["DungeonTreasure"];
+            childNode.AppendChild(xmlDoc1.CreateElement("DungeonSearchRewardList")).InnerText = d["DungeonSearchRewardList"];
+            childNode.AppendChild(xmlDoc1.CreateElement("DungeonWaveBan")).InnerText = d["DungeonWaveBan"];
         }
 
         string saveLocation = Application.dataPath.ToString() + "/Resources/XMLTestData/DungeonWaveTable.xml";
@@ -200,6 +204,7 @@ public class CreateData : MonoBehaviour {
             dic.Add("InfinityWaveDeckCode", root3[0].InnerXml);
             dic.Add("InfinityWaveDeckList", root3[1].InnerXml);
             dic.Add("InfinityWaveTreasure", root3[2].InnerXml);
+            dic.Add("InfinityWaveBan", root3[3].InnerXml);
 
             InfinityWaveXMLInfo.Add(dic);
         }
@@ -224,6 +229,7 @@ public class CreateData : MonoBehaviour {
             childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveDeckCode")).InnerText = d["InfinityWaveDeckCode"];
             childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveDeckList")).InnerText = d["InfinityWaveDeckList"];
             childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveTreasure")).InnerText = d["InfinityWaveTreasure"];
+            childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveBan")).InnerText = d["InfinityWaveBan"];
         }
 
         string saveLocation = Application.dataPath.ToString() + "/Resources/XMLTestData/InfinityWaveTable.xml";

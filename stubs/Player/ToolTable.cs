@@ -69,6 +69,11 @@ namespace Player
                 new SceneObject("Pages", "UIGrid", "yFixGridByScreen") { Parent = "UI Root", Values = { ["MyPanel"] = "ClipPanel" } },
                 new SceneObject("Slots", "UIGrid", "yFixGridByPanelSize") { Parent = "UI Root" },
             },
+            // The table tools (yDungeonData's folder) that a custom inspector drove: `call` runs their buttons.
+            ["TestScripts"] = new[]
+            {
+                new SceneObject("Tools", "CreateData", "jPvpRewardData", "yUnitDataMachine", "yDungeonData", "yTestUserData"),
+            },
         };
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
