@@ -155,4 +155,19 @@ public class ToolTests
                 File.WriteAllBytes(tables[i], shipped[i]);
         }
     }
+
+    [Fact]
+    public void TopMenuTabSelectsItsMenuAndTints()
+    {
+        Game.Start("Game");
+        Game.Run("tap TreasureTab");
+        Assert.Contains("UI Root/TopMenu/SpriteSAT [ui_icon_treasure]", Game.Screen());
+        Game.Run("tap BattleTab", "wait 0.1");
+        Assert.Equal(NOWMENU.BATTLE, DB.Instance.USER.UserNowNemu);
+        Assert.Equal(2, PlayerPrefs.GetInt("GK_LAST_MENU_INDEX"));
+        Assert.Contains("UI Root/TopMenu/SpriteSAT [ui_icon_soulstone]", Game.Screen());
+        Game.Run("call yTopmenuCtrl.OnSelect");
+        Assert.Equal(Color.green, GameObject.Find("BattleTabBack").GetComponent<UISprite>().color);
+        Game.NoErrors();
+    }
 }

@@ -74,6 +74,20 @@ namespace Player
             {
                 new SceneObject("Tools", "CreateData", "jPvpRewardData", "yUnitDataMachine", "yDungeonData", "yTestUserData"),
             },
+            // yTopmenuCtrl's tabs (its folder GameData/Game) under the top menu that they select for; a tap on a tab
+            // runs its Selected (yTouchAction). The dungeon menu is closed.
+            ["Game"] = new[]
+            {
+                new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
+                new SceneObject("UI Root", "UIRoot"),
+                new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
+                new SceneObject("DungeonMenu") { Parent = "UI Root", Active = false },
+                new SceneObject("TopMenu", "yTopmenuPostion") { Parent = "UI Root" },
+                new SceneObject("BattleTab", "yTopmenuCtrl", "yTouchAction") { Parent = "TopMenu", Values = { ["index"] = "2", ["MyManager"] = "TopMenu", ["Event"] = "BattleTab.Selected" } },
+                new SceneObject("BattleTabBack", "UISprite") { Parent = "BattleTab" },
+                new SceneObject("TreasureTab", "yTopmenuCtrl", "yTouchAction") { Parent = "TopMenu", Values = { ["index"] = "4", ["MyManager"] = "TopMenu", ["Event"] = "TreasureTab.Selected" } },
+                new SceneObject("TreasureTabBack", "UISprite") { Parent = "TreasureTab" },
+            },
         };
 
         public static readonly Dictionary<string, SceneObject[]> Prefabs = new Dictionary<string, SceneObject[]>();
