@@ -117,8 +117,8 @@ namespace Player
             }
         }
 
-        // A number, a string, an enum member's name, "x y z" or "x y", layer names (for a LayerMask), the name of an
-        // object or child (for a GameObject or a component), or a comma-separated list of these for an array or a list.
+        // A number, a string, an enum member's name, "x y z", the name of an object or child (for a GameObject or a
+        // component), or a comma-separated list of these for an array or a list.
         static object Value(string text, Type type, System.Collections.Generic.Dictionary<string, GameObject> made)
         {
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)))
@@ -137,9 +137,6 @@ namespace Player
                     go = GameObject.Find(text);
                 return go == null || type == typeof(GameObject) ? go : (object)go.GetComponent(type);
             }
-            // "Object.Method" for an EventDelegate: the message it sends to that object.
-            if (type == typeof(EventDelegate))
-                return new EventDelegate { target = made[text.Split('.')[0]].GetComponent<MonoBehaviour>(), methodName = text.Split('.')[1] };
             if (type.IsEnum)
                 return Enum.Parse(type, text);
             if (type == typeof(LayerMask))
@@ -149,6 +146,9 @@ namespace Player
                 float[] v = text.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
                 return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
             }
+            // "Object.Method" for an EventDelegate: the message it sends to that object.
+            if (type == typeof(EventDelegate))
+                return new EventDelegate { target = made[text.Split('.')[0]].GetComponent<MonoBehaviour>(), methodName = text.Split('.')[1] };
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
