@@ -149,6 +149,9 @@ namespace Player
                 float[] v = text.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
                 return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
             }
+            // "Object.Method" for an EventDelegate: the message it sends to that object.
+            if (type == typeof(EventDelegate))
+                return new EventDelegate { target = made[text.Split('.')[0]].GetComponent<MonoBehaviour>(), methodName = text.Split('.')[1] };
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
