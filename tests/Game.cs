@@ -61,6 +61,19 @@ static class Game
         Start("LoginScene");
     }
 
+    // A fresh start that loads that user's row from DynamoDB, as the login does.
+    public static UserInfo Reloaded(string googleId)
+    {
+        Engine.Reset();
+        UserInfo loaded = DB.Instance.USER;
+        loaded.UserGoogleId = googleId;
+        bool done = false;
+        DB.Instance.AWSDDB.GetDBUserInfoSuccess += () => done = true;
+        DB.Instance.AWSDDB.GetDynamoDBUserInfoTest();
+        Assert.True(Until(() => done));
+        return loaded;
+    }
+
     public static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType<T>();

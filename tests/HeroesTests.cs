@@ -55,15 +55,7 @@ public class HeroesTests
     static UserInfo Saved(UserInfo user)
     {
         Assert.True(Game.Until(() => !DB.Instance.AWSDDB.isSaving));
-        string id = user.UserGoogleId;
-        Engine.Reset();
-        UserInfo loaded = DB.Instance.USER;
-        loaded.UserGoogleId = id;
-        bool done = false;
-        DB.Instance.AWSDDB.GetDBUserInfoSuccess += () => done = true;
-        DB.Instance.AWSDDB.GetDynamoDBUserInfoTest();
-        Assert.True(Game.Until(() => done));
-        return loaded;
+        return Game.Reloaded(user.UserGoogleId);
     }
 
     // Some inactive object under the UI root, as a button or another menu would open it.

@@ -52,14 +52,7 @@ public class ServerTests
         string before = Columns(user);
         Call((ok, fail) => DB.Instance.AWSDDB.DdbSaveUserInfo(ok, fail));
 
-        Engine.Reset();
-        UserInfo loaded = DB.Instance.USER;
-        loaded.UserGoogleId = id;
-        bool done = false;
-        DB.Instance.AWSDDB.GetDBUserInfoSuccess += () => done = true;
-        DB.Instance.AWSDDB.GetDynamoDBUserInfoTest();
-        Assert.True(Game.Until(() => done));
-        Assert.Equal(before, Columns(loaded));
+        Assert.Equal(before, Columns(Game.Reloaded(id)));
     }
 
     [Fact]
