@@ -199,6 +199,7 @@ public class HeroesTests
         Assert.Equal("LV 2", Text("SelectUseIcon/MyLevelLabel"));
         Assert.Equal("900", Text("TopMenu/LabelGold"));
         Assert.Equal("70", Text("TopMenu/LabelSoulStone"));
+        Assert.True(Game.Until(() => !DB.Instance.AWSDDB.isSaving));
 
         Game.Run("call yIconSubMenu.OnInfo", "call PopupMonsterInfo.ClickUpgradeButton");
         Assert.Equal(3, user.UserWaveDeckList.WaveDeckAll[0].WaveList[0].Monster.MonsterLv);
