@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Amazon.DynamoDBv2;
-using Amazon.DynamoDBv2.Model;
-using Amazon.Runtime;
 using UnityEngine;
 using Xunit;
 
@@ -82,7 +79,7 @@ public class BattleTests
     static UserInfo StartPvp(int score, Action<MyDelegate> saveRanking)
     {
         UserInfo enemy = NewUser(0, 1);
-        ClearLeague(DB.Instance.AWSDDB.GetUserLeague(score));
+        Game.ClearLeague(DB.Instance.AWSDDB.GetUserLeague(score));
         enemy.UserPvpScore = score;
         Saved(done => DB.Instance.AWSDDB.DdbSaveUserInfo(() => saveRanking(done), null));
         string enemyId = enemy.UserGoogleId;
@@ -96,15 +93,6 @@ public class BattleTests
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
         Assert.Equal(enemyId, user.EnemyGoogleId);
         return user;
-    }
-
-    static void ClearLeague(string league)
-    {
-        string table = "Ranking" + league + "Table";
-        AmazonDynamoDBConfig config = new AmazonDynamoDBConfig { ServiceURL = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT"), AuthenticationRegion = "us-east-1" };
-        using (AmazonDynamoDBClient client = new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"), config))
-            foreach (Dictionary<string, AttributeValue> row in client.ScanAsync(new ScanRequest(table)).Result.Items)
-                client.DeleteItemAsync(table, new Dictionary<string, AttributeValue> { ["GoogleId"] = row["GoogleId"] }).Wait();
     }
 
     static PvpTopRankerData RankingRow(UserInfo user)

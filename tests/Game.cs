@@ -1,6 +1,10 @@
 // Starts a scene as the Player does and feeds it the Player's commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using Amazon.DynamoDBv2;
+using Amazon.DynamoDBv2.Model;
+using Amazon.Runtime;
 using UnityEngine;
 using Xunit;
 
@@ -72,6 +76,28 @@ static class Game
         DB.Instance.AWSDDB.GetDynamoDBUserInfoTest();
         Assert.True(Until(() => done));
         return loaded;
+    }
+
+    // A client of the tests' DynamoDB, beside the game's own.
+    public static AmazonDynamoDBClient Client()
+    {
+        return new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"),
+            new AmazonDynamoDBConfig { ServiceURL = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT"), AuthenticationRegion = "us-east-1" });
+    }
+
+    // Empties a league's ranking table, so that no one else is in it.
+    public static void ClearLeague(string league)
+    {
+        string table = "Ranking" + league + "Table";
+        using (AmazonDynamoDBClient client = Client())
+            foreach (Dictionary<string, AttributeValue> row in client.ScanAsync(new ScanRequest(table)).Result.Items)
+                client.DeleteItemAsync(table, new Dictionary<string, AttributeValue> { ["GoogleId"] = row["GoogleId"] }).Wait();
+    }
+
+    public static int LeagueRows(string league)
+    {
+        using (AmazonDynamoDBClient client = Client())
+            return client.ScanAsync(new ScanRequest("Ranking" + league + "Table")).Result.Items.Count;
     }
 
     public static T Find<T>() where T : UnityEngine.Object

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Amazon.DynamoDBv2;
-using Amazon.DynamoDBv2.Model;
-using Amazon.Runtime;
 using PlayFab;
 using UnityEngine;
 using Xunit;
@@ -49,27 +46,6 @@ public class LobbyTests
         return GameObject.Find(name).GetComponent<T>();
     }
 
-    static AmazonDynamoDBClient Client()
-    {
-        return new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"),
-            new AmazonDynamoDBConfig { ServiceURL = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT"), AuthenticationRegion = "us-east-1" });
-    }
-
-    // Empties a league's ranking table, so that no one else is in it.
-    static void ClearLeague(string league)
-    {
-        string table = "Ranking" + league + "Table";
-        using (AmazonDynamoDBClient client = Client())
-            foreach (Dictionary<string, AttributeValue> row in client.ScanAsync(new ScanRequest(table)).Result.Items)
-                client.DeleteItemAsync(table, new Dictionary<string, AttributeValue> { ["GoogleId"] = row["GoogleId"] }).Wait();
-    }
-
-    static int LeagueRows(string league)
-    {
-        using (AmazonDynamoDBClient client = Client())
-            return client.ScanAsync(new ScanRequest("Ranking" + league + "Table")).Result.Items.Count;
-    }
-
     // The Treasure tab's reward box icons (RewardBox1..4), as the shop issue's table places them, where the scene lacks them.
     static void RewardBoxes()
     {
@@ -97,13 +73,13 @@ public class LobbyTests
         Assert.Contains("PopupPvpBattle/LabelRank1: Top", screen);
         Game.NoErrorsFrom("PopupPvpBattle");
 
-        ClearLeague("Senior");
+        Game.ClearLeague("Senior");
         Game.Run("call PopupPvpBattle.GoPVPBattleScene");
         Assert.True(Game.Until(() => Notice() == Text("NOMATCHPVP")));
-        Assert.Equal(1, LeagueRows("Senior"));
+        Assert.Equal(1, Game.LeagueRows("Senior"));
 
         DB.Instance.AWSDDB.DummyCreatePvpSeniorRankingList();
-        Assert.True(Game.Until(() => LeagueRows("Senior") >= 11));
+        Assert.True(Game.Until(() => Game.LeagueRows("Senior") >= 11));
         PlayerPrefs.SetInt("PvpPointDayCnt", 50);
         PlayerPrefs.SetString("PvpPointTime", DateTime.Now.ToString());
         Game.Run("call PopupPvpBattle.GoPVPBattleScene");
@@ -123,7 +99,7 @@ public class LobbyTests
         server.DummyCreatePvpRookieRankingList();
         server.TestDummyCreateAccountList();
         server.DummyCreatePvpLegendRankingList();
-        Assert.True(Game.Until(() => LeagueRows("Rookie") >= 14 && LeagueRows("Legend") >= 10));
+        Assert.True(Game.Until(() => Game.LeagueRows("Rookie") >= 14 && Game.LeagueRows("Legend") >= 10));
         Game.Run("call MenuBattle.OpenPvpBattlePopup", "call PopupPvpBattle.ShowTopPvpRanker");
         Assert.True(Game.Until(() => Game.Find<PopupPvpRanking>().EndlessScrollList.Count == 12));
         List<PvpRankerItem> rows = Game.Find<PopupPvpRanking>().EndlessScrollList.Select(r => r.GetComponent<PvpRankerItem>()).ToList();
@@ -176,7 +152,7 @@ public class LobbyTests
     public void SeasonRewardGivesTheRewardsOfTheUsersLeagueAndRankAndNothingWithoutARank()
     {
         UserInfo user = SignedIn();
-        ClearLeague("Champion");
+        Game.ClearLeague("Champion");
         user.UserPvpScore = 1600;
         int gold = user.UserHaveProperty.UserGold, diamond = user.UserHaveProperty.UserDiamond;
         Game.Run("call MenuBattle.PopupRankingSeasonReward");

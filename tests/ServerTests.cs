@@ -65,7 +65,9 @@ public class ServerTests
         string id = "pvp-" + Guid.NewGuid().ToString("N");
         UserInfo user = NewUser(id, "P" + id.Substring(4, 8));
         server = DB.Instance.AWSDDB;
+        Game.ClearLeague("Junior");
         server.DummyCreatePvpJuniorRankingList();
+        Assert.True(Game.Until(() => Game.LeagueRows("Junior") == 10));
         user.UserPvpScore = 255;
         Call((ok, fail) => server.DdbSaveUserPvpJuniorRanking(ok, fail));
 
