@@ -29,15 +29,7 @@ public class BattleTests
     // Game time without the real-time pacing, until the condition holds.
     static bool Fight(Func<bool> condition, float seconds)
     {
-        Engine.Paced = false;
-        try
-        {
-            return Game.Until(condition, seconds);
-        }
-        finally
-        {
-            Engine.Paced = true;
-        }
+        return Game.Unpaced(() => Game.Until(condition, seconds));
     }
 
     static yPlayMain Main()

@@ -35,28 +35,12 @@ public class CombatTests
 
     static void Frames(float seconds)
     {
-        Engine.Paced = false;
-        try
-        {
-            Game.Run("wait " + seconds);
-        }
-        finally
-        {
-            Engine.Paced = true;
-        }
+        Game.Unpaced(() => Game.Run("wait " + seconds));
     }
 
     static bool Until(System.Func<bool> condition, float seconds)
     {
-        Engine.Paced = false;
-        try
-        {
-            return Game.Until(condition, seconds);
-        }
-        finally
-        {
-            Engine.Paced = true;
-        }
+        return Game.Unpaced(() => Game.Until(condition, seconds));
     }
 
     static yUnitAttribute Att(yUnitCtrl unit)

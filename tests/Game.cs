@@ -50,6 +50,25 @@ static class Game
         return screen.ToString();
     }
 
+    // Runs frames without the real-time pacing (for game time that waits on no network), then paces them again.
+    public static void Unpaced(Action run)
+    {
+        Unpaced(() => { run(); return true; });
+    }
+
+    public static T Unpaced<T>(Func<T> run)
+    {
+        Engine.Paced = false;
+        try
+        {
+            return run();
+        }
+        finally
+        {
+            Engine.Paced = true;
+        }
+    }
+
     // Runs frames until the condition holds, for at most that many seconds of game time.
     public static bool Until(System.Func<bool> condition, float seconds = 10f)
     {

@@ -70,8 +70,7 @@ public class HeroesTests
         SignInToMenu();
         yWaveSettingMenu menu = Heroes();
         yPanelCtrl panel = Game.Find<yPanelCtrl>();
-        Engine.Paced = false;
-        try
+        Game.Unpaced(() =>
         {
             Game.Run("wait 3");
             Assert.Equal(-1280f, panel.transform.localPosition.x);
@@ -81,11 +80,7 @@ public class HeroesTests
             Game.Run("call yPanelCtrl.UpdatePosition -1500", "wait 3", "tap ScrollSnap", "wait 3");
             Assert.Equal(-2560f, panel.transform.localPosition.x);
             Assert.Equal(NOWMENU.BATTLE, DB.Instance.USER.UserNowNemu);
-        }
-        finally
-        {
-            Engine.Paced = true;
-        }
+        });
 
         Game.Run("tap BtnHeroes", "tap UnitInventoryGrid/Knight", "key Escape", "wait 0.1");
         Assert.False(menu.SelectUseMonsterObj.activeSelf);

@@ -10,8 +10,7 @@ public class PrototypeTests
     public void HeroPrototypeFightsUsesASkillAndDies()
     {
         Game.Start("Test");
-        Engine.Paced = false;
-        try
+        Game.Unpaced(() =>
         {
             Assert.True(Game.Until(() => Game.Screen().Contains("UI Root/UIfor3DPannel/rDamageFont(Clone): "), 10f));
             Assert.True(Game.Until(() => GameObject.Find("Monster1") == null, 15f));
@@ -20,11 +19,7 @@ public class PrototypeTests
             Assert.True(Game.Until(() => GameObject.Find("RetryBtn") != null, 40f));
             Assert.Contains("UI Root/HeroHPBar [hp_bar] fill 0.00", Game.Screen());
             Assert.Empty(Engine.Errors);
-        }
-        finally
-        {
-            Engine.Paced = true;
-        }
+        });
     }
 
     // The Mecanim hero holds its weapon and shield, moves by an arrow key, to a picked point and by the joystick,
@@ -33,8 +28,7 @@ public class PrototypeTests
     public void MecanimHeroMovesAndHitsThePickedEnemy()
     {
         Game.Start("Scripts");
-        Engine.Paced = false;
-        try
+        Game.Unpaced(() =>
         {
             Transform hero = GameObject.Find("Hero").transform;
             Assert.NotNull(GameObject.Find("Hero/WeaponR/Sword(Clone)"));
@@ -49,11 +43,7 @@ public class PrototypeTests
             Assert.True(GameObject.Find("Enemy1").GetComponent<yUnitAttribute>().HP < 1000f);
             Assert.Equal(1000f, GameObject.Find("Enemy2").GetComponent<yUnitAttribute>().HP);
             Assert.Empty(Engine.Errors);
-        }
-        finally
-        {
-            Engine.Paced = true;
-        }
+        });
     }
 
     // yPlayMain's PhotonConnect reaches a room of its own, where its GamePlayer sends the Google id; the second

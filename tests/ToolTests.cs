@@ -54,34 +54,35 @@ public class ToolTests
         string bundle = Path.Combine(Application.persistentDataPath, "CharacterInfo.android.unity3d");
         File.Delete(bundle);
         Game.Start("Assembly-CSharp");
-        Engine.Paced = false;
         try
         {
-            Material obstacle = GameObject.Find("Obstacle").GetComponent<MeshRenderer>().material;
-            Transform mover = GameObject.Find("Mover").transform;
-            Game.Run("wait 0.7");
-            Assert.InRange(obstacle.color.a, 0.29f, 0.4f);
-            Game.Run("wait 1");
-            Assert.Equal(1f, obstacle.color.a, 3);
-            Assert.True(Game.Until(() => mover.position.x > 3.9f) && Game.Until(() => mover.position.x < 0.1f));
+            Game.Unpaced(() =>
+            {
+                Material obstacle = GameObject.Find("Obstacle").GetComponent<MeshRenderer>().material;
+                Transform mover = GameObject.Find("Mover").transform;
+                Game.Run("wait 0.7");
+                Assert.InRange(obstacle.color.a, 0.29f, 0.4f);
+                Game.Run("wait 1");
+                Assert.Equal(1f, obstacle.color.a, 3);
+                Assert.True(Game.Until(() => mover.position.x > 3.9f) && Game.Until(() => mover.position.x < 0.1f));
 
-            Assert.Contains("Reached path", Output("key F1", "wait 2.5"));
-            Assert.Equal(6f, GameObject.Find("Walker").transform.position.x, 0);
-            Assert.Equal("idle", GameObject.Find("Walker").GetComponentInChildren<Animator>().State);
+                Assert.Contains("Reached path", Output("key F1", "wait 2.5"));
+                Assert.Equal(6f, GameObject.Find("Walker").transform.position.x, 0);
+                Assert.Equal("idle", GameObject.Find("Walker").GetComponentInChildren<Animator>().State);
 
-            Assert.Equal(new[] { 3000, 3001, 3000, 3001 }, Array.ConvertAll(new[] { "Mesh1", "Mesh2", "Particle1", "Particle2" }, n => GameObject.Find(n).GetComponent<Renderer>().materials[0].renderQueue));
+                Assert.Equal(new[] { 3000, 3001, 3000, 3001 }, Array.ConvertAll(new[] { "Mesh1", "Mesh2", "Particle1", "Particle2" }, n => GameObject.Find(n).GetComponent<Renderer>().materials[0].renderQueue));
 
-            Test probe = Game.Find<Test>();
-            var result = typeof(Test).GetField("strResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            Assert.Equal("Failed Find AssetBundle", result.GetValue(probe));
-            File.WriteAllText(bundle, "");
-            Game.Run("tap ProbeButton");
-            Assert.Equal("Find AssetBundle", result.GetValue(probe));
-            Game.NoErrors();
+                Test probe = Game.Find<Test>();
+                var result = typeof(Test).GetField("strResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Assert.Equal("Failed Find AssetBundle", result.GetValue(probe));
+                File.WriteAllText(bundle, "");
+                Game.Run("tap ProbeButton");
+                Assert.Equal("Find AssetBundle", result.GetValue(probe));
+                Game.NoErrors();
+            });
         }
         finally
         {
-            Engine.Paced = true;
             File.Delete(bundle);
         }
     }
