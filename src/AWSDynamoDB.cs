@@ -195,6 +195,9 @@ public class AWSDynamoDB : MonoBehaviour
         user.UserSaledStarterPackageA = row.SaledStarterPackageA;
         user.UserSaledStarterPackageB = row.SaledStarterPackageB;
         user.UserSaledStarterPackageC = row.SaledStarterPackageC;
+        user.UserTutorialStepMenu = row.TutorialStepMenu;
+        user.UserTutorialStepBattle = row.TutorialStepBattle;
+        user.UserIsTutorail = row.IsTutorial;
     }
 
     static TestUserInfoASW WriteRow(UserInfo user)
@@ -220,6 +223,9 @@ public class AWSDynamoDB : MonoBehaviour
             SaledStarterPackageA = user.UserSaledStarterPackageA,
             SaledStarterPackageB = user.UserSaledStarterPackageB,
             SaledStarterPackageC = user.UserSaledStarterPackageC,
+            TutorialStepMenu = user.UserTutorialStepMenu,
+            TutorialStepBattle = user.UserTutorialStepBattle,
+            IsTutorial = user.UserIsTutorail,
         };
     }
 

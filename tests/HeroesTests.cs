@@ -309,6 +309,13 @@ public class HeroesTests
         Assert.Equal(1, Game.Find<yPanelCtrl>().CurrentMenuIndex);
         Assert.Equal(2, user.UserTutorialStepMenu);
 
+        // The next start goes on at the saved step.
+        Assert.True(Game.Until(() => !DB.Instance.AWSDDB.isSaving));
+        Game.SignIn(user.UserGoogleId);
+        Assert.True(Game.Until(() => Engine.LoadedScene == "Mainmenu", 20f));
+        user = DB.Instance.USER;
+        Assert.True(user.UserIsTutorail);
+        Assert.True(Game.Until(() => Text("TutorialLabel") == Localization.dictionary["Tutorial_Menu_3"][0]));
         yGametime.Instance.OnPause();
         yGametime.Instance.OnResume();
         Game.Run("call yTutorialManager.OnSkip", "wait 0.1", "call PopupCommonNotice2.ClickBtnYes", "wait 0.1");

@@ -49,6 +49,12 @@ public class TestUserInfoASW {
     public string SaledStarterPackageB;
     [DynamoDBProperty]
     public string SaledStarterPackageC;
+    [DynamoDBProperty]
+    public int TutorialStepMenu;
+    [DynamoDBProperty]
+    public int TutorialStepBattle;
+    [DynamoDBProperty]
+    public bool IsTutorial;
 }
 [DynamoDBTable("VersionInfoTable")]
 public class VersionInfoASW {
