@@ -128,6 +128,13 @@ public class HeroesTests
         Assert.Equal(user.UserHaveMonsterList.MonsterList[0].MonsterUniqueNum, Unique(saved, 1));
         Assert.Equal(2, saved.UserWaveDeckList.WaveDeckAll[0].WaveList[5].Monster.MonsterLv);
         Assert.Equal("NoNumber", Unique(saved, 3));
+
+        // At the next start, a deck unit's first tap opens its sub menu.
+        Game.SignIn(user.UserGoogleId);
+        Assert.True(Game.Until(() => Engine.LoadedScene == "Mainmenu", 20f));
+        Heroes();
+        Game.Run("tap Socet1/Defender");
+        Assert.NotNull(GameObject.Find("IconSubMenu"));
     }
 
     [Fact]
@@ -233,11 +240,10 @@ public class HeroesTests
 
         Game.Run("tap Socet0/Knight", "call yIconSubMenu.OnInfo", "call PopupMonsterInfo.ClickDivideButton");
         Assert.Equal(Localization.dictionary["NotDecomposition"][0], Notice());
-        // A unit that is in no deck, as the sub menu would show it.
-        Game.Run("call SelectUseIcon.CancleSelectIcon", "tap UnitInventoryGrid/Skeleton");
-        menu.IconSubMenu.gameObject.SetActive(true);
-        Game.Run("call yIconSubMenu.OnInfo", "call PopupMonsterInfo.ClickDivideButton");
+        // A unit that is in no deck, from its panel.
+        Game.Run("call SelectUseIcon.CancleSelectIcon", "tap UnitInventoryGrid/Skeleton", "call SelectUseIcon.ClickDivideButton");
         Assert.Equal(30, user.UserHaveProperty.UserSoulStone);
+        Assert.Equal("30", Text("TopMenu/LabelSoulStone"));
         Assert.Null(GameObject.Find("UnitInventoryGrid/Skeleton"));
         UserInfo saved = Saved(user);
         Assert.Equal(30, saved.UserHaveProperty.UserSoulStone);

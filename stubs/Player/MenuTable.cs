@@ -45,7 +45,11 @@ namespace Player
             new SceneObject("BtnSocet" + i, "UISprite") { Parent = "Socet" + i, Active = false, Values = { ["spriteName"] = "ui_socket_blank" } },
         })).Concat(new[]
         {
-            new SceneObject("IconSubMenu", "yIconSubMenu") { Parent = "WaveSetting", Active = false },
+            // The sub menu's icon is the one tapped (none at first); only its buttons are in the scene.
+            new SceneObject("IconSubMenu", "yIconSubMenu") { Parent = "WaveSetting", Active = false, Placeholder = false },
+            new SceneObject("BtnInfo", "UILabel") { Parent = "IconSubMenu", Values = { ["text"] = "Info" } },
+            new SceneObject("MoveBtn", "UILabel") { Parent = "IconSubMenu", Values = { ["text"] = "Move" } },
+            new SceneObject("ActionBtn", "UILabel") { Parent = "IconSubMenu", Values = { ["text"] = "Remove" } },
             new SceneObject("RestIconScroll") { Parent = "WaveSetting" },
             new SceneObject("UnitInventoryGrid", "UIGrid") { Parent = "RestIconScroll", Values = { ["maxPerLine"] = "5" } },
             new SceneObject("SelectUseMonster", "SelectUseMonster") { Parent = "WaveSetting", Active = false },

@@ -49,6 +49,7 @@ public class SelectUseIcon : MonoBehaviour
     }
     public void ClickDivideButton()
     {
+        WaveManager.DivideMonster(WaveManager.SelectUseMonsterObj);
     }
     public void ClickUpgradeButton()
     {

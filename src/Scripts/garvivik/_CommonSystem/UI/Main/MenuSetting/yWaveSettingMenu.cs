@@ -1089,7 +1089,7 @@ public class yWaveSettingMenu : MonoBehaviour
 		//상단 메뉴 항목들
 		LabelSoulStone.text = User.UserHaveProperty.UserSoulStone.ToString();
 
-		yIconSubMenu IconSubObj = GameObject.Find("IconSubMenu").GetComponent<yIconSubMenu>();
+		yIconSubMenu IconSubObj = IconSubMenu;
 		IconSubObj.MyIcon.MyManager.OnWaveInputState(null,null,false,false);
 		IconSubObj.MyIcon = null;
 		IconSubObj.gameObject.SetActive(false);
