@@ -23,7 +23,7 @@ public class PrototypeTests
     }
 
     // The Mecanim hero holds its weapon and shield, moves by an arrow key, to a picked point and by the joystick,
-    // and a picked enemy is chased and hit on the attack clips' events.
+    // and a picked enemy is chased and hit on the attack clips' events until it dies.
     [Fact]
     public void MecanimHeroMovesAndHitsThePickedEnemy()
     {
@@ -42,6 +42,11 @@ public class PrototypeTests
             Game.Run("mouse 8 0 down", "wait 0.1", "mouse 8 0 up", "wait 3");
             Assert.True(GameObject.Find("Enemy1").GetComponent<yUnitAttribute>().HP < 1000f);
             Assert.Equal(1000f, GameObject.Find("Enemy2").GetComponent<yUnitAttribute>().HP);
+            // Killed, it lies as a corpse with no HP bar and is no longer a target.
+            Assert.True(Game.Until(() => GameObject.Find("Enemy1HP") == null, 90f));
+            Game.Run("wait 1");
+            Assert.Equal(LayerMask.NameToLayer("EnemyCorpse"), GameObject.Find("Enemy1").layer);
+            Assert.Null(GameObject.Find("Hero").GetComponent<yRangeSystem>().GetTarget());
             Assert.Empty(Engine.Errors);
         });
     }

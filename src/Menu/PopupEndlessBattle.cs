@@ -7,6 +7,7 @@ public class PopupEndlessBattle : MonoBehaviour {
     public UILabel LabelCurrentWave;    // the floor the next run starts on ("Wave n" in battle)
     public UILabel LabelMaxWave;        // the furthest wave reached
     public UILabel LabelMaxPoint;       // the best score
+    public GameObject PopupNoStartObj;  // the notice that a run cannot start: deck 1 holds no unit
 
     public void SetUserEndlessRankingInfo()
     {
@@ -22,6 +23,11 @@ public class PopupEndlessBattle : MonoBehaviour {
     {
         if (User.ServerState == UserInfo.SERVERSTATE.SERVERTIME)
             return;
+        if (DB.Instance.GetTestUserDeck().Length == 0)
+        {
+            PopupNoStartObj.SetActive(true);
+            return;
+        }
 
         User.LoadContentsObj.GetComponent<LoadingContents>().OnLoading();
 

@@ -38,6 +38,8 @@ namespace Player
                 Values = { ["MissionEnemyTableObj"] = "MissionEnemyTable", ["MissionToDragObj"] = "MissionEnemyPanel" } },
             new SceneObject("MissionEnemyPanel", "UIPanel") { Parent = "PopupMissionEnemy" },
             new SceneObject("MissionEnemyTable", "UITable") { Parent = "MissionEnemyPanel" },
+            new SceneObject("PopupNoStart", "PopupNoStart") { Parent = "PopupEndlessBattle", Active = false },
+            new SceneObject("LabelNoStart", "UILabel") { Parent = "PopupNoStart", Values = { ["text"] = "Put a hero in your endless wave deck to start." } },
 
             // Dungeon tab: the floor with its enemy deck, rewards, keys and box; the search result; the older floor list.
             new SceneObject("DungeonSettingMenu", "DungeonSettingMenu") { Parent = "Dungeon", Values = { ["UserDungeonObj"] = "UserDungeon" } },

@@ -63,6 +63,13 @@ namespace Player
                     ["Itemlist"] = "Items", ["Targetlayer"] = "9", ["isTrigger"] = "True", ["radius"] = "4", ["HP"] = "500", ["AP"] = "30" } },
                 new SceneObject("WeaponR") { Parent = "Hero" },
                 new SceneObject("WeaponL") { Parent = "Hero" },
+                // What an enemy's death reaches: the map's play manager (idle: no battle runs here) with its gold label
+                // and timer; the map is the same scenery for every battle kind.
+                new SceneObject("Timmer", "yTimmer") { Parent = "UI Root" },
+                new SceneObject("LabelGetGold", "UILabel") { Parent = "UI Root" },
+                new SceneObject("PlayMain", "yPlayMain") { Placeholder = false, Values = { ["yPlayMain.enabled"] = "False", ["LabelGetGold"] = "LabelGetGold" } },
+                new SceneObject("Map", "yMapManager") { Placeholder = false, Values = { ["MapList"] = "Scenery,Scenery,Scenery", ["MyPlayManager"] = "PlayMain" } },
+                new SceneObject("Scenery") { Active = false },
             }.Concat(Enemy("Enemy1", new Vector3(8, 0, -10))).Concat(Enemy("Enemy2", new Vector3(-8, 0, -10))).ToArray(),
         };
 
