@@ -212,19 +212,6 @@ public class BattleTests
     }
 
     [Fact]
-    public void EndlessStartWithAnEmptyDeckShowsTheNoticeAndStaysInTheMenu()
-    {
-        UserInfo user = NewUser(1, 0);
-        Game.Run("call MenuInfinityBattle.OpenPopupEndlessBattle", "call PopupEndlessBattle.GoEndlessBattleScene", "wait 1");
-        Assert.NotNull(GameObject.Find("PopupEndlessBattle/PopupNoStart"));
-        Assert.Equal("Mainmenu", Engine.LoadedScene);
-        user.UserWaveDeckList.WaveDeckAll[1].WaveList[0].Monster = user.UserHaveMonsterList.MonsterList[0];
-        Game.Run("call PopupEndlessBattle.GoEndlessBattleScene");
-        Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
-        Game.NoErrors();
-    }
-
-    [Fact]
     public void BattleTutorialPausesTheFirstStepAndEndsOnTheSpeedButton()
     {
         UserInfo user = NewUser(2, 3, true);

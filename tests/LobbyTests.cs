@@ -222,10 +222,16 @@ public class LobbyTests
 
         Game.Run("call PopupMissionEnemy.DestroyMissionEnemy", "wait 0.1");
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<MissionEnemyItem>());
+        // With no unit in deck 1 the run cannot start: the notice opens and the menu stays.
+        Game.Run("call PopupEndlessBattle.GoEndlessBattleScene", "wait 1");
+        Assert.NotNull(GameObject.Find("PopupEndlessBattle/PopupNoStart"));
+        Assert.Equal("Mainmenu", Engine.LoadedScene);
+        user.UserWaveDeckList.WaveDeckAll[1].WaveList[0].Monster = user.UserHaveMonsterList.MonsterList[0];
         Game.Run("call PopupEndlessBattle.GoEndlessBattleScene");
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
         Assert.Equal(BATTLEKIND.INFINITYBATTLE, user.UserBattleKind);
         Assert.Equal(PLAYMODE.CHALLENGE, DB.Instance.MyPlayMode);
+        Game.NoErrors();
     }
 
     [Fact]
