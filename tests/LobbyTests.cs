@@ -343,19 +343,19 @@ public class LobbyTests
         Assert.Equal("Dungeon 2 floor", floors[1].LabelDungeonNum.text);
         int gold = user.UserHaveProperty.UserGold;
 
-        floors[0].BtnDungeonItem();
+        Game.Run("call DungeonItem0 DungeonItem.BtnDungeonItem");
         Assert.True(Game.Until(() => GameObject.Find("PopupSearchReward") != null));
         Assert.Equal(gold + 200, user.UserHaveProperty.UserGold);
         Assert.Equal(new[] { "ui_icon_gold", "ui_icon_soulstone" }, Game.Find<PopupSearchReward>().GetComponentsInChildren<PropertyReward>().Select(p => p.SpriteRewardType.spriteName));
         Game.Run("call PopupSearchReward.ClickBtnCloss");
 
-        floors[2].BtnDungeonItem();
+        Game.Run("call DungeonItem2 DungeonItem.BtnDungeonItem");
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
         Assert.Equal(BATTLEKIND.DUNGEON, user.UserBattleKind);
         Assert.Equal(0, user.UserHaveProperty.UserActionKey);
 
         user = SignedIn(user.UserGoogleId);
-        Find<DungeonItem>("DungeonItem1").BtnDungeonItem();
+        Game.Run("call DungeonItem1 DungeonItem.BtnDungeonItem");
         Assert.NotNull(GameObject.Find("PopupNoSoulStone"));
     }
 }

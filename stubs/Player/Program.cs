@@ -1,7 +1,8 @@
 // Stand-in for the Unity player: loads a scene from the table (its objects, components and inspector values; the
 // prefabs the code loads; the models' clips), runs one frame, then reads commands, one a line,
-// from standard input and runs frames only when told. Commands: wait S, tap NAME, call Type.Method [args],
-// type NAME TEXT, key KEYCODE, mouse X Y down|move|up, show, quit. It ends at the end of input or when the game quits.
+// from standard input and runs frames only when told. Commands: wait S, tap NAME, call [NAME] Type.Method [args],
+// set [NAME] Type.field VALUE, get [NAME] Type.field, type NAME TEXT, key KEYCODE, mouse X Y down|move|up, show, quit.
+// It ends at the end of input or when the game quits.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -152,7 +153,31 @@ namespace Player
             // "Object.Method" for an EventDelegate: the message it sends to that object.
             if (type == typeof(EventDelegate))
                 return new EventDelegate { target = made[text.Split('.')[0]].GetComponent<MonoBehaviour>(), methodName = text.Split('.')[1] };
+            // A class of plain values (a deck slot, a reward...): its fields' values in order, space separated, a nested
+            // class's own fields in its place; the fields past the words keep their defaults.
+            if (type.IsClass && type != typeof(string))
+                return Fill(Activator.CreateInstance(type), new System.Collections.Generic.Queue<string>(text.Split(' ')), made);
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        static object Fill(object o, System.Collections.Generic.Queue<string> words, System.Collections.Generic.Dictionary<string, GameObject> made)
+        {
+            foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(x => !x.IsInitOnly))
+                if (words.Count > 0)
+                    f.SetValue(o, f.FieldType.IsClass && f.FieldType != typeof(string) ? Fill(Activator.CreateInstance(f.FieldType), words, made) : Value(words.Dequeue(), f.FieldType, made));
+            return o;
+        }
+
+        // A value as `get` prints it, as Value reads it back: an array's or list's items joined, a vector's or a class's
+        // fields in order.
+        static string Text(object value)
+        {
+            if (value == null || value is string || value is UnityEngine.Object)
+                return Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (value is System.Collections.IEnumerable)
+                return string.Join(", ", ((System.Collections.IEnumerable)value).Cast<object>().Select(Text));
+            FieldInfo[] fields = value.GetType().IsEnum ? new FieldInfo[0] : value.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance);
+            return fields.Length > 0 ? string.Join(" ", fields.Select(f => Text(f.GetValue(value)))) : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         public static bool Run(string line)
@@ -171,6 +196,10 @@ namespace Player
                     break;
                 case "call":
                     Call(rest);
+                    break;
+                case "set":
+                case "get":
+                    Field(parts[0] == "set", rest);
                     break;
                 case "type":
                     string[] nameText = rest.Split(' ', 2);
@@ -242,22 +271,37 @@ namespace Player
             go.SendMessage("OnClick");
         }
 
-        // What a button's EventDelegate does: a public method of the scene's active component of that type.
-        public static void Call(string text)
+        // "[NAME] Type.Member WORDS": the scene's first active component of that type, or the one on the object NAME (as
+        // `tap` names it); the member's name and the words after it.
+        static Component Target(string text, out string member, out string[] words)
         {
             string[] parts = text.Split(' ');
-            int dot = parts[0].LastIndexOf('.');
-            Type type = Engine.FindType(parts[0].Substring(0, dot));
-            string method = parts[0].Substring(dot + 1);
-            object target = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
-            if (target == null)
-                throw new ArgumentException("No active " + parts[0].Substring(0, dot));
-            string[] args = parts.Skip(1).ToArray();
+            int i = Array.FindIndex(parts, p => p.LastIndexOf('.') > 0 && Engine.FindType(p.Substring(0, p.LastIndexOf('.'))) != null);
+            if (i < 0)
+                throw new ArgumentException("No component type in " + text);
+            string type = parts[i].Substring(0, parts[i].LastIndexOf('.'));
+            member = parts[i].Substring(type.Length + 1);
+            words = parts.Skip(i + 1).ToArray();
+            GameObject go = i > 0 ? Active(string.Join(" ", parts.Take(i))) : null;
+            Component c = UnityEngine.Object.FindObjectsOfType(Engine.FindType(type)).OfType<Component>().FirstOrDefault(x => go == null || x.gameObject == go);
+            if (c == null)
+                throw new ArgumentException("No active " + type + (go == null ? "" : " on " + go.name));
+            return c;
+        }
+
+        // What a button's EventDelegate does: a public method of the scene's active component of that type (or of the
+        // named object's).
+        public static void Call(string text)
+        {
+            string method;
+            string[] args;
+            Component target = Target(text, out method, out args);
+            Type type = target.GetType();
             MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length)
                 .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
             if (m == null)
-                throw new ArgumentException("No method " + parts[0] + " taking " + args.Length + " arguments");
+                throw new ArgumentException("No method " + type.Name + "." + method + " taking " + args.Length + " arguments");
             ParameterInfo[] ps = m.GetParameters();
             object[] values = ps.Select((p, i) => i >= args.Length ? p.DefaultValue : p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             try
@@ -268,6 +312,31 @@ namespace Player
             {
                 Engine.Report(e.InnerException);
             }
+        }
+
+        // What the inspector does: sets (VALUE as the tables write it) or prints a field or property of the component.
+        static void Field(bool set, string text)
+        {
+            string name;
+            string[] words;
+            Component c = Target(text, out name, out words);
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = c.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, any);
+                PropertyInfo p = f == null ? t.GetProperty(name, any) : null;
+                if (f == null && p == null)
+                    continue;
+                object value = set ? Value(string.Join(" ", words), f != null ? f.FieldType : p.PropertyType, new System.Collections.Generic.Dictionary<string, GameObject>()) : null;
+                if (!set)
+                    Console.WriteLine(Text(f != null ? f.GetValue(c) : p.GetValue(c)));
+                else if (f != null)
+                    f.SetValue(c, value);
+                else
+                    p.SetValue(c, value);
+                return;
+            }
+            throw new ArgumentException("No field " + c.GetType().Name + "." + name);
         }
 
         // Every active UILabel's text and UISprite's sprite name (and its fill when not full), by hierarchy path.
