@@ -64,7 +64,8 @@ public class CombatTests
         yUnitCtrl swordsman = Spawn("SkullSwordsman", Enemy, 3f);
 
         Assert.True(Until(() => Game.Screen().Contains("UI Root/Numbers/Number") && Hurt(skeleton) && Hurt(swordsman), 5f));
-        string screen = Game.Screen();
+        // The bars share a name: their places in the paths left out.
+        string screen = System.Text.RegularExpressions.Regex.Replace(Game.Screen(), @"\[\d+\]", "");
         Assert.Contains("UI Root/UIBars/HP_Bar(Clone) [bar_red]", screen);
         Assert.Contains("UI Root/UIBars/HP_Bar(Clone) [bar_blue]", screen);
         Assert.True(Until(() => skeleton.MyState == yUnitCtrl.EnemyState.DOWN, 30f));

@@ -232,7 +232,8 @@ public class LobbyTests
     public void DungeonMenuShowsTheFloorAndChallengeLoadsItsBattleUnlessSlotsOrFloorsRunOut()
     {
         UserInfo user = SignedIn();
-        string screen = Game.Screen();
+        // The icons share a name: their places in the paths left out.
+        string screen = System.Text.RegularExpressions.Regex.Replace(Game.Screen(), @"\[\d+\]", "");
         Assert.Contains("DungeonSettingMenu/LabelDungeonNum: Dungeon 1 floor", screen);
         foreach (DeckMonster enemy in jAssetBundleMng.MngDungeonWaveData.Get(9000001).DungeonWaveDeckList.WaveDeckAll[0].WaveList.Where(w => w.Monster.MonsterCode != 5110000))
             Assert.Contains("UserDungeon/DungeonListGrid/DungeonUnitIcon(Clone)/MyIcon [" + jAssetBundleMng.MngMonsterData.Get(enemy.Monster.MonsterCode).MonsterImgName + "_icon]", screen);

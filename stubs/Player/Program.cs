@@ -231,7 +231,7 @@ namespace Player
                 Engine.RunFrame();
         }
 
-        // The active object of that name, or whose hierarchy path ends with that path.
+        // The active object of that name, or whose hierarchy path (as `show` prints it) ends with that path.
         static GameObject Active(string name)
         {
             GameObject go = GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<Transform>()
@@ -353,9 +353,13 @@ namespace Player
             }
         }
 
+        // A name that earlier active siblings share gets its place among them: "Name[2]" is the second.
         static string Path(Transform t)
         {
-            return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+            if (t.parent == null)
+                return t.name;
+            int n = t.parent.Cast<Transform>().TakeWhile(x => x != t).Count(x => x.name == t.name && x.gameObject.activeInHierarchy) + 1;
+            return Path(t.parent) + "/" + t.name + (n > 1 ? "[" + n + "]" : "");
         }
     }
 }
