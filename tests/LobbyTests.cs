@@ -109,8 +109,9 @@ public class LobbyTests
         Assert.Equal(user.UserPvpTopRankerData[2].NickName, Find<UILabel>("LabelRank3").text);
 
         GameObject panel = GameObject.Find("PvpRankerPanel");
-        panel.transform.localPosition = new Vector3(0f, 70f, 0f);
-        Game.Run("wait 0.1");
+        float x = GameObject.Find("PvpRankerDrag").transform.position.x;
+        Game.Run("mouse " + x + " 0 down", "mouse " + x + " 70 move", "mouse " + x + " 70 up", "wait 0.1");
+        Assert.Equal(new Vector2(0f, -70f), panel.GetComponent<UIPanel>().clipOffset);
         Assert.Equal(user.UserPvpTopRankerData[12].NickName, rows[0].LabelNickName.text);
         Assert.Equal(rows[11].transform.localPosition.y - 68f, rows[0].transform.localPosition.y);
         Game.Run("call PopupPvpRanking.ExitPvpRankingList", "wait 0.1");

@@ -25,6 +25,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void LeftwardDragOverThePanelsMovesThemAndTheReleaseSnapsToTheNextPage()
+    {
+        Game.Start("Mainmenu");
+        yPanelCtrl panel = Game.Find<yPanelCtrl>();
+        Game.Run("mouse 500 0 down", "mouse -300 0 move");
+        Assert.Equal(-800f, panel.transform.localPosition.x);
+        Game.Unpaced(() => Game.Run("mouse -300 0 up", "wait 3"));
+        Assert.Equal(1, panel.CurrentMenuIndex);
+        Assert.Equal(-1280f, panel.transform.localPosition.x);
+        Game.NoErrorsFrom("yScrollSnapMove");
+    }
+
+    [Fact]
     public void SoundMutesAndKeepsTheChoice()
     {
         Game.Start("Battle");

@@ -144,8 +144,37 @@ public class UISlider : UIProgressBar
 {
 }
 
+// A scroll view: a drag along its axis moves its panel by the drag and the panel's clip region back by as much, so
+// that the content follows the finger.
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement
+    {
+        Horizontal,
+        Vertical
+    }
+
+    public Movement movement = Movement.Horizontal;
+
+    public void Drag(Vector2 delta)
+    {
+        Vector2 move = movement == Movement.Horizontal ? new Vector2(delta.x, 0f) : new Vector2(0f, delta.y);
+        transform.localPosition += new Vector3(move.x, move.y, 0f);
+        UIPanel panel = GetComponent<UIPanel>();
+        panel.clipOffset -= move;
+    }
+}
+
+// Passes the drags on its object's collider to its scroll view.
 public class UIDragScrollView : MonoBehaviour
 {
+    public UIScrollView scrollView;
+
+    void OnDrag(Vector2 delta)
+    {
+        if (enabled && scrollView != null)
+            scrollView.Drag(delta);
+    }
 }
 
 // A localized label: shows Localization's text for its key.

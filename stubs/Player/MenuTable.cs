@@ -13,7 +13,7 @@ namespace Player
             new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
             new SceneObject("UI Root", "UIRoot", "yUIRootModify"),
             new SceneObject("Camera", "Camera", "AudioSource") { Parent = "UI Root" },
-            new SceneObject("MenuPanel", "UIPanel", "yPanelCtrl") { Parent = "UI Root", Values = { ["MaxMenuCount"] = "5" } },
+            new SceneObject("MenuPanel", "UIPanel", "yPanelCtrl", "UIScrollView") { Parent = "UI Root", Values = { ["MaxMenuCount"] = "5" } },
             // The five pages of the sliding panel, one screen width apart; each tab's menus hang under its page.
             new SceneObject("Shop") { Parent = "MenuPanel" },
             new SceneObject("Heroes") { Parent = "MenuPanel", Position = new Vector3(1280f, 0f, 0f) },
@@ -34,7 +34,10 @@ namespace Player
             new SceneObject("LabelSAT", "UILabel") { Parent = "TopMenu" },
             new SceneObject("SpriteIAC", "UISprite") { Parent = "TopMenu" },
             new SceneObject("LabelIAC", "UILabel") { Parent = "TopMenu" },
-            new SceneObject("ScrollSnap", "yScrollSnapMove") { Parent = "UI Root", Values = { ["MyMainPanel"] = "MenuPanel" } },
+            // The swipe area over the whole screen, behind the pages (what lies in front of it takes a touch first): a drag
+            // moves the panel, the release snaps it to a page.
+            new SceneObject("ScrollSnap", "yScrollSnapMove", "BoxCollider", "UIDragScrollView") { Parent = "UI Root", Layer = "UI", Position = new Vector3(0f, 0f, 1000f),
+                Values = { ["MyMainPanel"] = "MenuPanel", ["size"] = "1280 720 1", ["scrollView"] = "MenuPanel" } },
             // The Heroes tab: the deck's ten sockets, the rest units, the sub menu and the unit panels.
             new SceneObject("WaveSetting", "yWaveSettingMenu") { Parent = "Heroes", Values = {
                 ["UnitSocetList"] = string.Join(",", Enumerable.Range(0, 10).Select(i => "Socet" + i)), ["InputObj"] = "IconSubMenu", ["SpriteMenuBtn"] = "BtnHeroes" } },
