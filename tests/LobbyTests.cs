@@ -109,8 +109,9 @@ public class LobbyTests
         Assert.Equal(user.UserPvpTopRankerData[2].NickName, Find<UILabel>("LabelRank3").text);
 
         GameObject panel = GameObject.Find("PvpRankerPanel");
-        panel.transform.localPosition = new Vector3(0f, 70f, 0f);
-        Game.Run("wait 0.1");
+        float x = GameObject.Find("PvpRankerDrag").transform.position.x;
+        Game.Run("mouse " + x + " 0 down", "mouse " + x + " 70 move", "mouse " + x + " 70 up", "wait 0.1");
+        Assert.Equal(new Vector2(0f, -70f), panel.GetComponent<UIPanel>().clipOffset);
         Assert.Equal(user.UserPvpTopRankerData[12].NickName, rows[0].LabelNickName.text);
         Assert.Equal(rows[11].transform.localPosition.y - 68f, rows[0].transform.localPosition.y);
         Game.Run("call PopupPvpRanking.ExitPvpRankingList", "wait 0.1");
@@ -238,7 +239,8 @@ public class LobbyTests
     public void DungeonMenuShowsTheFloorAndChallengeLoadsItsBattleUnlessSlotsOrFloorsRunOut()
     {
         UserInfo user = SignedIn();
-        string screen = Game.Screen();
+        // The icons share a name: their places in the paths left out.
+        string screen = System.Text.RegularExpressions.Regex.Replace(Game.Screen(), @"\[\d+\]", "");
         Assert.Contains("DungeonSettingMenu/LabelDungeonNum: Dungeon 1 floor", screen);
         foreach (DeckMonster enemy in jAssetBundleMng.MngDungeonWaveData.Get(9000001).DungeonWaveDeckList.WaveDeckAll[0].WaveList.Where(w => w.Monster.MonsterCode != 5110000))
             Assert.Contains("UserDungeon/DungeonListGrid/DungeonUnitIcon(Clone)/MyIcon [" + jAssetBundleMng.MngMonsterData.Get(enemy.Monster.MonsterCode).MonsterImgName + "_icon]", screen);
@@ -349,19 +351,19 @@ public class LobbyTests
         Assert.Equal("Dungeon 2 floor", floors[1].LabelDungeonNum.text);
         int gold = user.UserHaveProperty.UserGold;
 
-        floors[0].BtnDungeonItem();
+        Game.Run("call DungeonItem0 DungeonItem.BtnDungeonItem");
         Assert.True(Game.Until(() => GameObject.Find("PopupSearchReward") != null));
         Assert.Equal(gold + 200, user.UserHaveProperty.UserGold);
         Assert.Equal(new[] { "ui_icon_gold", "ui_icon_soulstone" }, Game.Find<PopupSearchReward>().GetComponentsInChildren<PropertyReward>().Select(p => p.SpriteRewardType.spriteName));
         Game.Run("call PopupSearchReward.ClickBtnCloss");
 
-        floors[2].BtnDungeonItem();
+        Game.Run("call DungeonItem2 DungeonItem.BtnDungeonItem");
         Assert.True(Game.Until(() => Engine.LoadedScene == "Battle"));
         Assert.Equal(BATTLEKIND.DUNGEON, user.UserBattleKind);
         Assert.Equal(0, user.UserHaveProperty.UserActionKey);
 
         user = SignedIn(user.UserGoogleId);
-        Find<DungeonItem>("DungeonItem1").BtnDungeonItem();
+        Game.Run("call DungeonItem1 DungeonItem.BtnDungeonItem");
         Assert.NotNull(GameObject.Find("PopupNoSoulStone"));
     }
 }
