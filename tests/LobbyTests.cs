@@ -366,4 +366,22 @@ public class LobbyTests
         Game.Run("call DungeonItem1 DungeonItem.BtnDungeonItem");
         Assert.NotNull(GameObject.Find("PopupNoSoulStone"));
     }
+
+    [Fact]
+    public void FloorListScrolledDownAndBackShowsEachFloorOnceWithTheChallengeFloor()
+    {
+        UserInfo user = SignedIn();
+        user.UserChallengeDungeonCode = 9000008;
+        Save(user);
+        SignedIn(user.UserGoogleId);
+        DungeonList list = Game.Find<DungeonList>();
+        list.DungeonContentsToDragObj.transform.localPosition = new Vector3(0, list.LastYpos - 1, 0);
+        Game.Run("wait 0.1");
+        Assert.Equal(2, list.DownScrollDungeonCode - 9000000);
+        list.DungeonContentsToDragObj.transform.localPosition = Vector3.zero;
+        Game.Run("wait 0.1");
+        DungeonItem[] floors = list.EndlessScrollList.Select(i => i.GetComponent<DungeonItem>()).OrderBy(f => f.DungeonCode).ToArray();
+        Assert.Equal(Enumerable.Range(9000003, 6), floors.Select(f => f.DungeonCode));
+        Assert.Equal("도전", floors[5].LabelBtnStart.text);
+    }
 }

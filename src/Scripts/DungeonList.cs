@@ -236,12 +236,12 @@ public class DungeonList : MonoBehaviour
 
         if (DungeonContentsToDragObj.transform.localPosition.y > LastYpos + EndlessScrollList[SecondNum].GetComponent<DungeonItem>().ySize && IsAbleUpScroll)
         {
-            if (DownScrollDungeonCode > User.UserChallengeDungeonCode - 5)
+            if (DownScrollDungeonCode >= User.UserChallengeDungeonCode - 5)
                 return;
 
             DungeonItem scri = EndlessScrollList[FirstNum].GetComponent<DungeonItem>();
 
-            int ChangeDungeonCode = DownScrollDungeonCode + 5;
+            int ChangeDungeonCode = DownScrollDungeonCode + 6;
             DownScrollDungeonCode++;
             Debug.Log(">>>>Up Scroll Dungeon Code" + ChangeDungeonCode);
 
