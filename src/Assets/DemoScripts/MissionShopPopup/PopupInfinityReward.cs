@@ -22,7 +22,7 @@ public class PopupInfinityReward : MonoBehaviour
 
 		if(InfinityStage >= jAssetBundleMng.MngInfinityLevelData.GetCount() )
 		{
-			InfinityStage ++;
+			InfinityStage = jAssetBundleMng.MngInfinityLevelData.GetCount() + 1;
 		}
 
 		DungeonRewardList RewardList =  jAssetBundleMng.MngInfinityLevelData.GetLevelInfo(InfinityStage - 1).InfinityLevelRewardList;

@@ -472,7 +472,7 @@ public class yPlayMain : MonoBehaviour
 
         if(endlessEndCode >= jAssetBundleMng.MngInfinityLevelData.GetCount())
         {
-            endlessEndCode++;
+            endlessEndCode = jAssetBundleMng.MngInfinityLevelData.GetCount() + 1;
         }
 
         DungeonRewardList endlessReward = jAssetBundleMng.MngInfinityLevelData.GetLevelInfo(endlessEndCode - 1).InfinityLevelRewardList;
