@@ -397,7 +397,7 @@ public class DungeonSettingMenu : MonoBehaviour
         DungeonBox.transform.localPosition = new Vector3(177f, -495f, -200f);
         DungeonBox.transform.localRotation = Quaternion.Euler(10, -170, 0 );
 
-        GameObject _GetBoxObj = new GameObject();
+        GameObject _GetBoxObj = null;
 
         // 1개는 무조건
         DungeonRewardList _DungeonSearchRewardList = new DungeonRewardList();
@@ -603,6 +603,7 @@ public class DungeonSettingMenu : MonoBehaviour
         },
         errorTime =>
         {
+            Awsddb.DdbSaveUserInfo(GetSearchRewardComplete, Awsddb.DDbDefaultFail, false);
         });
     }
 
@@ -973,6 +974,7 @@ public class DungeonSettingMenu : MonoBehaviour
                         GameObject.Find ("LabelDungeonTest2").GetComponent<UILabel> ().text += ", E1";
                     }
                     s += ", E1";
+                    isNetworking = false;
                 }
             );
         }
@@ -1109,6 +1111,7 @@ public class DungeonSettingMenu : MonoBehaviour
         },
         errorTime =>
         {
+            User.IsGetFirstKey = true;
         }
         );
     }
