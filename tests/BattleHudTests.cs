@@ -87,6 +87,22 @@ public class BattleHudTests
     }
 
     [Fact]
+    public void RewardLineHiddenMidDropLandsWhereAnUnhiddenOneDoes()
+    {
+        Game.Start("Battle");
+        TestReward shown = (Object.Instantiate(Resources.Load("UI/TestReward")) as GameObject).GetComponent<TestReward>();
+        TestReward hidden = (Object.Instantiate(Resources.Load("UI/TestReward")) as GameObject).GetComponent<TestReward>();
+        Game.Unpaced(() => Game.Run("wait 2.1"));
+        hidden.gameObject.SetActive(false);
+        hidden.gameObject.SetActive(true);
+        Game.Unpaced(() => Game.Run("wait 4"));
+
+        Assert.Equal(shown.LabelRewardType.transform.localPosition, hidden.LabelRewardType.transform.localPosition);
+        Assert.Equal(shown.LabelReward.transform.localPosition, hidden.LabelReward.transform.localPosition);
+        Game.NoErrorsFrom("TestReward");
+    }
+
+    [Fact]
     public void LifeUiBreaksTheLastHeart()
     {
         Game.Start("Battle");

@@ -46,6 +46,13 @@ public class TestReward : MonoBehaviour
 
     }
 
+    // a drop cut short puts the labels back in place, so the next OnEnable raises them from there
+    void OnDisable()
+    {
+        LabelRewardType.transform.localPosition = TargetPosition[0];
+        LabelReward.transform.localPosition = TargetPosition[1];
+    }
+
     // Update is called once per frame
     void Update()
     {
