@@ -28,6 +28,7 @@ public class TestReward : MonoBehaviour
     void OnEnable()
     {
         MyStep = 0;
+        CurrentTime = 0;
 
         Speed = OrgSpeed;
         SpeedAccel = OrgSpeedAccel;
