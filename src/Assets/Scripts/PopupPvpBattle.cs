@@ -417,9 +417,10 @@ public class PopupPvpBattle : MonoBehaviour {
                 // 노말상자, 레어상자, 유니크상자, 아티팩트 상자 중 1%확률로 뽐기
                 if (ProbUnderHundred == true)
                 {
-                    bool NormalBomb = yGameUtil.Instance.ProbCalculator(70, 100);   // 70%
-                    bool RareBomb = yGameUtil.Instance.ProbCalculator(29, 100);     // 29%
-                    bool UniqueBomb = yGameUtil.Instance.ProbCalculator(1, 100);    // 1%
+                    int BombRoll = UnityEngine.Random.Range(0, 100);
+                    bool NormalBomb = BombRoll < 70;   // 70%
+                    bool RareBomb = BombRoll >= 70 && BombRoll < 99;     // 29%
+                    bool UniqueBomb = BombRoll >= 99;    // 1%
 
                     // Artifact 박스에 당첨되면
                     if (UniqueBomb == true)
