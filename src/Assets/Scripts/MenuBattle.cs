@@ -128,7 +128,7 @@ public class MenuBattle : MonoBehaviour {
 
         //1.여기서 랭킹을 지급해준다
         DungeonRewardList RewardListTemp = jAssetBundleMng.MngPvpRankingReward.GetRewardList(Awsddb.GetUserLeague(User.UserPvpScore), User.UserCurrentPvpRanking);
-        GameObject RewardBoxTempObj = new GameObject();
+        GameObject RewardBoxTempObj = null;
         RewardBoxSettingMenu RewardBoxTemp = FindObjectOfType<RewardBoxSettingMenu>();
 
         //TEST

@@ -405,7 +405,7 @@ public class PopupPvpBattle : MonoBehaviour {
 
         string CurPvpRewardBoxType = jAssetBundleMng.MngPvpRewardBoxData.Get(4000000 + User.UserPvpInfoData.PvpRewardNum).PvpRewardBoxType;
         PvpRewardName = CurPvpRewardBoxType;
-        GameObject RewardBox = new GameObject();
+        GameObject RewardBox = null;
 
 
         switch (CurPvpRewardBoxType)
