@@ -570,7 +570,7 @@ public class MenuBattle : MonoBehaviour {
                     UILabel TestLabel = GameObject.Find("LabelTestGG").GetComponent<UILabel>();
                     string tt = TestLabel.text;
                     TestLabel.text = tt + "/GetServerTime = " + result.Time + " , Substract DeviceTime SeverTime H : "
-                        + result.Time.Subtract(DateTime.Now).Hours + " M : " + (DateTime.Now.Subtract(result.Time)).Minutes;
+                        + result.Time.Subtract(DateTime.UtcNow).Hours + " M : " + (result.Time.Subtract(DateTime.UtcNow)).Minutes;
                 }
             },
             error =>
