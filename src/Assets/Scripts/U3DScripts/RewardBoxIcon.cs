@@ -45,12 +45,12 @@ public class RewardBoxIcon : MonoBehaviour
             return;
         }
 
+        if (RewardBoxCnt <= 0)
+            return;
         // 각 등급별 보상받기 여기서
         // 여기서 각 보상받아 유저인포에 넣어줌
         MyData = jAssetBundleMng.MngRewardBoxData.GetUserRewardBox(RewardBoxGrade);
 		Debug.Log (">>>> Reward Box Get End = " + DateTime.Now);
-        if (RewardBoxCnt <= 0)
-            return;
         RewardBoxCnt -= 1;
         LabelRewardBoxCnt.text = RewardBoxCnt.ToString();
 
