@@ -18,7 +18,7 @@ public class RotationSprite : MonoBehaviour
             RotateZ += 120f * Time.deltaTime;
             if (RotateZ >= 180f)
             {
-                RotateZ = -1f * RotateZ;
+                RotateZ -= 360f;
             }
             gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, RotateZ));
         }
