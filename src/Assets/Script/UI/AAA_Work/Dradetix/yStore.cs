@@ -79,6 +79,9 @@ public class yStore : MonoBehaviour {
 	
 	public void OpenStore(List<ItemData> list, MyDelegate callback)
 	{
+		// a close still fading has not cleared its entries yet (at once, so the grids lay out only the new ones)
+		ClearGoods();
+		ClearInventoryItems();
 		StoreitemKeyNumber = 0;
 		MyState = StoreState.Opening;
 		MyPanel.gameObject.SetActive(true);
@@ -164,7 +167,7 @@ public class yStore : MonoBehaviour {
 	{
 		for(int i = 0; i < MyGoodslist.Count;)
 		{
-			Destroy(MyGoodslist[i].gameObject);
+			DestroyImmediate(MyGoodslist[i].gameObject);
 			MyGoodslist.Remove(MyGoodslist[i]);
 		}
 	}
@@ -173,7 +176,7 @@ public class yStore : MonoBehaviour {
 	{
 		for(int i = 0; i < MyInventoryItemlist.Count;)
 		{
-			Destroy(MyInventoryItemlist[i].gameObject);
+			DestroyImmediate(MyInventoryItemlist[i].gameObject);
 			MyInventoryItemlist.Remove(MyInventoryItemlist[i]);
 		}
 	}
