@@ -128,7 +128,7 @@ public class MenuBattle : MonoBehaviour {
 
         //1.여기서 랭킹을 지급해준다
         DungeonRewardList RewardListTemp = jAssetBundleMng.MngPvpRankingReward.GetRewardList(Awsddb.GetUserLeague(User.UserPvpScore), User.UserCurrentPvpRanking);
-        GameObject RewardBoxTempObj = new GameObject();
+        GameObject RewardBoxTempObj = null;
         RewardBoxSettingMenu RewardBoxTemp = FindObjectOfType<RewardBoxSettingMenu>();
 
         //TEST
@@ -570,7 +570,7 @@ public class MenuBattle : MonoBehaviour {
                     UILabel TestLabel = GameObject.Find("LabelTestGG").GetComponent<UILabel>();
                     string tt = TestLabel.text;
                     TestLabel.text = tt + "/GetServerTime = " + result.Time + " , Substract DeviceTime SeverTime H : "
-                        + result.Time.Subtract(DateTime.Now).Hours + " M : " + (DateTime.Now.Subtract(result.Time)).Minutes;
+                        + result.Time.Subtract(DateTime.UtcNow).Hours + " M : " + (result.Time.Subtract(DateTime.UtcNow)).Minutes;
                 }
             },
             error =>

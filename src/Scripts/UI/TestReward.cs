@@ -28,6 +28,7 @@ public class TestReward : MonoBehaviour
     void OnEnable()
     {
         MyStep = 0;
+        CurrentTime = 0;
 
         Speed = OrgSpeed;
         SpeedAccel = OrgSpeedAccel;
@@ -44,6 +45,13 @@ public class TestReward : MonoBehaviour
         LabelRewardType.gameObject.SetActive(false);
         LabelReward.gameObject.SetActive(false);
 
+    }
+
+    // a drop cut short puts the labels back in place, so the next OnEnable raises them from there
+    void OnDisable()
+    {
+        LabelRewardType.transform.localPosition = TargetPosition[0];
+        LabelReward.transform.localPosition = TargetPosition[1];
     }
 
     // Update is called once per frame
