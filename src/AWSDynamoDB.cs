@@ -100,7 +100,8 @@ public class AWSDynamoDB : MonoBehaviour
 
     public void GetDynamoDBUserInfoTest()
     {
-        Request(() => Context.LoadAsync<TestUserInfoASW>(User.UserGoogleId), row =>
+        string googleId = User.UserGoogleId;
+        Request(() => Context.LoadAsync<TestUserInfoASW>(googleId), row =>
         {
             if (row == null)
             {
