@@ -30,6 +30,7 @@ public class AWSDynamoDB : MonoBehaviour
     public string BuildTestText = string.Empty;
 
     static IDynamoDBContext context;
+    static readonly object contextLock = new object();
     readonly ConcurrentQueue<Action> finished = new ConcurrentQueue<Action>();
 
     UserInfo User
@@ -41,14 +42,17 @@ public class AWSDynamoDB : MonoBehaviour
     {
         get
         {
-            if (context == null)
+            lock (contextLock)
             {
-                string endpoint = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT") ?? "http://127.0.0.1:8000";
-                AmazonDynamoDBClient client = new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"),
-                    new AmazonDynamoDBConfig { ServiceURL = endpoint, AuthenticationRegion = "us-east-1" });
-                context = new DynamoDBContextBuilder().WithDynamoDBClient(() => client).Build();
+                if (context == null)
+                {
+                    string endpoint = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT") ?? "http://127.0.0.1:8000";
+                    AmazonDynamoDBClient client = new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"),
+                        new AmazonDynamoDBConfig { ServiceURL = endpoint, AuthenticationRegion = "us-east-1" });
+                    context = new DynamoDBContextBuilder().WithDynamoDBClient(() => client).Build();
+                }
+                return context;
             }
-            return context;
         }
     }
 
