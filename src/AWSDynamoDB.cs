@@ -257,7 +257,7 @@ public class AWSDynamoDB : MonoBehaviour
             {
                 goOn();
             }
-        }, error => DDbDefaultFail());
+        }, error => { DDbDefaultFail(); goOn(); });
     }
 
     // The data tables' versions, from the version row.
