@@ -260,7 +260,7 @@ public class AWSDynamoDB : MonoBehaviour
         }, error => { DDbDefaultFail(); goOn(); });
     }
 
-    // The data tables' versions, from the version row.
+    // The data tables' versions, from the version row; without it they stay as they are (0: always download).
     public void DdbGetVersionInfo(MyDelegate done)
     {
         Request(() => Context.LoadAsync<VersionInfoASW>(VersionRowName), row =>
@@ -268,6 +268,7 @@ public class AWSDynamoDB : MonoBehaviour
             if (row == null)
             {
                 DDbDefaultFail();
+                done();
                 return;
             }
             VersionData v = User.GameVersion;
@@ -284,7 +285,7 @@ public class AWSDynamoDB : MonoBehaviour
             v.TreasureAbilityVersion = row.TreasureAbilityVersionData;
             v.RankingSeasonVersion = row.RankingSeasonVersionData;
             done();
-        }, DDbDefaultFail);
+        }, () => done());
     }
 
     // ---- PvP leagues ----

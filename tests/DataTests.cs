@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using Amazon.DynamoDBv2;
+using Amazon.DynamoDBv2.Model;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +24,29 @@ public class DataTests
         Assert.Equal(1, jAssetBundleMng.MngInfinityLevelData.GetLevelInfo(1).InfinityLevel);
         Assert.Equal("NormalBox", jAssetBundleMng.MngRewardBoxData.Get(1000001).RewardBoxName);
         Assert.NotEmpty(jAssetBundleMng.MngItemData.GetWeaponList());
+    }
+
+    [Fact]
+    public async Task BundlesStillDownloadWithoutTheVersionRow()
+    {
+        Game.LoadBundles();
+        Dictionary<string, AttributeValue> key = new Dictionary<string, AttributeValue> { ["VersionName"] = new AttributeValue(AWSDynamoDB.VersionRowName) };
+        using (AmazonDynamoDBClient client = Game.Client())
+        {
+            Dictionary<string, AttributeValue> row = (await client.GetItemAsync("VersionInfoTable", key)).Item;
+            await client.DeleteItemAsync("VersionInfoTable", key);
+            try
+            {
+                Engine.Reset();
+                jAssetBundleMng.DownloadingWWWs.Clear();
+                jAssetBundleMng.Instance.Init();
+                Assert.True(Game.Until(() => jAssetBundleMng.Instance.DownState == jAssetBundleMng.BUNDLEDOWNSTATE.START));
+            }
+            finally
+            {
+                await client.PutItemAsync("VersionInfoTable", row);
+            }
+        }
     }
 
     [Fact]
