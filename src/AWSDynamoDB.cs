@@ -117,7 +117,8 @@ public class AWSDynamoDB : MonoBehaviour
         }, () => GetDBUserInfoFail());
     }
 
-    // A fresh account under that nickname: 1 = the nickname is another user's, 4 = not letters and digits only.
+    // A fresh account under that nickname: 1 = the nickname is another user's, 4 = not letters and digits only,
+    // 0 = the server failed.
     public void TestCreateAccount(string nickName, MyDelegate success, Action<int> fail)
     {
         if (!nickName.All(c => c < 128 && char.IsLetterOrDigit(c)))
@@ -134,8 +135,8 @@ public class AWSDynamoDB : MonoBehaviour
                 return;
             }
             NewAccount(User, nickName);
-            DdbSaveUserInfo(success, DDbDefaultFail);
-        }, DDbDefaultFail);
+            DdbSaveUserInfo(success, () => { if (fail != null) fail(0); });
+        }, () => { if (fail != null) fail(0); });
     }
 
     // What a new player starts with: some gold, keys and slots, three heroes, and three empty ten-slot decks.

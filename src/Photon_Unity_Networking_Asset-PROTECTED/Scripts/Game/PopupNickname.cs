@@ -60,6 +60,9 @@ public class PopupNickname : MonoBehaviour {
 		
 		switch(failNum)
 		{
+		case 0:
+			WindowDesc = "IDFAIL";
+			break;
 		case 1:
 			WindowDesc = "IDEXIST";
 			break;
