@@ -459,6 +459,11 @@ public class AWSDynamoDB : MonoBehaviour
     {
         PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", GooglePlayGames.BasicApi.LeaderboardStart.TopScores, 10, GooglePlayGames.BasicApi.LeaderboardCollection.Public, GooglePlayGames.BasicApi.LeaderboardTimeSpan.AllTime, data =>
         {
+            if (!data.Valid)
+            {
+                fail();
+                return;
+            }
             foreach (UnityEngine.SocialPlatforms.IScore score in data.Scores)
             {
                 BuildTestText += "/" + score.rank + ":" + score.userID + "=" + score.value;

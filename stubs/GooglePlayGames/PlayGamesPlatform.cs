@@ -38,7 +38,7 @@ namespace GooglePlayGames
 
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
-            callback(new LeaderboardScoreData { Scores = Social.TopScores(leaderboardId, rowCount) });
+            callback(new LeaderboardScoreData { Valid = Social.localUser.authenticated, Scores = Social.TopScores(leaderboardId, rowCount) });
         }
 
         public void ShowLeaderboardUI(string leaderboardId)
@@ -76,6 +76,7 @@ namespace GooglePlayGames.BasicApi
 
     public class LeaderboardScoreData
     {
+        public bool Valid { get; internal set; }
         public IScore[] Scores { get; internal set; }
     }
 
