@@ -30,6 +30,7 @@ public class AWSDynamoDB : MonoBehaviour
     public string BuildTestText = string.Empty;
 
     static IDynamoDBContext context;
+    static readonly object contextLock = new object();
     readonly ConcurrentQueue<Action> finished = new ConcurrentQueue<Action>();
 
     UserInfo User
@@ -41,14 +42,17 @@ public class AWSDynamoDB : MonoBehaviour
     {
         get
         {
-            if (context == null)
+            lock (contextLock)
             {
-                string endpoint = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT") ?? "http://127.0.0.1:8000";
-                AmazonDynamoDBClient client = new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"),
-                    new AmazonDynamoDBConfig { ServiceURL = endpoint, AuthenticationRegion = "us-east-1" });
-                context = new DynamoDBContextBuilder().WithDynamoDBClient(() => client).Build();
+                if (context == null)
+                {
+                    string endpoint = Environment.GetEnvironmentVariable("DYNAMODB_ENDPOINT") ?? "http://127.0.0.1:8000";
+                    AmazonDynamoDBClient client = new AmazonDynamoDBClient(new BasicAWSCredentials("local", "local"),
+                        new AmazonDynamoDBConfig { ServiceURL = endpoint, AuthenticationRegion = "us-east-1" });
+                    context = new DynamoDBContextBuilder().WithDynamoDBClient(() => client).Build();
+                }
+                return context;
             }
-            return context;
         }
     }
 
@@ -100,7 +104,8 @@ public class AWSDynamoDB : MonoBehaviour
 
     public void GetDynamoDBUserInfoTest()
     {
-        Request(() => Context.LoadAsync<TestUserInfoASW>(User.UserGoogleId), row =>
+        string googleId = User.UserGoogleId;
+        Request(() => Context.LoadAsync<TestUserInfoASW>(googleId), row =>
         {
             if (row == null)
             {
@@ -112,7 +117,8 @@ public class AWSDynamoDB : MonoBehaviour
         }, () => GetDBUserInfoFail());
     }
 
-    // A fresh account under that nickname: 1 = the nickname is another user's, 4 = not letters and digits only.
+    // A fresh account under that nickname: 1 = the nickname is another user's, 4 = not letters and digits only,
+    // 0 = the server failed.
     public void TestCreateAccount(string nickName, MyDelegate success, Action<int> fail)
     {
         if (!nickName.All(c => c < 128 && char.IsLetterOrDigit(c)))
@@ -129,8 +135,8 @@ public class AWSDynamoDB : MonoBehaviour
                 return;
             }
             NewAccount(User, nickName);
-            DdbSaveUserInfo(success, DDbDefaultFail);
-        }, DDbDefaultFail);
+            DdbSaveUserInfo(success, () => { if (fail != null) fail(0); });
+        }, () => { if (fail != null) fail(0); });
     }
 
     // What a new player starts with: some gold, keys and slots, three heroes, and three empty ten-slot decks.
@@ -252,10 +258,10 @@ public class AWSDynamoDB : MonoBehaviour
             {
                 goOn();
             }
-        }, error => DDbDefaultFail());
+        }, error => { DDbDefaultFail(); goOn(); });
     }
 
-    // The data tables' versions, from the version row.
+    // The data tables' versions, from the version row; without it they stay as they are (0: always download).
     public void DdbGetVersionInfo(MyDelegate done)
     {
         Request(() => Context.LoadAsync<VersionInfoASW>(VersionRowName), row =>
@@ -263,6 +269,7 @@ public class AWSDynamoDB : MonoBehaviour
             if (row == null)
             {
                 DDbDefaultFail();
+                done();
                 return;
             }
             VersionData v = User.GameVersion;
@@ -279,7 +286,7 @@ public class AWSDynamoDB : MonoBehaviour
             v.TreasureAbilityVersion = row.TreasureAbilityVersionData;
             v.RankingSeasonVersion = row.RankingSeasonVersionData;
             done();
-        }, DDbDefaultFail);
+        }, () => done());
     }
 
     // ---- PvP leagues ----
@@ -452,6 +459,11 @@ public class AWSDynamoDB : MonoBehaviour
     {
         PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", GooglePlayGames.BasicApi.LeaderboardStart.TopScores, 10, GooglePlayGames.BasicApi.LeaderboardCollection.Public, GooglePlayGames.BasicApi.LeaderboardTimeSpan.AllTime, data =>
         {
+            if (!data.Valid)
+            {
+                fail();
+                return;
+            }
             foreach (UnityEngine.SocialPlatforms.IScore score in data.Scores)
             {
                 BuildTestText += "/" + score.rank + ":" + score.userID + "=" + score.value;
