@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,6 +21,27 @@ public class DataTests
         Assert.Equal(1, jAssetBundleMng.MngInfinityLevelData.GetLevelInfo(1).InfinityLevel);
         Assert.Equal("NormalBox", jAssetBundleMng.MngRewardBoxData.Get(1000001).RewardBoxName);
         Assert.NotEmpty(jAssetBundleMng.MngItemData.GetWeaponList());
+    }
+
+    [Fact]
+    public void ABundleThatFailsToDownloadIsDownloadedAgain()
+    {
+        Game.LoadBundles();
+        jAssetBundleMng.LoadedAssetBundles.Remove(jAssetBundleMng.WaveInfoBundleName);
+        jAssetBundleMng.MngWaveData = new jMngWaveData();
+        Environment.SetEnvironmentVariable("BUNDLE_BASE_URL", "file:///nowhere/");
+        try
+        {
+            Game.Start("Battle");
+            Assert.True(Game.Until(() => jAssetBundleMng.Instance.DownState == jAssetBundleMng.BUNDLEDOWNSTATE.START));
+            Game.Run("wait 0.1");
+            Assert.False(jAssetBundleMng.MngWaveData.IsDone);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("BUNDLE_BASE_URL", null);
+        }
+        Assert.True(Game.Until(() => jAssetBundleMng.MngWaveData.IsDone, 0.1f));
     }
 
     [Fact]

@@ -32,6 +32,7 @@ public class jAssetBundleMng : MonoBehaviour {
 
 	public static Dictionary<string, AssetBundle> LoadedAssetBundles = new Dictionary<string, AssetBundle>();  //불러온 에셋번들 목록
 	public static Dictionary<string, WWW> DownloadingWWWs = new Dictionary<string, WWW>();  //다운로드 중인 에셋번들 목록
+	public static Dictionary<string, int> DownloadingVersions = new Dictionary<string, int>();  //다시 받을 때 쓰는 에셋번들 버전
 	
 	public static jMngItemData MngItemData = new jMngItemData();    //에셋번들에서 읽어드릴 XML 객체들
 	public static jMngMonsterData MngMonsterData = new jMngMonsterData();
@@ -133,11 +134,13 @@ public class jAssetBundleMng : MonoBehaviour {
 				}
 			}
 			
-			// Remove the finished WWWs.
+			// Remove the finished WWWs; download the failed ones again.
 			foreach (string key in keysToRemove) {
 				WWW download = DownloadingWWWs[key];
 				DownloadingWWWs.Remove(key);
 				download.Dispose();
+				if (LoadedAssetBundles.ContainsKey(key) == false)
+					AssetBundleDownInit(key, DownloadingVersions[key]);
 			}
 		}
 	}
@@ -166,6 +169,7 @@ public class jAssetBundleMng : MonoBehaviour {
 		
 		// 해당 다운로드 진행사항 저장
 		DownloadingWWWs.Add(AssetBundleName, DataDownload);
+		DownloadingVersions[AssetBundleName] = version;
 	}
 
 	public void AssetBundleDataLoad(string bundleName)	// 에셋번들 읽어드리기(XML데이터로 읽어드림)
