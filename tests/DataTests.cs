@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -42,6 +43,31 @@ public class DataTests
             Environment.SetEnvironmentVariable("BUNDLE_BASE_URL", null);
         }
         Assert.True(Game.Until(() => jAssetBundleMng.MngWaveData.IsDone, 0.1f));
+    }
+
+    // A device whose locale writes decimals with a comma reads the tables' decimal points as the tables mean them.
+    [Fact]
+    public void TablesReadTheirDecimalsAlikeInACommaLocale()
+    {
+        Game.LoadBundles();
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            jMngMonsterData monsters = new jMngMonsterData();
+            jMngMonsterAbilityData abilities = new jMngMonsterAbilityData();
+            jMngWaveData waves = new jMngWaveData();
+            monsters.XMLload();
+            abilities.XMLload();
+            waves.XMLload();
+            Assert.Equal(new[] { 8f, 8f }, new[] { monsters.m_Data[(int)UNITCODE.ACHER].RegenTime, monsters.t_Data[(int)UNITCODE.ACHER].RegenTime });
+            Assert.Equal(new[] { 1.2f, 3f, 1.2f }, new[] { abilities.m_Data[5300101].SP, abilities.m_Data[5300101].MoveSpeed, abilities.t_Data[5300101].SP });
+            Assert.Equal(3f, waves.m_Data[2300001].NextTime);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

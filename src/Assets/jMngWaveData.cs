@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class jMngWaveData
@@ -58,7 +59,7 @@ public class jMngWaveData
             data.MonsterCode = int.Parse(table.SelectSingleNode("MonsterCode").InnerText);
             data.MonsterLevel = int.Parse(table.SelectSingleNode("MonsterLevel").InnerText);
             data.MonsterCount = int.Parse(table.SelectSingleNode("MonsterCount").InnerText);
-            data.NextTime = float.Parse(table.SelectSingleNode("NextTime").InnerText);
+            data.NextTime = float.Parse(table.SelectSingleNode("NextTime").InnerText, CultureInfo.InvariantCulture);
             m_Data.Add(data.WaveCode, data);
         }
 

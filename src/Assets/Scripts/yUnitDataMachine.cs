@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Text;
+using System.Globalization;
 
 public class yUnitDataMachine : MonoBehaviour {
     public Dictionary<int, MonsterAbilityData> m_AbilityData = new Dictionary<int, MonsterAbilityData>();
@@ -64,7 +65,7 @@ public class yUnitDataMachine : MonoBehaviour {
             m.Description = n.SelectSingleNode("Description").InnerText;
             m.Grade = n.SelectSingleNode("Grade").InnerText;
             m.Cost = int.Parse(n.SelectSingleNode("Cost").InnerText);
-            m.RegenTime = float.Parse(n.SelectSingleNode("RegenTime").InnerText);
+            m.RegenTime = float.Parse(n.SelectSingleNode("RegenTime").InnerText, CultureInfo.InvariantCulture);
             m.AbilityCode = int.Parse(n.SelectSingleNode("AbilityCode").InnerText);
             m.SkillCode = int.Parse(n.SelectSingleNode("SkillCode").InnerText);
             m.PassiveSkill = n.SelectSingleNode("PassiveSkill").InnerText;
@@ -100,10 +101,10 @@ public class yUnitDataMachine : MonoBehaviour {
             m.AbilityCode = int.Parse(n.SelectSingleNode("AbilityCode").InnerText);
             m.MonsterCode = int.Parse(n.SelectSingleNode("MonsterCode").InnerText);
             m.Lv = int.Parse(n.SelectSingleNode("Lv").InnerText);
-            m.HP = float.Parse(n.SelectSingleNode("HP").InnerText);
-            m.AP = float.Parse(n.SelectSingleNode("AP").InnerText);
-            m.SP = float.Parse(n.SelectSingleNode("SP").InnerText);
-            m.MoveSpeed = float.Parse(n.SelectSingleNode("MoveSpeed").InnerText);
+            m.HP = float.Parse(n.SelectSingleNode("HP").InnerText, CultureInfo.InvariantCulture);
+            m.AP = float.Parse(n.SelectSingleNode("AP").InnerText, CultureInfo.InvariantCulture);
+            m.SP = float.Parse(n.SelectSingleNode("SP").InnerText, CultureInfo.InvariantCulture);
+            m.MoveSpeed = float.Parse(n.SelectSingleNode("MoveSpeed").InnerText, CultureInfo.InvariantCulture);
 
             m_AbilityData.Add(m.AbilityCode,m);
         }
@@ -173,10 +174,10 @@ public class yUnitDataMachine : MonoBehaviour {
             xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AbilityCode")).InnerText = pair.Key.ToString();
             xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MonsterCode")).InnerText = pair.Value.MonsterCode.ToString();
             xmlPlayerNode.AppendChild(xmlDoc.CreateElement("Lv")).InnerText = pair.Value.Lv.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("HP")).InnerText = pair.Value.HP.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AP")).InnerText = pair.Value.AP.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("SP")).InnerText = pair.Value.SP.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MoveSpeed")).InnerText = pair.Value.MoveSpeed.ToString();
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("HP")).InnerText = pair.Value.HP.ToString(CultureInfo.InvariantCulture);
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AP")).InnerText = pair.Value.AP.ToString(CultureInfo.InvariantCulture);
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("SP")).InnerText = pair.Value.SP.ToString(CultureInfo.InvariantCulture);
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MoveSpeed")).InnerText = pair.Value.MoveSpeed.ToString(CultureInfo.InvariantCulture);
         }
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterAbilityTable.xml";
@@ -209,7 +210,7 @@ public class yUnitDataMachine : MonoBehaviour {
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Description")).InnerText = pair.Value.Description;
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Grade")).InnerText = pair.Value.Grade;
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Cost")).InnerText = pair.Value.Cost.ToString();
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("RegenTime")).InnerText = pair.Value.RegenTime.ToString();
+            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("RegenTime")).InnerText = pair.Value.RegenTime.ToString(CultureInfo.InvariantCulture);
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("AbilityCode")).InnerText = pair.Value.AbilityCode.ToString();
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("SkillCode")).InnerText = pair.Value.SkillCode.ToString();
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("PassiveSkill")).InnerText = pair.Value.PassiveSkill;

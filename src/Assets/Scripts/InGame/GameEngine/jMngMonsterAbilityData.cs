@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -135,10 +136,10 @@ public class jMngMonsterAbilityData
             tData.AbilityCode = int.Parse(node.SelectSingleNode("AbilityCode").InnerText);
             tData.MonsterCode = int.Parse(node.SelectSingleNode("MonsterCode").InnerText);
             tData.Lv = int.Parse(node.SelectSingleNode("Lv").InnerText);
-            tData.HP = float.Parse(node.SelectSingleNode("HP").InnerText);
-            tData.AP = float.Parse(node.SelectSingleNode("AP").InnerText);
-            tData.SP = float.Parse(node.SelectSingleNode("SP").InnerText);
-            tData.MoveSpeed = float.Parse(node.SelectSingleNode("MoveSpeed").InnerText);
+            tData.HP = float.Parse(node.SelectSingleNode("HP").InnerText, CultureInfo.InvariantCulture);
+            tData.AP = float.Parse(node.SelectSingleNode("AP").InnerText, CultureInfo.InvariantCulture);
+            tData.SP = float.Parse(node.SelectSingleNode("SP").InnerText, CultureInfo.InvariantCulture);
+            tData.MoveSpeed = float.Parse(node.SelectSingleNode("MoveSpeed").InnerText, CultureInfo.InvariantCulture);
 
             m_Data.Add(tData.AbilityCode, tData);
         }
@@ -170,10 +171,10 @@ public class jMngMonsterAbilityData
             tData.AbilityCode = int.Parse(node.SelectSingleNode("AbilityCode").InnerText);
             tData.MonsterCode = int.Parse(node.SelectSingleNode("MonsterCode").InnerText);
             tData.Lv = int.Parse(node.SelectSingleNode("Lv").InnerText);
-            tData.HP = float.Parse(node.SelectSingleNode("HP").InnerText);
-            tData.AP = float.Parse(node.SelectSingleNode("AP").InnerText);
-            tData.SP = float.Parse(node.SelectSingleNode("SP").InnerText);
-            tData.MoveSpeed = float.Parse(node.SelectSingleNode("MoveSpeed").InnerText);
+            tData.HP = float.Parse(node.SelectSingleNode("HP").InnerText, CultureInfo.InvariantCulture);
+            tData.AP = float.Parse(node.SelectSingleNode("AP").InnerText, CultureInfo.InvariantCulture);
+            tData.SP = float.Parse(node.SelectSingleNode("SP").InnerText, CultureInfo.InvariantCulture);
+            tData.MoveSpeed = float.Parse(node.SelectSingleNode("MoveSpeed").InnerText, CultureInfo.InvariantCulture);
 
             t_Data.Add(tData.AbilityCode, tData);
         }

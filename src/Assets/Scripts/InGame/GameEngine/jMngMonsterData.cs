@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.XPath;
 using UnityEngine;
@@ -84,7 +85,7 @@ public class jMngMonsterData
             tData.Description = node.SelectSingleNode("Description").InnerText;
             tData.Grade = node.SelectSingleNode("Grade").InnerText;
             tData.Cost = int.Parse(node.SelectSingleNode("Cost").InnerText);
-            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText);
+            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText, CultureInfo.InvariantCulture);
             tData.AbilityCode = int.Parse(node.SelectSingleNode("AbilityCode").InnerText);
             tData.SkillCode = int.Parse(node.SelectSingleNode("SkillCode").InnerText);
             tData.PassiveSkill = node.SelectSingleNode("PassiveSkill").InnerText;
@@ -121,7 +122,7 @@ public class jMngMonsterData
             tData.Description = node.SelectSingleNode("Description").InnerText;
             tData.Grade = node.SelectSingleNode("Grade").InnerText;
             tData.Cost = int.Parse(node.SelectSingleNode("Cost").InnerText);
-            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText);
+            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText, CultureInfo.InvariantCulture);
             tData.AbilityCode = int.Parse(node.SelectSingleNode("AbilityCode").InnerText);
             tData.SkillCode = int.Parse(node.SelectSingleNode("SkillCode").InnerText);
             tData.PassiveSkill = node.SelectSingleNode("PassiveSkill").InnerText;
