@@ -153,14 +153,9 @@ public class jMngMonsterAbilityData
     {
         XmlDocument xmlDoc = new XmlDocument();
 
-        string xmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterAbilityTable.xml";
+        TextAsset textAsset = Resources.Load("XMLTestData/MonsterAbilityTable", typeof(TextAsset)) as TextAsset;
 
-        System.IO.FileStream fs = new System.IO.FileStream(xmlPath, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
-        System.Xml.XmlReader reader = System.Xml.XmlReader.Create(fs);
-
-        xmlDoc.Load(reader);
-        reader.Close();
-        fs.Close();
+        xmlDoc.LoadXml(textAsset.text);
 
         XmlNodeList nodes = xmlDoc.SelectNodes("MonsterAbilityList/MonsterAbilityData");
 
