@@ -1,4 +1,6 @@
 using UnityEngine;
+using System;
+using System.Security.Cryptography;
 
 public class yJoinPopup : MonoBehaviour {
 
@@ -41,7 +43,8 @@ public class yJoinPopup : MonoBehaviour {
         {
             Debug.Log("Success");
             PlayerPrefs.SetString("GateKeeper_User_ID", ID.value);
-            PlayerPrefs.SetString("GateKeeper_User_PW", PW.value);
+            byte[] salt = RandomNumberGenerator.GetBytes(16);
+            PlayerPrefs.SetString("GateKeeper_User_PW", Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(PW.value, salt, 100000, HashAlgorithmName.SHA256, 32)));
 
             if( ReFunc != null )
                 ReFunc();
