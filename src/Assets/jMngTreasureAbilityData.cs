@@ -102,7 +102,7 @@ public class jMngTreasureAbilityData
 
             case "KingsBlade":
                 if (data.KingsBladeLv == 0)
-                    result = 30;
+                    result = 50;
                 else
                     result = (int)(50 * System.Math.Pow(1.08, (double)data.KingsBladeLv));
                 break;
