@@ -38,31 +38,31 @@ public class jMngRewardBoxData
         {
             case "Normal":
                 tmpBox = Get(1000001);
-                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax);
-                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax);
-                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax);
-                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax);
+                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax + 1);
+                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax + 1);
+                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax + 1);
+                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax + 1);
                 break;
             case "Rare":
                 tmpBox = Get(1000002);
-                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax);
-                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax);
-                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax);
-                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax);
+                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax + 1);
+                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax + 1);
+                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax + 1);
+                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax + 1);
                 break;
             case "Unique":
                 tmpBox = Get(1000003);
-                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax);
-                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax);
-                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax);
-                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax);
+                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax + 1);
+                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax + 1);
+                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax + 1);
+                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax + 1);
                 break;
             case "Artifact":
                 tmpBox = Get(1000004);
-                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax);
-                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax);
-                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax);
-                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax);
+                rslt.GetGold = UnityEngine.Random.Range(tmpBox.GoldMin, tmpBox.GoldMax + 1);
+                rslt.GetSoulStone = UnityEngine.Random.Range(tmpBox.SoulStoneMin, tmpBox.SoulStoneMax + 1);
+                rslt.GetDiamond = UnityEngine.Random.Range(tmpBox.DiamondMin, tmpBox.DiamondMax + 1);
+                rslt.GetTreasure = UnityEngine.Random.Range(tmpBox.TreasureMin, tmpBox.TreasureMax + 1);
                 break;
         }
         
