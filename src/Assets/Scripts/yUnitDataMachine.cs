@@ -122,6 +122,9 @@ public class yUnitDataMachine : MonoBehaviour {
 
     private void SetIncreaseValue()
     {
+        if( UnitDataList.Count == 0 )
+            return;
+
         if( m_MonsterData[UnitDataList[0].MonsterCode].Grade == "Normal" )
         {
             Hp_Increase_value = 1.02f;

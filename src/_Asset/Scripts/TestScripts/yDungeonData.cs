@@ -355,7 +355,7 @@ public class yDungeonData : MonoBehaviour
     private void SaveEndlessData()
     {
         //값 변경
-        if ((int)Wave < InfinityWaveXMLInfo.Count)
+        if ((int)Wave + ((int)Lv * 10) < InfinityWaveXMLInfo.Count)
         {
             WaveDeckList waveDeckAllList = jJSON.FromJSON<WaveDeckList>(InfinityWaveXMLInfo[(int)Wave + ((int)Lv * 10)]["InfinityWaveDeckList"]);
             waveDeckAllList.WaveDeckAll[0].WaveList = Deck;
@@ -406,7 +406,7 @@ public class yDungeonData : MonoBehaviour
 
         //값 변경
 
-        if ((int)Wave < InfinityWaveXMLInfo.Count)
+        if ((int)Lv < InfinityLevelXMLInfo.Count)
         {
             InfinityLevelXMLInfo[(int)Lv]["InfinityLevelCost"] = UseCost.ToString();
 
