@@ -93,13 +93,11 @@ public class jPvpRewardData : MonoBehaviour {
         XmlDocument doc = new XmlDocument();
 
         String str_path = Application.dataPath.ToString() + "/Resources/XMLTestData/PvpRankingRewardTable.xml";
-        System.IO.FileStream stream = new System.IO.FileStream(str_path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
-
-        XmlReader reader = XmlReader.Create(stream);
-
-        doc.Load(reader);
-        reader.Close();
-        stream.Close();
+        using (System.IO.FileStream stream = new System.IO.FileStream(str_path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite))
+        using (XmlReader reader = XmlReader.Create(stream))
+        {
+            doc.Load(reader);
+        }
 
         XmlNode rootNode = doc.DocumentElement;
         XmlNodeList itemNodeList = rootNode.ChildNodes;

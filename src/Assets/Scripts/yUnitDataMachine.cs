@@ -46,13 +46,11 @@ public class yUnitDataMachine : MonoBehaviour {
         XmlDocument xmlDoc = new XmlDocument();
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterTable.xml";
-        FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite);
-
-        XmlReader reader = XmlReader.Create(fileStream);
-
-        xmlDoc.Load(reader);
-        reader.Close();
-        fileStream.Close();
+        using (FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader reader = XmlReader.Create(fileStream))
+        {
+            xmlDoc.Load(reader);
+        }
 
         XmlNodeList Roots = xmlDoc.SelectNodes("MonsterList/MonsterData");
 
@@ -85,13 +83,11 @@ public class yUnitDataMachine : MonoBehaviour {
         XmlDocument xmlDoc = new XmlDocument();
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterAbilityTable.xml";
-        FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite);
-
-        XmlReader reader = XmlReader.Create(fileStream);
-
-        xmlDoc.Load(reader);
-        reader.Close();
-        fileStream.Close();
+        using (FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader reader = XmlReader.Create(fileStream))
+        {
+            xmlDoc.Load(reader);
+        }
 
         XmlNodeList Roots = xmlDoc.SelectNodes("MonsterAbilityList/MonsterAbilityData");
 

@@ -120,11 +120,11 @@ public class yDungeonData : MonoBehaviour
         //Dungeon InfoLoad
         XmlDocument xmlDoc = new XmlDocument(); //XML Document생성
         string path = Application.dataPath.ToString() + "/Resources/XMLTestData/DungeonWaveTable.xml";
-        FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-        XmlReader readerFile = XmlReader.Create(fs);
-        xmlDoc.Load(readerFile);
-        readerFile.Close();
-        fs.Close();
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader readerFile = XmlReader.Create(fs))
+        {
+            xmlDoc.Load(readerFile);
+        }
 
         XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
 
@@ -184,11 +184,11 @@ public class yDungeonData : MonoBehaviour
         //Endless InfoLoad
         XmlDocument xmlDoc = new XmlDocument(); //XML Document생성
         string path = Application.dataPath.ToString() + "/Resources/XMLTestData/InfinityWaveTable.xml";
-        FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-        XmlReader readerFile = XmlReader.Create(fs);
-        xmlDoc.Load(readerFile);
-        readerFile.Close();
-        fs.Close();
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader readerFile = XmlReader.Create(fs))
+        {
+            xmlDoc.Load(readerFile);
+        }
 
         XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
 
@@ -234,11 +234,11 @@ public class yDungeonData : MonoBehaviour
         //Endless LevelLoad
         XmlDocument xmlDoc = new XmlDocument(); //XML Document생성
         string path = Application.dataPath.ToString() + "/Resources/XMLTestData/InfinityLevelTable.xml";
-        FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-        XmlReader readerFile = XmlReader.Create(fs);
-        xmlDoc.Load(readerFile);
-        readerFile.Close();
-        fs.Close();
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader readerFile = XmlReader.Create(fs))
+        {
+            xmlDoc.Load(readerFile);
+        }
 
         XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
 
