@@ -111,8 +111,8 @@ public class jPvpRewardData : MonoBehaviour {
 
             Dictionary<String, String> newReward = new Dictionary<String, String>();
 
-            newReward.Add("PvpRankingRewardCode", detailItemnodeList[0].InnerXml);
-            newReward.Add("PvpRankingReward", detailItemnodeList[1].InnerXml);
+            newReward.Add("PvpRankingRewardCode", detailItemnodeList[0].InnerText);
+            newReward.Add("PvpRankingReward", detailItemnodeList[1].InnerText);
 
             PvpRewardXMLInfo.Add(newReward);
         }

@@ -136,12 +136,12 @@ public class yDungeonData : MonoBehaviour
             XmlNodeList waveStageChildList = waveStageNode.ChildNodes;
             Dictionary <string,string> waveDeckInfo = new Dictionary<string, string>();
 
-            waveDeckInfo.Add("DungeonWaveDeckCode", waveStageChildList[0].InnerXml);
-            waveDeckInfo.Add("DungeonWaveDeckList", waveStageChildList[1].InnerXml);
-            waveDeckInfo.Add("DungeonRewardList", waveStageChildList[2].InnerXml);
-            waveDeckInfo.Add("DungeonTreasure", waveStageChildList[3].InnerXml);
-            waveDeckInfo.Add("DungeonSearchRewardList", waveStageChildList[4].InnerXml);
-            waveDeckInfo.Add("DungeonWaveBan", waveStageChildList[5].InnerXml);
+            waveDeckInfo.Add("DungeonWaveDeckCode", waveStageChildList[0].InnerText);
+            waveDeckInfo.Add("DungeonWaveDeckList", waveStageChildList[1].InnerText);
+            waveDeckInfo.Add("DungeonRewardList", waveStageChildList[2].InnerText);
+            waveDeckInfo.Add("DungeonTreasure", waveStageChildList[3].InnerText);
+            waveDeckInfo.Add("DungeonSearchRewardList", waveStageChildList[4].InnerText);
+            waveDeckInfo.Add("DungeonWaveBan", waveStageChildList[5].InnerText);
 
             DungeonWaveXMLInfo.Add(waveDeckInfo);
         }
@@ -200,10 +200,10 @@ public class yDungeonData : MonoBehaviour
             XmlNodeList waveStageChildList = waveStageNode.ChildNodes;
             Dictionary<string, string> waveDeckInfo = new Dictionary<string, string>();
 
-            waveDeckInfo.Add("InfinityWaveDeckCode", waveStageChildList[0].InnerXml);
-            waveDeckInfo.Add("InfinityWaveDeckList", waveStageChildList[1].InnerXml);
-            waveDeckInfo.Add("InfinityWaveTreasure", waveStageChildList[2].InnerXml);
-            waveDeckInfo.Add("InfinityWaveBan", waveStageChildList[3].InnerXml);
+            waveDeckInfo.Add("InfinityWaveDeckCode", waveStageChildList[0].InnerText);
+            waveDeckInfo.Add("InfinityWaveDeckList", waveStageChildList[1].InnerText);
+            waveDeckInfo.Add("InfinityWaveTreasure", waveStageChildList[2].InnerText);
+            waveDeckInfo.Add("InfinityWaveBan", waveStageChildList[3].InnerText);
 
             InfinityWaveXMLInfo.Add(waveDeckInfo);
         }
@@ -250,10 +250,10 @@ public class yDungeonData : MonoBehaviour
             XmlNodeList waveStageChildList = waveStageNode.ChildNodes;
             Dictionary<string, string> waveDeckInfo = new Dictionary<string, string>();
 
-            waveDeckInfo.Add("InfinityLevelCode", waveStageChildList[0].InnerXml);
-            waveDeckInfo.Add("InfinityLevel", waveStageChildList[1].InnerXml);
-            waveDeckInfo.Add("InfinityLevelCost", waveStageChildList[2].InnerXml);
-            waveDeckInfo.Add("InfinityLevelReward", waveStageChildList[3].InnerXml);
+            waveDeckInfo.Add("InfinityLevelCode", waveStageChildList[0].InnerText);
+            waveDeckInfo.Add("InfinityLevel", waveStageChildList[1].InnerText);
+            waveDeckInfo.Add("InfinityLevelCost", waveStageChildList[2].InnerText);
+            waveDeckInfo.Add("InfinityLevelReward", waveStageChildList[3].InnerText);
 
             InfinityLevelXMLInfo.Add(waveDeckInfo);
         }
