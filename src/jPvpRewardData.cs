@@ -93,13 +93,11 @@ public class jPvpRewardData : MonoBehaviour {
         XmlDocument doc = new XmlDocument();
 
         String str_path = Application.dataPath.ToString() + "/Resources/XMLTestData/PvpRankingRewardTable.xml";
-        System.IO.FileStream stream = new System.IO.FileStream(str_path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
-
-        XmlReader reader = XmlReader.Create(stream);
-
-        doc.Load(reader);
-        reader.Close();
-        stream.Close();
+        using (System.IO.FileStream stream = new System.IO.FileStream(str_path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite))
+        using (XmlReader reader = XmlReader.Create(stream))
+        {
+            doc.Load(reader);
+        }
 
         XmlNode rootNode = doc.DocumentElement;
         XmlNodeList itemNodeList = rootNode.ChildNodes;
@@ -113,8 +111,8 @@ public class jPvpRewardData : MonoBehaviour {
 
             Dictionary<String, String> newReward = new Dictionary<String, String>();
 
-            newReward.Add("PvpRankingRewardCode", detailItemnodeList[0].InnerXml);
-            newReward.Add("PvpRankingReward", detailItemnodeList[1].InnerXml);
+            newReward.Add("PvpRankingRewardCode", detailItemnodeList[0].InnerText);
+            newReward.Add("PvpRankingReward", detailItemnodeList[1].InnerText);
 
             PvpRewardXMLInfo.Add(newReward);
         }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Amazon.DynamoDBv2;
@@ -46,6 +48,52 @@ public class DataTests
             {
                 await client.PutItemAsync("VersionInfoTable", row);
             }
+        }
+    }
+
+    [Fact]
+    public void ABundleThatFailsToDownloadIsDownloadedAgain()
+    {
+        Game.LoadBundles();
+        jAssetBundleMng.LoadedAssetBundles.Remove(jAssetBundleMng.WaveInfoBundleName);
+        jAssetBundleMng.MngWaveData = new jMngWaveData();
+        Environment.SetEnvironmentVariable("BUNDLE_BASE_URL", "file:///nowhere/");
+        try
+        {
+            Game.Start("Battle");
+            Assert.True(Game.Until(() => jAssetBundleMng.Instance.DownState == jAssetBundleMng.BUNDLEDOWNSTATE.START));
+            Game.Run("wait 0.1");
+            Assert.False(jAssetBundleMng.MngWaveData.IsDone);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("BUNDLE_BASE_URL", null);
+        }
+        Assert.True(Game.Until(() => jAssetBundleMng.MngWaveData.IsDone, 0.1f));
+    }
+
+    // A device whose locale writes decimals with a comma reads the tables' decimal points as the tables mean them.
+    [Fact]
+    public void TablesReadTheirDecimalsAlikeInACommaLocale()
+    {
+        Game.LoadBundles();
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            jMngMonsterData monsters = new jMngMonsterData();
+            jMngMonsterAbilityData abilities = new jMngMonsterAbilityData();
+            jMngWaveData waves = new jMngWaveData();
+            monsters.XMLload();
+            abilities.XMLload();
+            waves.XMLload();
+            Assert.Equal(new[] { 8f, 8f }, new[] { monsters.m_Data[(int)UNITCODE.ACHER].RegenTime, monsters.t_Data[(int)UNITCODE.ACHER].RegenTime });
+            Assert.Equal(new[] { 1.2f, 3f, 1.2f }, new[] { abilities.m_Data[5300101].SP, abilities.m_Data[5300101].MoveSpeed, abilities.t_Data[5300101].SP });
+            Assert.Equal(3f, waves.m_Data[2300001].NextTime);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Text;
+using System.Globalization;
 
 public class yUnitDataMachine : MonoBehaviour {
     public Dictionary<int, MonsterAbilityData> m_AbilityData = new Dictionary<int, MonsterAbilityData>();
@@ -45,13 +46,11 @@ public class yUnitDataMachine : MonoBehaviour {
         XmlDocument xmlDoc = new XmlDocument();
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterTable.xml";
-        FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite);
-
-        XmlReader reader = XmlReader.Create(fileStream);
-
-        xmlDoc.Load(reader);
-        reader.Close();
-        fileStream.Close();
+        using (FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader reader = XmlReader.Create(fileStream))
+        {
+            xmlDoc.Load(reader);
+        }
 
         XmlNodeList Roots = xmlDoc.SelectNodes("MonsterList/MonsterData");
 
@@ -64,7 +63,7 @@ public class yUnitDataMachine : MonoBehaviour {
             m.Description = n.SelectSingleNode("Description").InnerText;
             m.Grade = n.SelectSingleNode("Grade").InnerText;
             m.Cost = int.Parse(n.SelectSingleNode("Cost").InnerText);
-            m.RegenTime = float.Parse(n.SelectSingleNode("RegenTime").InnerText);
+            m.RegenTime = float.Parse(n.SelectSingleNode("RegenTime").InnerText, CultureInfo.InvariantCulture);
             m.AbilityCode = int.Parse(n.SelectSingleNode("AbilityCode").InnerText);
             m.SkillCode = int.Parse(n.SelectSingleNode("SkillCode").InnerText);
             m.PassiveSkill = n.SelectSingleNode("PassiveSkill").InnerText;
@@ -84,13 +83,11 @@ public class yUnitDataMachine : MonoBehaviour {
         XmlDocument xmlDoc = new XmlDocument();
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterAbilityTable.xml";
-        FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite);
-
-        XmlReader reader = XmlReader.Create(fileStream);
-
-        xmlDoc.Load(reader);
-        reader.Close();
-        fileStream.Close();
+        using (FileStream fileStream = new FileStream(XmlPath, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader reader = XmlReader.Create(fileStream))
+        {
+            xmlDoc.Load(reader);
+        }
 
         XmlNodeList Roots = xmlDoc.SelectNodes("MonsterAbilityList/MonsterAbilityData");
 
@@ -100,10 +97,10 @@ public class yUnitDataMachine : MonoBehaviour {
             m.AbilityCode = int.Parse(n.SelectSingleNode("AbilityCode").InnerText);
             m.MonsterCode = int.Parse(n.SelectSingleNode("MonsterCode").InnerText);
             m.Lv = int.Parse(n.SelectSingleNode("Lv").InnerText);
-            m.HP = float.Parse(n.SelectSingleNode("HP").InnerText);
-            m.AP = float.Parse(n.SelectSingleNode("AP").InnerText);
-            m.SP = float.Parse(n.SelectSingleNode("SP").InnerText);
-            m.MoveSpeed = float.Parse(n.SelectSingleNode("MoveSpeed").InnerText);
+            m.HP = float.Parse(n.SelectSingleNode("HP").InnerText, CultureInfo.InvariantCulture);
+            m.AP = float.Parse(n.SelectSingleNode("AP").InnerText, CultureInfo.InvariantCulture);
+            m.SP = float.Parse(n.SelectSingleNode("SP").InnerText, CultureInfo.InvariantCulture);
+            m.MoveSpeed = float.Parse(n.SelectSingleNode("MoveSpeed").InnerText, CultureInfo.InvariantCulture);
 
             m_AbilityData.Add(m.AbilityCode,m);
         }
@@ -121,6 +118,9 @@ public class yUnitDataMachine : MonoBehaviour {
 
     private void SetIncreaseValue()
     {
+        if( UnitDataList.Count == 0 )
+            return;
+
         if( m_MonsterData[UnitDataList[0].MonsterCode].Grade == "Normal" )
         {
             Hp_Increase_value = 1.02f;
@@ -173,10 +173,10 @@ public class yUnitDataMachine : MonoBehaviour {
             xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AbilityCode")).InnerText = pair.Key.ToString();
             xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MonsterCode")).InnerText = pair.Value.MonsterCode.ToString();
             xmlPlayerNode.AppendChild(xmlDoc.CreateElement("Lv")).InnerText = pair.Value.Lv.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("HP")).InnerText = pair.Value.HP.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AP")).InnerText = pair.Value.AP.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("SP")).InnerText = pair.Value.SP.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MoveSpeed")).InnerText = pair.Value.MoveSpeed.ToString();
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("HP")).InnerText = pair.Value.HP.ToString(CultureInfo.InvariantCulture);
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AP")).InnerText = pair.Value.AP.ToString(CultureInfo.InvariantCulture);
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("SP")).InnerText = pair.Value.SP.ToString(CultureInfo.InvariantCulture);
+            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MoveSpeed")).InnerText = pair.Value.MoveSpeed.ToString(CultureInfo.InvariantCulture);
         }
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterAbilityTable.xml";
@@ -209,7 +209,7 @@ public class yUnitDataMachine : MonoBehaviour {
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Description")).InnerText = pair.Value.Description;
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Grade")).InnerText = pair.Value.Grade;
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Cost")).InnerText = pair.Value.Cost.ToString();
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("RegenTime")).InnerText = pair.Value.RegenTime.ToString();
+            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("RegenTime")).InnerText = pair.Value.RegenTime.ToString(CultureInfo.InvariantCulture);
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("AbilityCode")).InnerText = pair.Value.AbilityCode.ToString();
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("SkillCode")).InnerText = pair.Value.SkillCode.ToString();
             xmlPlayerNode.AppendChild(monsterDoc.CreateElement("PassiveSkill")).InnerText = pair.Value.PassiveSkill;

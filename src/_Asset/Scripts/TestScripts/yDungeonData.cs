@@ -120,11 +120,11 @@ public class yDungeonData : MonoBehaviour
         //Dungeon InfoLoad
         XmlDocument xmlDoc = new XmlDocument(); //XML Document생성
         string path = Application.dataPath.ToString() + "/Resources/XMLTestData/DungeonWaveTable.xml";
-        FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-        XmlReader readerFile = XmlReader.Create(fs);
-        xmlDoc.Load(readerFile);
-        readerFile.Close();
-        fs.Close();
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader readerFile = XmlReader.Create(fs))
+        {
+            xmlDoc.Load(readerFile);
+        }
 
         XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
 
@@ -136,12 +136,12 @@ public class yDungeonData : MonoBehaviour
             XmlNodeList waveStageChildList = waveStageNode.ChildNodes;
             Dictionary <string,string> waveDeckInfo = new Dictionary<string, string>();
 
-            waveDeckInfo.Add("DungeonWaveDeckCode", waveStageChildList[0].InnerXml);
-            waveDeckInfo.Add("DungeonWaveDeckList", waveStageChildList[1].InnerXml);
-            waveDeckInfo.Add("DungeonRewardList", waveStageChildList[2].InnerXml);
-            waveDeckInfo.Add("DungeonTreasure", waveStageChildList[3].InnerXml);
-            waveDeckInfo.Add("DungeonSearchRewardList", waveStageChildList[4].InnerXml);
-            waveDeckInfo.Add("DungeonWaveBan", waveStageChildList[5].InnerXml);
+            waveDeckInfo.Add("DungeonWaveDeckCode", waveStageChildList[0].InnerText);
+            waveDeckInfo.Add("DungeonWaveDeckList", waveStageChildList[1].InnerText);
+            waveDeckInfo.Add("DungeonRewardList", waveStageChildList[2].InnerText);
+            waveDeckInfo.Add("DungeonTreasure", waveStageChildList[3].InnerText);
+            waveDeckInfo.Add("DungeonSearchRewardList", waveStageChildList[4].InnerText);
+            waveDeckInfo.Add("DungeonWaveBan", waveStageChildList[5].InnerText);
 
             DungeonWaveXMLInfo.Add(waveDeckInfo);
         }
@@ -184,11 +184,11 @@ public class yDungeonData : MonoBehaviour
         //Endless InfoLoad
         XmlDocument xmlDoc = new XmlDocument(); //XML Document생성
         string path = Application.dataPath.ToString() + "/Resources/XMLTestData/InfinityWaveTable.xml";
-        FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-        XmlReader readerFile = XmlReader.Create(fs);
-        xmlDoc.Load(readerFile);
-        readerFile.Close();
-        fs.Close();
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader readerFile = XmlReader.Create(fs))
+        {
+            xmlDoc.Load(readerFile);
+        }
 
         XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
 
@@ -200,10 +200,10 @@ public class yDungeonData : MonoBehaviour
             XmlNodeList waveStageChildList = waveStageNode.ChildNodes;
             Dictionary<string, string> waveDeckInfo = new Dictionary<string, string>();
 
-            waveDeckInfo.Add("InfinityWaveDeckCode", waveStageChildList[0].InnerXml);
-            waveDeckInfo.Add("InfinityWaveDeckList", waveStageChildList[1].InnerXml);
-            waveDeckInfo.Add("InfinityWaveTreasure", waveStageChildList[2].InnerXml);
-            waveDeckInfo.Add("InfinityWaveBan", waveStageChildList[3].InnerXml);
+            waveDeckInfo.Add("InfinityWaveDeckCode", waveStageChildList[0].InnerText);
+            waveDeckInfo.Add("InfinityWaveDeckList", waveStageChildList[1].InnerText);
+            waveDeckInfo.Add("InfinityWaveTreasure", waveStageChildList[2].InnerText);
+            waveDeckInfo.Add("InfinityWaveBan", waveStageChildList[3].InnerText);
 
             InfinityWaveXMLInfo.Add(waveDeckInfo);
         }
@@ -234,11 +234,11 @@ public class yDungeonData : MonoBehaviour
         //Endless LevelLoad
         XmlDocument xmlDoc = new XmlDocument(); //XML Document생성
         string path = Application.dataPath.ToString() + "/Resources/XMLTestData/InfinityLevelTable.xml";
-        FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-        XmlReader readerFile = XmlReader.Create(fs);
-        xmlDoc.Load(readerFile);
-        readerFile.Close();
-        fs.Close();
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        using (XmlReader readerFile = XmlReader.Create(fs))
+        {
+            xmlDoc.Load(readerFile);
+        }
 
         XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
 
@@ -250,10 +250,10 @@ public class yDungeonData : MonoBehaviour
             XmlNodeList waveStageChildList = waveStageNode.ChildNodes;
             Dictionary<string, string> waveDeckInfo = new Dictionary<string, string>();
 
-            waveDeckInfo.Add("InfinityLevelCode", waveStageChildList[0].InnerXml);
-            waveDeckInfo.Add("InfinityLevel", waveStageChildList[1].InnerXml);
-            waveDeckInfo.Add("InfinityLevelCost", waveStageChildList[2].InnerXml);
-            waveDeckInfo.Add("InfinityLevelReward", waveStageChildList[3].InnerXml);
+            waveDeckInfo.Add("InfinityLevelCode", waveStageChildList[0].InnerText);
+            waveDeckInfo.Add("InfinityLevel", waveStageChildList[1].InnerText);
+            waveDeckInfo.Add("InfinityLevelCost", waveStageChildList[2].InnerText);
+            waveDeckInfo.Add("InfinityLevelReward", waveStageChildList[3].InnerText);
 
             InfinityLevelXMLInfo.Add(waveDeckInfo);
         }
@@ -355,7 +355,7 @@ public class yDungeonData : MonoBehaviour
     private void SaveEndlessData()
     {
         //값 변경
-        if ((int)Wave < InfinityWaveXMLInfo.Count)
+        if ((int)Wave + ((int)Lv * 10) < InfinityWaveXMLInfo.Count)
         {
             WaveDeckList waveDeckAllList = jJSON.FromJSON<WaveDeckList>(InfinityWaveXMLInfo[(int)Wave + ((int)Lv * 10)]["InfinityWaveDeckList"]);
             waveDeckAllList.WaveDeckAll[0].WaveList = Deck;
@@ -406,7 +406,7 @@ public class yDungeonData : MonoBehaviour
 
         //값 변경
 
-        if ((int)Wave < InfinityWaveXMLInfo.Count)
+        if ((int)Lv < InfinityLevelXMLInfo.Count)
         {
             InfinityLevelXMLInfo[(int)Lv]["InfinityLevelCost"] = UseCost.ToString();
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.XPath;
 using UnityEngine;
@@ -84,7 +85,7 @@ public class jMngMonsterData
             tData.Description = node.SelectSingleNode("Description").InnerText;
             tData.Grade = node.SelectSingleNode("Grade").InnerText;
             tData.Cost = int.Parse(node.SelectSingleNode("Cost").InnerText);
-            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText);
+            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText, CultureInfo.InvariantCulture);
             tData.AbilityCode = int.Parse(node.SelectSingleNode("AbilityCode").InnerText);
             tData.SkillCode = int.Parse(node.SelectSingleNode("SkillCode").InnerText);
             tData.PassiveSkill = node.SelectSingleNode("PassiveSkill").InnerText;
@@ -100,14 +101,9 @@ public class jMngMonsterData
     {
         XmlDocument xmlDoc = new XmlDocument();
 
-        string xmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterTable.xml";
+        TextAsset textAsset = Resources.Load("XMLTestData/MonsterTable", typeof(TextAsset)) as TextAsset;
 
-        System.IO.FileStream fs = new System.IO.FileStream(xmlPath, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
-        System.Xml.XmlReader reader = System.Xml.XmlReader.Create(fs);
-
-        xmlDoc.Load(reader);
-        reader.Close();
-        fs.Close();
+        xmlDoc.LoadXml(textAsset.text);
 
         XmlNodeList nodes = xmlDoc.SelectNodes("MonsterList/MonsterData");
 
@@ -121,7 +117,7 @@ public class jMngMonsterData
             tData.Description = node.SelectSingleNode("Description").InnerText;
             tData.Grade = node.SelectSingleNode("Grade").InnerText;
             tData.Cost = int.Parse(node.SelectSingleNode("Cost").InnerText);
-            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText);
+            tData.RegenTime = float.Parse(node.SelectSingleNode("RegenTime").InnerText, CultureInfo.InvariantCulture);
             tData.AbilityCode = int.Parse(node.SelectSingleNode("AbilityCode").InnerText);
             tData.SkillCode = int.Parse(node.SelectSingleNode("SkillCode").InnerText);
             tData.PassiveSkill = node.SelectSingleNode("PassiveSkill").InnerText;
