@@ -62,6 +62,20 @@ public class MenuTests
     }
 
     [Fact]
+    public void SoundPlaysFromItsOwnSourceWhenTheCameraHasNone()
+    {
+        Game.Start("Battle");
+        SOUND sound = SOUND.Instance;
+        // Its player left unset, to be found on the scene's camera, which has no audio source.
+        sound.SoundPlayer = null;
+        Object.DestroyImmediate(GameObject.Find("Camera"));
+        new GameObject("Camera");
+
+        sound.OneShotSound(new AudioClip());
+        Assert.Equal(sound.gameObject, sound.SoundPlayer.gameObject);
+    }
+
+    [Fact]
     public void NumberIsDrawnOneSpritePerDigit()
     {
         Game.Start("Battle");

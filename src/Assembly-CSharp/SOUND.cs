@@ -16,7 +16,7 @@ public class SOUND : MonoBehaviour
 				if (obj != null)
 				{
 					SoundPlayer = obj.GetComponent<AudioSource>();
-					Init();
+					if (SoundPlayer != null) Init();
 				}
 				
 				if (SoundPlayer == null)
