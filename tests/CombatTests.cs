@@ -83,6 +83,22 @@ public class CombatTests
         Game.NoErrorsFrom("yUnitAttribute");
     }
 
+    [Fact]
+    public void AStoppedUnitStaysWhereItIsUntilResumed()
+    {
+        Stage();
+        yUnitCtrl skeleton = Spawn("Skeleton", Player, 0f);
+        yAstarNavigation nav = skeleton.GetComponent<yAstarNavigation>();
+        Frames(1f);
+        nav.Stop();
+        Vector3 stopped = skeleton.transform.position;
+        Frames(1f);
+        Assert.Equal(stopped, skeleton.transform.position);
+        nav.Resume();
+        Frames(1f);
+        Assert.True(skeleton.transform.position.x > stopped.x);
+    }
+
     // The number of the enemies around x = 1.3 that the unit's first blow hurts.
     static int FirstBlow(string attacker)
     {

@@ -148,7 +148,7 @@ public class yAstarNavigation : MonoBehaviour
     public void Update()
     {
 
-        if (Movespeed == 0f)
+        if (Movespeed == 0f || !Movable)
         {
             return;
         }
