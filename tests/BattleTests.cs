@@ -230,6 +230,17 @@ public class BattleTests
         Assert.Null(GameObject.Find("BattleTutorial"));
     }
 
+    [Fact]
+    public void BattleTutorialSkippedOnItsPausedStepResumesTheBattle()
+    {
+        UserInfo user = NewUser(2, 3, true);
+        StartDungeon(user);
+        Game.Run("wait 2", "call yTutorialManager.OnSkip", "call PopupCommonNotice2.ClickBtnYes", "wait 1");
+        Assert.Equal(100, user.UserTutorialStepBattle);
+        Assert.Null(GameObject.Find("BattleTutorial"));
+        Assert.True(yGametime.Instance.GameTimeDelta > 0f);
+    }
+
     // "Battle" started alone, with three heroes in the test user's deck (kept by the test tools in PlayerPrefs).
     static void StartOffline()
     {

@@ -79,6 +79,11 @@ public class yTutorialManager : MonoBehaviour {
 	{
 		this.gameObject.SetActive(false);
 
+		if(MyTutorial.BattlePause)
+		{
+			yGametime.Instance.OnResume();
+		}
+
 		DB.Instance.USER.UserTutorialStepMenu = 100;
 		DB.Instance.USER.UserTutorialStepBattle = 100;
 
