@@ -285,6 +285,32 @@ public class CombatTests
         Assert.Equal(Att(target).MAXHP * 0.94f, Att(target).HP, 1);
     }
 
+    // Defenders made from a prefab that hides their health bar.
+    static void BarsHidden()
+    {
+        ((GameObject)Resources.Load("Unit/Defender")).GetComponent<yUnitAttribute>().bShowHP = false;
+    }
+
+    [Fact]
+    public void UnitsWithoutAHealthBarAreHealedAndDieOfASecondMark()
+    {
+        Stage();
+        BarsHidden();
+        Still(Spawn("Angel", Player, 0f));
+        yUnitCtrl friend = Still(Spawn("Defender", Player, 1f));
+        Frames(0.1f);
+        friend.OnDamage(100f, null, null);
+        Frames(5.1f);
+        Assert.Equal(530f, Att(friend).HP);
+        Game.NoErrorsFrom("yUnitAttribute");
+
+        Stage();
+        BarsHidden();
+        Still(Spawn("Warlock", Player, 0f));
+        yUnitCtrl target = Still(Spawn("Defender", Enemy, 5f));
+        Assert.True(Until(() => target.MyState == yUnitCtrl.EnemyState.DOWN, 20f));
+    }
+
     [Fact]
     public void WizardsFreezeCrabsEatThreeSpellsThenExplodeAndMechanicsLightningJumps()
     {
@@ -293,6 +319,7 @@ public class CombatTests
         yUnitCtrl target = Still(Spawn("Defender", Enemy, 5f)), beside = Still(Spawn("Skeleton", Enemy, 6f));
         Assert.True(Until(() => Att(beside).CheckState(yUnitAttribute.DEBUFF_TYPE.FROSTNOVA), 10f));
         Assert.True(Att(target).CheckState(yUnitAttribute.DEBUFF_TYPE.FROSTNOVA));
+        Assert.Equal(Att(target).MAXHP - 40f, Att(target).HP);
 
         Stage();
         Still(Spawn("Warlock", Player, 0f));

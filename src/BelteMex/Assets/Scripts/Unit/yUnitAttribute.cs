@@ -285,7 +285,7 @@ public class yUnitAttribute : MonoBehaviour
 		
 		if(HP > TotalHP) HP = TotalHP;
 		
-		MyHP.ChangeValue(HP / TotalHP);
+		if(MyHP != null) MyHP.ChangeValue(HP / TotalHP);
 		
 		CreateHealNumber((int)v);
 		
@@ -331,7 +331,7 @@ public class yUnitAttribute : MonoBehaviour
 
 	public void ImmediateDead()
 	{
-		MyHP.ChangeValue(0f);
+		if(MyHP != null) MyHP.ChangeValue(0f);
 		HP = 0f;
 
 		if(MyHP != null) Destroy(MyHP.gameObject);
@@ -473,6 +473,7 @@ public class yUnitAttribute : MonoBehaviour
 		{
 			ad = CreateEffect(EFFECTPOS.GROUND, effect, keeptime);
 			MyManager.DontMove();
+			OnDamage(value);
 		}
 		
 		if(type == DEBUFF_TYPE.DETHMARK)
