@@ -443,7 +443,7 @@ public class yPlayMain : MonoBehaviour
                 IsInfinityEnd = true;
 
                 // Protector Of Gold Trasure
-                InfinityGold = InfinityGold + InfinityGold * (int)((jAssetBundleMng.MngTreasureAbilityData.GetValue(yUnitCtrl.UNITOWNER.PLAYER, TREASURE.POTOFGOLD) / 100.0f));
+                InfinityGold = InfinityGold + (int)(InfinityGold * (jAssetBundleMng.MngTreasureAbilityData.GetValue(yUnitCtrl.UNITOWNER.PLAYER, TREASURE.POTOFGOLD) / 100.0f));
 
                 MyUI.Start(yBattleUIManager.UIRES.FAIL);
                 SOUND.Instance.StopBGM();
