@@ -265,6 +265,17 @@ public class BattleTests
     }
 
     [Fact]
+    public void EndlessRewardGrantsAndShowsTheArtifactBoxesWithTheOthers()
+    {
+        Game.Start("Battle");
+        HaveRewardBoxCnt boxes = DB.Instance.USER.UserHaveRewardBoxCnt;
+        int unique = boxes.UniqueBoxCnt, artifact = boxes.ArtifactBoxCnt;
+        Game.Run("set yPlayMain.InfinityUniqueBoxCnt 1", "set yPlayMain.InfinityArtifactBoxCnt 2", "call yPlayMain.InfinityCostRewardResult 0");
+        Assert.Equal((unique + 1, artifact + 2), (boxes.UniqueBoxCnt, boxes.ArtifactBoxCnt));
+        Assert.Equal("2", Main().LabelArtifactBoxResult.text);
+    }
+
+    [Fact]
     public void DungeonDrawByTheTimerLeavesThePvpScoreAlone()
     {
         StartOffline();

@@ -2299,6 +2299,7 @@ public class yPlayMain : MonoBehaviour
         User.UserHaveRewardBoxCnt.NormalBoxCnt += InfinityNormalBoxCnt;
         User.UserHaveRewardBoxCnt.RareBoxCnt += InfinityRareBoxCnt;
         User.UserHaveRewardBoxCnt.UniqueBoxCnt += InfinityUniqueBoxCnt;
+        User.UserHaveRewardBoxCnt.ArtifactBoxCnt += InfinityArtifactBoxCnt;
 
         PopupInfinityRewardObj.SetActive(true);
 
@@ -2306,6 +2307,7 @@ public class yPlayMain : MonoBehaviour
         LabelNormalBoxResult.text = InfinityNormalBoxCnt.ToString();
         LabelRareBoxResult.text = InfinityRareBoxCnt.ToString();
         LabelUniqueBoxResult.text = InfinityUniqueBoxCnt.ToString();
+        LabelArtifactBoxResult.text = InfinityArtifactBoxCnt.ToString();
         LabelSoulStoneResult.text = (PreGetSoulStone + (nowFloor * 5 * goalCost)).ToString();
         LabelTreasurePointResult.text = (PreGetThreasurePiont + (nowFloor * 10 * (EndlessStartWaveNum - EndlessStandWaveNum))).ToString();
         
