@@ -28,6 +28,7 @@ public class yUnitIcon : MonoBehaviour
 	public yIconSubMenu.SUBMENUTYPE MenuType;
 	bool bHaveSubMenu = false;
 	bool bCooltime = false;
+	float CooltimeLength = 1.0f;
     public GameObject MyDecomp;
     public bool IsSelectDecomp;
     public bool IsCurrentInDeck;
@@ -52,7 +53,7 @@ public class yUnitIcon : MonoBehaviour
 	{
 		if(bCooltime == true)
 		{
-			MyCooltime.fillAmount -= yGametime.Instance.GameTimeDelta;
+			MyCooltime.fillAmount -= yGametime.Instance.GameTimeDelta / CooltimeLength;
 			if(MyCooltime.fillAmount <= 0)
 			{
 				MyCooltime.fillAmount = 0.0f;
@@ -66,7 +67,7 @@ public class yUnitIcon : MonoBehaviour
 		if(this.MyMode == MODE.MENU)
 		{
             SOUND.Instance.OneShotSound(MyBtnSND, 1.0f);
-            if (MyManager.IsDecomposition)
+            if (MyManager != null && MyManager.IsDecomposition)
             {
                 if (IsCurrentInDeck == false)
                 {
@@ -261,6 +262,7 @@ public class yUnitIcon : MonoBehaviour
 	public void SetCooltime(float t)
 	{
 		MyCooltime.fillAmount = 1.0f;
+		CooltimeLength = t;
 		bCooltime = true;
 	}
 
