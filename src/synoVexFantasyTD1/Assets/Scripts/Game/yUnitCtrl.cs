@@ -190,7 +190,7 @@ public class yUnitCtrl : MonoBehaviour
         }
         
         obj.transform.localPosition = Vector3.zero;
-        obj.transform.localRotation = new Quaternion( 0.0f, 0.0f, 0.0f, 0.0f );
+        obj.transform.localRotation = new Quaternion( 0.0f, 0.0f, 0.0f, 1.0f );
         obj.transform.localScale = Vector3.one * 2.0f;
 
         yAutoDestroy destroyer = obj.AddComponent<yAutoDestroy>();
