@@ -72,7 +72,7 @@ public class yRangeArrowCtrl : MonoBehaviour
 				Accel = MaxAccel;
 			}
 		}
-		if (TargetDist <= DeltaDist)
+		if (trTarget != null && TargetDist <= DeltaDist)
 		{
 			DeltaDist = TargetDist;
 			OnHit();
