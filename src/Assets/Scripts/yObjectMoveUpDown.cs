@@ -31,7 +31,7 @@ public class yObjectMoveUpDown : MonoBehaviour {
             }
             else
             {
-                MoveValue = MoveDist;
+                MoveValue = -MoveDist; // the rest of the way: the sign keeps it in the direction before the turn below
                 MoveDist = MaxDist;
 
                 MoveDir *= -1.0f;
