@@ -230,6 +230,17 @@ public class BattleTests
         Assert.Null(GameObject.Find("BattleTutorial"));
     }
 
+    [Fact]
+    public void BattleTutorialSkippedOnItsPausedStepResumesTheBattle()
+    {
+        UserInfo user = NewUser(2, 3, true);
+        StartDungeon(user);
+        Game.Run("wait 2", "call yTutorialManager.OnSkip", "call PopupCommonNotice2.ClickBtnYes", "wait 1");
+        Assert.Equal(100, user.UserTutorialStepBattle);
+        Assert.Null(GameObject.Find("BattleTutorial"));
+        Assert.True(yGametime.Instance.GameTimeDelta > 0f);
+    }
+
     // "Battle" started alone, with three heroes in the test user's deck (kept by the test tools in PlayerPrefs).
     static void StartOffline()
     {
@@ -251,6 +262,17 @@ public class BattleTests
         Assert.Matches("Center/UIResources[012]\\(Clone\\)", Game.Screen());
         Assert.Equal(BATTLEKIND.DUNGEON, DB.Instance.USER.UserBattleKind);
         Game.NoErrorsFrom("yPlayMain");
+    }
+
+    [Fact]
+    public void EndlessRewardGrantsAndShowsTheArtifactBoxesWithTheOthers()
+    {
+        Game.Start("Battle");
+        HaveRewardBoxCnt boxes = DB.Instance.USER.UserHaveRewardBoxCnt;
+        int unique = boxes.UniqueBoxCnt, artifact = boxes.ArtifactBoxCnt;
+        Game.Run("set yPlayMain.InfinityUniqueBoxCnt 1", "set yPlayMain.InfinityArtifactBoxCnt 2", "call yPlayMain.InfinityCostRewardResult 0");
+        Assert.Equal((unique + 1, artifact + 2), (boxes.UniqueBoxCnt, boxes.ArtifactBoxCnt));
+        Assert.Equal("2", Main().LabelArtifactBoxResult.text);
     }
 
     [Fact]
