@@ -143,12 +143,12 @@ public class CreateData : MonoBehaviour {
             XmlNode root2 = root1[i];  
             XmlNodeList root3 = root2.ChildNodes;
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("DungeonWaveDeckCode", root3[0].InnerXml);
-            dic.Add("DungeonWaveDeckList", root3[1].InnerXml);
-            dic.Add("DungeonRewardList", root3[2].InnerXml);
-            dic.Add("DungeonTreasure", root3[3].InnerXml);
-            dic.Add("DungeonSearchRewardList", root3[4].InnerXml);
-            dic.Add("DungeonWaveBan", root3[5].InnerXml);
+            dic.Add("DungeonWaveDeckCode", root3[0].InnerText);
+            dic.Add("DungeonWaveDeckList", root3[1].InnerText);
+            dic.Add("DungeonRewardList", root3[2].InnerText);
+            dic.Add("DungeonTreasure", root3[3].InnerText);
+            dic.Add("DungeonSearchRewardList", root3[4].InnerText);
+            dic.Add("DungeonWaveBan", root3[5].InnerText);
             
             DungeonWaveXMLInfo.Add(dic);
         }
@@ -201,10 +201,10 @@ public class CreateData : MonoBehaviour {
             XmlNode root2 = root1[i];
             XmlNodeList root3 = root2.ChildNodes;
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("InfinityWaveDeckCode", root3[0].InnerXml);
-            dic.Add("InfinityWaveDeckList", root3[1].InnerXml);
-            dic.Add("InfinityWaveTreasure", root3[2].InnerXml);
-            dic.Add("InfinityWaveBan", root3[3].InnerXml);
+            dic.Add("InfinityWaveDeckCode", root3[0].InnerText);
+            dic.Add("InfinityWaveDeckList", root3[1].InnerText);
+            dic.Add("InfinityWaveTreasure", root3[2].InnerText);
+            dic.Add("InfinityWaveBan", root3[3].InnerText);
 
             InfinityWaveXMLInfo.Add(dic);
         }
