@@ -39,8 +39,7 @@ public class DataTests
             await client.DeleteItemAsync("VersionInfoTable", key);
             try
             {
-                Engine.Reset();
-                jAssetBundleMng.DownloadingWWWs.Clear();
+                Game.Fresh();
                 jAssetBundleMng.Instance.Init();
                 Assert.True(Game.Until(() => jAssetBundleMng.Instance.DownState == jAssetBundleMng.BUNDLEDOWNSTATE.START));
             }

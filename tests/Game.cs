@@ -20,7 +20,7 @@ static class Game
 
     // A new start of the game in this process: the last test's objects go, and so do the downloads that its
     // MngNetwork left unfinished (a real start begins with none).
-    static void Fresh()
+    public static void Fresh()
     {
         Engine.Reset();
         jAssetBundleMng.DownloadingWWWs.Clear();
