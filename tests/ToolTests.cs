@@ -26,7 +26,7 @@ public class ToolTests
     public void StoreSellsWeaponsForBootyRefusesWhatTheRulesForbidAndEquipsOnClose()
     {
         Game.LoadBundles();
-        Game.Start("Dradetix");
+        Game.Start("UI");
         yUnitAttribute hero = GameObject.Find("Hero").GetComponent<yUnitAttribute>();
         Game.Run("call yPlayerInventory.OpenStore", "wait 0.5", "tap Rune Blade", "call yStoreContentsViewer.OnAction");
         Assert.Contains("Store/MyGoodsGrid/Dragon Fang/MyLabel: Dragon Fang", Game.Screen());

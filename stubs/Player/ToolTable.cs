@@ -11,7 +11,7 @@ namespace Player
         {
             // The item store (yStore's folder): the battle's yPlayMain holds the hero unit and the booty label (both
             // disabled: no battle runs here); the store panel closes itself when it wakes.
-            ["Dradetix"] = new[]
+            ["UI"] = new[]
             {
                 new SceneObject("Database", "DB", "UserInfo", "AWSDynamoDB", "yGametime"),
                 new SceneObject("MngNetwork", "jAssetBundleMng"),
