@@ -34,7 +34,7 @@ namespace Player
                 new SceneObject("HeroModel", "Animation", "yCharacterAniEvent") { Parent = "Hero" },
                 Range("HeroRange", "Hero", 9),
                 new SceneObject("Tomb") { Parent = "Hero", Active = false },
-                new SceneObject("Statue", "yStaue", "CapsuleCollider") { Position = new Vector3(0, 0, 1), Layer = "Enemy", Placeholder = false,
+                new SceneObject("Statue", "yStatue", "CapsuleCollider") { Position = new Vector3(0, 0, 1), Layer = "Enemy", Placeholder = false,
                     Values = { ["MyMaxHP"] = "40" } },
             }.Concat(Monster(1, new Vector3(1.5f, 0, 0), 60)).Concat(Monster(2, new Vector3(-1.5f, 0, 0), 2000))
                 .Concat(Monster(3, new Vector3(0, 0, -1.5f), 2000)).ToArray(),

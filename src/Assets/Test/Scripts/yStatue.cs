@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class yStaue : yCharacterCtrl {
+public class yStatue : yCharacterCtrl {
 
 	// Use this for initialization
 	void Start () 
