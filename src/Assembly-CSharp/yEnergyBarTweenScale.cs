@@ -6,10 +6,6 @@ public class yEnergyBarTweenScale : MonoBehaviour
     public float TargetScale = 1.3f;
     float StartScale = 1f;
 
-    public yEnergyBarTweenScale()
-    {
-    }
-
 	void Awake()
 	{
         StartScale = transform.localScale.x;

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class yTestMachine : MonoBehaviour
 {
-    public yTestMachine()
-    {
-    }
-	
 	void Start()
 	{
 	}

@@ -14,10 +14,6 @@ public class yAstarMoveTest : MonoBehaviour {
 
     private float NextWayPointDistance = 0.5f;
 
-    public yAstarMoveTest()
-    {
-    }
-
     void Awake()
 	{
 		MySeeker = GetComponent<Seeker>();

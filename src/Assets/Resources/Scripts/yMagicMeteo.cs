@@ -21,10 +21,6 @@ public class yMagicMeteo : ySpell {
 
     private yUnitCtrl MyCtrl;
 
-    public yMagicMeteo()
-    {
-    }
-
 	// Use this for initialization
 	void Start () {
 	

@@ -11,9 +11,6 @@ public class yWizardSkill : yUnitSkill {
     public float SkillCheckTime = 0.5f;
     private float CurCheckTime = 0;
     
-	public yWizardSkill()
-	{
-	}
 	// Use this for initialization
 	void Start () {
 	
