@@ -12,8 +12,8 @@ public class yVirtualJoystick : MonoBehaviour {
     Vector2 MyStartMousePos;
     void Start()
     {
-        fHeightModify = (float)MyPanel.GetViewSize().y / Screen.height;
-        fWidthModify = (float)MyPanel.GetViewSize().x / Screen.width;
+        fHeightModify = MyPanel.GetViewSize().y / Screen.height;
+        fWidthModify = MyPanel.GetViewSize().x / Screen.width;
     }
 
     float fHeightModify = 1;
