@@ -16,10 +16,10 @@ public class yVisibleTest : MonoBehaviour
 
 		if ( Physics.Raycast(TargetB.position, TargetA.position - TargetB.position, out hit, 1000, Target) )
 		{
-            yObstacle obj = hit.collider.gameObject.GetComponent<yObstacle>(); 
-            if ( obj != null ) 
+            yObstacle obstacle = hit.collider.gameObject.GetComponent<yObstacle>(); 
+            if ( obstacle != null ) 
 			{
-                obj.OnStartInvisible(0.3f);
+                obstacle.OnStartInvisible(0.3f);
 			}
 		}
 	}

@@ -64,9 +64,9 @@ public class yMonsterCtrl : yCharacterCtrl
         if (MyTargetEnemy == null)
             return;
 
-        float val = Random.Range(MyDamage.x, MyDamage.y) + 0.5f;
+        float dmg = Random.Range(MyDamage.x, MyDamage.y) + 0.5f;
         
-        MyTargetEnemy.GetComponent<yCharacterCtrl>().OnDamage((int)-val, Effectlist[0]);
+        MyTargetEnemy.GetComponent<yCharacterCtrl>().OnDamage((int)-dmg, Effectlist[0]);
 
         if (Effectlist.Length > 1 && Effectlist[1] != null)
         {
