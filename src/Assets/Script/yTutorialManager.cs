@@ -63,16 +63,16 @@ public class yTutorialManager : MonoBehaviour {
 
 	public void OnSkip()
 	{
-		GameObject temp = Instantiate(Resources.Load("UI/PopupCommonNotice2")) as GameObject;
-		PopupCommonNotice2 pop = temp.GetComponent<PopupCommonNotice2>();
+		GameObject popupObject = Instantiate(Resources.Load("UI/PopupCommonNotice2")) as GameObject;
+		PopupCommonNotice2 pop = popupObject.GetComponent<PopupCommonNotice2>();
 		
 		pop.LabelName.text = Localization.dictionary["NOTICE"][DB.Instance.USER.UserLenguage];
 		pop.LabelDescript.text = Localization.dictionary["Tutorial_Skip_Popup"][DB.Instance.USER.UserLenguage];
 		pop.YesFunc = TutorialSkip;
 		
-		temp.transform.parent = this.gameObject.transform;
-		temp.transform.localScale = Vector3.one;
-		temp.transform.localPosition = new Vector3(0.0f, 0.0f,-300);
+		popupObject.transform.parent = this.gameObject.transform;
+		popupObject.transform.localScale = Vector3.one;
+		popupObject.transform.localPosition = new Vector3(0.0f, 0.0f,-300);
 	}
 
 	void TutorialSkip()

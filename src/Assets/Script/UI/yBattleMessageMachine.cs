@@ -48,11 +48,11 @@ public class yBattleMessageMachine : MonoBehaviour {
 				}
 			}
 			var pos = MyLabel.transform.localPosition;
-			var TmpVal = Time.deltaTime * Speed;
-			if( (MoveDist - TmpVal) >= 0)
+			var moveStep = Time.deltaTime * Speed;
+			if( (MoveDist - moveStep) >= 0)
 			{
-				MoveDist -= TmpVal;
-				pos.x -= TmpVal;
+				MoveDist -= moveStep;
+				pos.x -= moveStep;
 			}
 			else
 			{
@@ -75,11 +75,11 @@ public class yBattleMessageMachine : MonoBehaviour {
 		else if(MYState == STATE.MOVETOOUT)
 		{
 			var pos = MyLabel.transform.localPosition;
-			var TmpVal = (Time.deltaTime * Speed);
-			if( (MoveDist - TmpVal) >= 0)
+			var moveStep = (Time.deltaTime * Speed);
+			if( (MoveDist - moveStep) >= 0)
 			{
-				MoveDist -= TmpVal;
-				pos.x -= TmpVal;
+				MoveDist -= moveStep;
+				pos.x -= moveStep;
 			}
 			else
 			{
