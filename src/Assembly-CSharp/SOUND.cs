@@ -11,11 +11,11 @@ public class SOUND : MonoBehaviour
 		{
 			if (SoundPlayer == null)
 			{
-				GameObject obj = GameObject.Find("Camera");
+				GameObject cameraObject = GameObject.Find("Camera");
 				
-				if (obj != null)
+				if (cameraObject != null)
 				{
-					SoundPlayer = obj.GetComponent<AudioSource>();
+					SoundPlayer = cameraObject.GetComponent<AudioSource>();
 					if (SoundPlayer != null) Init();
 				}
 				
@@ -41,9 +41,9 @@ public class SOUND : MonoBehaviour
 			
 			if (null == instance)
 			{	// 아직 생성 안 했으면...
-				GameObject obj = Instantiate(Resources.Load("SOUND")) as GameObject;
-				obj.name = "SoundManager";
-				instance = obj.GetComponent<SOUND>();		
+				GameObject soundObject = Instantiate(Resources.Load("SOUND")) as GameObject;
+				soundObject.name = "SoundManager";
+				instance = soundObject.GetComponent<SOUND>();		
 			}
 			
 			return instance;
@@ -190,14 +190,14 @@ public class SOUND : MonoBehaviour
 	}
 		
 	// 효과음을 재생하기 위해 사용하는 함수
-	public void OneShotSound(AudioClip EffSound, float TempPitch = 1.0f)
+	public void OneShotSound(AudioClip EffSound, float pitch = 1.0f)
 	{
 		if (EffSound == null)
 		{
 			return;
 		}
 		
-		SOUNDPLAYER.pitch = TempPitch; 
+		SOUNDPLAYER.pitch = pitch; 
 		
 		SOUNDPLAYER.PlayOneShot(EffSound);
 	}
@@ -205,9 +205,9 @@ public class SOUND : MonoBehaviour
 	public void OneShotVoice(params string[] strName)
 	{
 		// 음성은 목소리인 경우에만 사용된다.
-		string str = strName[Random.Range(0, strName.Length)];
-		AudioClip cp = Resources.Load("Sound/Voice/" + str) as AudioClip;
+		string voiceName = strName[Random.Range(0, strName.Length)];
+		AudioClip clip = Resources.Load("Sound/Voice/" + voiceName) as AudioClip;
 		
-		OneShotSound(cp, 1.0f);
+		OneShotSound(clip, 1.0f);
 	}
 }
