@@ -196,7 +196,7 @@ public class yPlayMain : MonoBehaviour
 
     void Start()
     {
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         MyMap = FindObjectOfType<yMapManager>();
 
@@ -241,18 +241,18 @@ public class yPlayMain : MonoBehaviour
 
         MyEffectManager = GetComponent<yBattleEffectList>();
 
-        yShowNextIcon[] temp = FindObjectsOfType<yShowNextIcon>();
+        yShowNextIcon[] nextIcons = FindObjectsOfType<yShowNextIcon>();
 
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < nextIcons.Length; i++)
         {
-            if (temp[i].MyOwner == PLAYOWNER.PLAYER)
+            if (nextIcons[i].MyOwner == PLAYOWNER.PLAYER)
             {
-                ArmyNextIconManager = temp[i];
+                ArmyNextIconManager = nextIcons[i];
             }
 
-            if (temp[i].MyOwner == PLAYOWNER.ENEMY)
+            if (nextIcons[i].MyOwner == PLAYOWNER.ENEMY)
             {
-                EnemyNextIconManager = temp[i];
+                EnemyNextIconManager = nextIcons[i];
             }
         }
 
@@ -454,8 +454,6 @@ public class yPlayMain : MonoBehaviour
                 PlayerEnergy.Pause();
                 ArmyIconManager.Pause();
 
-                int saveCost = InfinityGetGoalCost + InfinityGetKillCost;
-
                 Awsddb.DdbSaveUserInfo(SaveInfinityGetPropertyComplete, Awsddb.DDbDefaultFail);
             }
         }
@@ -631,8 +629,7 @@ public class yPlayMain : MonoBehaviour
 
     void CreateEnemy(HaveMonster Data , bool bTest = false)
     {
-        jMngMonsterData tempData = jAssetBundleMng.MngMonsterData;
-        MonsterData monster = tempData.Get(Data.MonsterCode);
+        MonsterData monster = jAssetBundleMng.MngMonsterData.Get(Data.MonsterCode);
 
         if (monster.MonsterName == "Blank")
         {
@@ -670,7 +667,7 @@ public class yPlayMain : MonoBehaviour
             obj.GetComponent<yUnitAttribute>().SetAttribute(Data.MonsterCode, ability.SP, ability.MoveSpeed, ability.HP * battleLevel, ability.AP * battleLevel, ability.Lv, monster.Cost);
 
             // 한번만  받아와서...
-            if(Data.MonsterCode == 5110019)
+            if(Data.MonsterCode == (int)UNITCODE.THUNDERBOLT)
             {
                 obj.GetComponent<yThunderbolt>().KeepTimeCalc(Data.MonsterRank, Data.MonsterLv);
             }
@@ -722,7 +719,7 @@ public class yPlayMain : MonoBehaviour
             obj.GetComponent<yUnitAttribute>().SetAttribute(Data.MonsterCode, ability.SP, ability.MoveSpeed, ability.HP , ability.AP, Lv, 1);
 
             // 한번만  받아와서...
-            if(Data.MonsterCode == 5110019)
+            if(Data.MonsterCode == (int)UNITCODE.THUNDERBOLT)
             {
                 obj.GetComponent<yThunderbolt>().KeepTimeCalc(monster.MonsterRank, monster.MonsterLv);
             }
@@ -741,8 +738,7 @@ public class yPlayMain : MonoBehaviour
 
     void CreateArmy(HaveMonster Data , bool bTest = false)
     {
-        jMngMonsterData tempData = jAssetBundleMng.MngMonsterData;
-        MonsterData monster = tempData.Get(Data.MonsterCode);
+        MonsterData monster = jAssetBundleMng.MngMonsterData.Get(Data.MonsterCode);
 
         if (monster.MonsterName == "Blank")
         {
@@ -773,7 +769,7 @@ public class yPlayMain : MonoBehaviour
             obj.GetComponent<yUnitAttribute>().SetAttribute(Data.MonsterCode, ability.SP, ability.MoveSpeed, ability.HP, ability.AP, ability.Lv, monster.Cost);
 
             // 한번만  받아와서...
-            if(Data.MonsterCode == 5110019)
+            if(Data.MonsterCode == (int)UNITCODE.THUNDERBOLT)
             {
                 obj.GetComponent<yThunderbolt>().KeepTimeCalc(Data.MonsterRank, Data.MonsterLv);
             }
@@ -1200,10 +1196,10 @@ public class yPlayMain : MonoBehaviour
                 {
                     WaveData newEnemyWave = new WaveData();
 
-                    foreach (DeckMonster temp in TestDungeonData.Deck)
+                    foreach (DeckMonster deckMonster in TestDungeonData.Deck)
                     {
                         HaveMonster newMonster = new HaveMonster();
-                        newMonster = temp.Monster;
+                        newMonster = deckMonster.Monster;
                         newEnemyWave.Monsterlist.Add(newMonster);
                     }
 
@@ -1212,10 +1208,10 @@ public class yPlayMain : MonoBehaviour
 
                     WaveData newArmyWave = new WaveData();
 
-                    foreach (DeckMonster temp1 in TestUserData.Deck)
+                    foreach (DeckMonster deckMonster in TestUserData.Deck)
                     {
                         HaveMonster newMonster = new HaveMonster();
-                        newMonster = temp1.Monster;
+                        newMonster = deckMonster.Monster;
                         newArmyWave.Monsterlist.Add(newMonster);
                     }
 
@@ -1227,12 +1223,12 @@ public class yPlayMain : MonoBehaviour
                     if(User.UserBattleKind == BATTLEKIND.DUNGEON)
                     {
                         EnemyWave = DB.Instance.GetDungeonWaveData();
-                        ArmyWave = DB.Instance.GetPlayerWaveData(2);
+                        ArmyWave = DB.Instance.GetPlayerWaveData(COMMON.WAVEDECKNUMDUNGEON);
                     }
                     else
                     {
                         EnemyWave = DB.Instance.GetEnemyWaveData();
-                        ArmyWave = DB.Instance.GetPlayerWaveData(0);
+                        ArmyWave = DB.Instance.GetPlayerWaveData(COMMON.WAVEDECKNUMPVP);
                     }
                 }
 
@@ -1301,7 +1297,7 @@ public class yPlayMain : MonoBehaviour
 
                                 foreach (HaveMonster item in EnemyWave.Monsterlist)
                                 {
-                                    if(item.MonsterCode == 5120000 || item.MonsterCode == 5110000)
+                                    if(item.MonsterCode == (int)UNITCODE.TIMER || item.MonsterCode == (int)UNITCODE.BLANK)
                                     {
                                         checktimer = false;
                                         continue;
@@ -1383,7 +1379,7 @@ public class yPlayMain : MonoBehaviour
 
                                 foreach (HaveMonster item in ArmyWave.Monsterlist)
                                 {
-                                    if (item.MonsterCode == 5120000 || item.MonsterCode == 5110000)
+                                    if (item.MonsterCode == (int)UNITCODE.TIMER || item.MonsterCode == (int)UNITCODE.BLANK)
                                     {
                                         checktimer = false;
                                         continue;
@@ -2059,10 +2055,10 @@ public class yPlayMain : MonoBehaviour
 
                 List<HaveMonster> newTestDeck = new List<HaveMonster>();
 
-                foreach (DeckMonster temp1 in TestUserData.Deck)
+                foreach (DeckMonster deckMonster in TestUserData.Deck)
                 {
                     HaveMonster newMonster = new HaveMonster();
-                    newMonster = temp1.Monster;
+                    newMonster = deckMonster.Monster;
 
                     MonsterData data = jAssetBundleMng.MngMonsterData.Get(newMonster.MonsterCode);
 
@@ -2108,10 +2104,10 @@ public class yPlayMain : MonoBehaviour
             {
                 WaveData newEnemyWave = new WaveData();
 
-                foreach (DeckMonster temp in TestDungeonData.Deck)
+                foreach (DeckMonster deckMonster in TestDungeonData.Deck)
                 {
                     HaveMonster newMonster = new HaveMonster();
-                    newMonster = temp.Monster;
+                    newMonster = deckMonster.Monster;
                     newEnemyWave.Monsterlist.Add(newMonster);
                 }
                 LEFTENERGY.StartCount(jAssetBundleMng.MngInfinityLevelData.GetLevelInfo((int)TestDungeonData.Lv + 1).InfinityLevelCost);
@@ -2208,17 +2204,17 @@ public class yPlayMain : MonoBehaviour
                     WaveData newEnemyWave = new WaveData();
                     List<DeckMonster> MonsterList = TestDungeonData.LoadEndlessDeckInPlay(User.TestWaveNum);
 
-                    foreach (DeckMonster temp in MonsterList)
+                    foreach (DeckMonster deckMonster in MonsterList)
                     {
                         HaveMonster newMonster = new HaveMonster();
-                        newMonster = temp.Monster;
+                        newMonster = deckMonster.Monster;
                         newEnemyWave.Monsterlist.Add(newMonster);
                     }
 
                     newEnemyWave.NextTime = 3.0f;
                     EnemyWave = newEnemyWave;
 
-                    if (EnemyWave.Monsterlist[0].MonsterCode == 5110000)
+                    if (EnemyWave.Monsterlist[0].MonsterCode == (int)UNITCODE.BLANK)
                     {
                         MyMessage.OnMessage("Mission Success!!", Color.yellow, 1.0f);
                         MyState = PLAYSTATE.SUCCESS;
@@ -2247,7 +2243,7 @@ public class yPlayMain : MonoBehaviour
 
                     EnemyWave = DB.Instance.GetInfinityWaveData(EndlessStartWaveNum + 8000000);
 
-                    if (EnemyWave.Monsterlist[0].MonsterCode == 5110000)
+                    if (EnemyWave.Monsterlist[0].MonsterCode == (int)UNITCODE.BLANK)
                     {
                         User.UserEndlessInfoData.ChallengeEndlessCode = (nowFloor) * 10 + 1;
                         MissionBattleWin();
@@ -2314,13 +2310,13 @@ public class yPlayMain : MonoBehaviour
     }
     #endregion
 
-    public GameObject[] GetFriendList(yUnitCtrl.UNITOWNER ow)
+    public GameObject[] GetFriendList(yUnitCtrl.UNITOWNER owner)
     {
-        if (ow == yUnitCtrl.UNITOWNER.ENEMY)
+        if (owner == yUnitCtrl.UNITOWNER.ENEMY)
         {
             return EnemyList.ToArray();
         }
-        else if (ow == yUnitCtrl.UNITOWNER.PLAYER)
+        else if (owner == yUnitCtrl.UNITOWNER.PLAYER)
         {
             return ArmyList.ToArray();
         }
