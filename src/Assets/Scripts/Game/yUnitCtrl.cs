@@ -542,7 +542,7 @@ public class yUnitCtrl : MonoBehaviour
                     //score event
                     if( MyOwner == UNITOWNER.ENEMY )
                     {
-                        MyMap.MyPlayManager.UpdateEnemyScore((int)1);
+                        MyMap.MyPlayManager.UpdateEnemyScore(1);
                     }else if( MyOwner == UNITOWNER.PLAYER )
                     {
                         if( DB.Instance.MyPlayMode == PLAYMODE.STORY )
@@ -574,7 +574,7 @@ public class yUnitCtrl : MonoBehaviour
                 }else
                 {
                     OnChangeNaviState(true);
-                    MyTarget = PATH[Convert.ToInt32(MyGateIndex)];
+                    MyTarget = PATH[MyGateIndex];
                     MyAstar.SetDestination(MyTarget.transform, false);
                     MyAni.CrossFadeInFixedTime( AniLinkedObjectActive("run"), 0.2f );
                     MyGateIndex ++;
@@ -734,7 +734,7 @@ public class yUnitCtrl : MonoBehaviour
                 OnChangeNaviState(true);
                 if( MyGateIndex < PATH.Length )
                 {
-                    MyTarget = PATH[Convert.ToInt32(MyGateIndex)];
+                    MyTarget = PATH[MyGateIndex];
                     MyAstar.SetDestination(MyTarget.transform, false);
                 }
                 MyAni.CrossFadeInFixedTime(  AniLinkedObjectActive("run"), 0.2f );
