@@ -106,9 +106,7 @@ public class yUnitAttribute : MonoBehaviour
         get
         {
             if (HP == 0) return 0;
-            float d = HP / TotalHP;
-
-            return d;
+            return HP / TotalHP;
         }
     }
 
@@ -408,16 +406,16 @@ public class yUnitAttribute : MonoBehaviour
 	{
 		AddDeBuff(type, value, keeptime, ticktime, effect);
 		
-		GameObject[] temp = MyManager.RANGESYSTEM.Friendlist.ToArray();
-		for (int i = 0; i < temp.Length; i++)
+		GameObject[] friends = MyManager.RANGESYSTEM.Friendlist.ToArray();
+		for (int i = 0; i < friends.Length; i++)
 		{
-			if(!yGameUtil.Instance.IsTargetLive(temp[i])) continue;
+			if(!yGameUtil.Instance.IsTargetLive(friends[i])) continue;
 			
-			float d = Vector3.Distance(transform.position, temp[i].transform.position);
+			float d = Vector3.Distance(transform.position, friends[i].transform.position);
 			
 			if(d <= size)
 			{
-				temp[i].GetComponent<yUnitAttribute>().AddDeBuff(type, value, keeptime, ticktime, effect);
+				friends[i].GetComponent<yUnitAttribute>().AddDeBuff(type, value, keeptime, ticktime, effect);
 			}
 		}
 	}

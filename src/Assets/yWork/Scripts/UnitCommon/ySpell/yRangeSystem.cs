@@ -58,24 +58,22 @@ public class yRangeSystem : MonoBehaviour
 		if(Targetlist.Count == 0)
 			return null;
 				
-		GameObject target = GetNearEnemy();
-		
-		return target;
+		return GetNearEnemy();
 	}
 
 	public GameObject[] GetNearFriendList(float dist = 9990.0f)
 	{
 		List<GameObject> list = new List<GameObject>();
-		GameObject[] Obj = PlayMain.GetFriendList (Manager.MyOwner);
+		GameObject[] friends = PlayMain.GetFriendList (Manager.MyOwner);
 
-		for(int i = 0;i<Obj.Length;i++)
+		for(int i = 0;i<friends.Length;i++)
 		{
-			if(!yGameUtil.Instance.IsTargetLive(Obj[i]))
+			if(!yGameUtil.Instance.IsTargetLive(friends[i]))
 				continue;
 
-			if(Vector3.Distance(transform.position,Obj[i].transform.position) <= dist)
+			if(Vector3.Distance(transform.position,friends[i].transform.position) <= dist)
 			{
-				list.Add(Obj[i]);
+				list.Add(friends[i]);
 			}
 		}
 
