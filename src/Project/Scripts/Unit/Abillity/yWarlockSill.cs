@@ -49,12 +49,12 @@ public class yWarlockSill : yUnitSkill
 	public override void SkillAction()
 	{
 		// Warlock 스킬 처럼 마법진이 활성화 있다면 마법 무효화
-		yCrapPassive[] temp = FindObjectsOfType<yCrapPassive>();
-		for(int i = 0; i < temp.Length; i++)
+		yCrapPassive[] crapPassives = FindObjectsOfType<yCrapPassive>();
+		for(int i = 0; i < crapPassives.Length; i++)
 		{
-			if((yGameUtil.Instance.IsTargetLive(temp[i].gameObject) && MyManager.MyOwner != temp[i].Manager.MyOwner))
+			if((yGameUtil.Instance.IsTargetLive(crapPassives[i].gameObject) && MyManager.MyOwner != crapPassives[i].Manager.MyOwner))
 			{
-				if(temp[i].SpellBreak())
+				if(crapPassives[i].SpellBreak())
 				{
                     OnResetCoolTime();
 					return;

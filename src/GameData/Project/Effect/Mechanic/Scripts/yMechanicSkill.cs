@@ -52,12 +52,12 @@ public class yMechanicSkill : yUnitSkill
 
 	public override void SkillAction()
 	{
-		GameObject temp = MyRange.GetTarget();
-		if (yGameUtil.Instance.IsTargetLive(temp))
+		GameObject target = MyRange.GetTarget();
+		if (yGameUtil.Instance.IsTargetLive(target))
 		{
 			GameObject ChainObj = Instantiate(reSkillEffect) as GameObject;
 			DamagedObjList.Clear();
-			ChainObj.GetComponent<yChainLightning>().Set(this, transform, AddDamagedObj(temp.transform), SkillDamage, 3);
+			ChainObj.GetComponent<yChainLightning>().Set(this, transform, AddDamagedObj(target.transform), SkillDamage, 3);
 			OnResetCoolTime();
 		}
 

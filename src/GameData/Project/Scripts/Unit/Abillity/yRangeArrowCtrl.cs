@@ -55,8 +55,8 @@ public class yRangeArrowCtrl : MonoBehaviour
 		Vector3 mypos = transform.position;
 
 		Vector3 pos = this.transform.position;
-		Vector3 targetpos1 = trTarget != null ? trTarget.transform.position : pos + transform.forward * MaxDistance;
-		float TargetDist = Vector3.Distance(pos, targetpos1);
+		Vector3 destination = trTarget != null ? trTarget.transform.position : pos + transform.forward * MaxDistance;
+		float TargetDist = Vector3.Distance(pos, destination);
 		if (TargetDist < 1.0f)
 		{
 			OnHit();
@@ -101,7 +101,7 @@ public class yRangeArrowCtrl : MonoBehaviour
 		}
 		else if (Addedskill == ADDEDSKILL.FROZEN)
 		{
-			trTarget.GetComponent<yUnitAttribute>().AddDeBuff(yUnitAttribute.DEBUFF_TYPE.FROST, 0.0f, 3.0f, (float)MyOwner.ID, Effectlist.GetEffectResource(yBattleEffectList.BATTLEEFFECT.FROZEN));
+			trTarget.GetComponent<yUnitAttribute>().AddDeBuff(yUnitAttribute.DEBUFF_TYPE.FROST, 0.0f, 3.0f, MyOwner.ID, Effectlist.GetEffectResource(yBattleEffectList.BATTLEEFFECT.FROZEN));
 		}
 		Destroy(gameObject);
 	}

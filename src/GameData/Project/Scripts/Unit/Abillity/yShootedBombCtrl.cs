@@ -76,10 +76,10 @@ public class yShootedBombCtrl : MonoBehaviour
 		{
 			gameObject.GetComponent<SphereCollider>().enabled = true;
 			Shell.SetActive(false);
-			GameObject temp = (GameObject)Instantiate(ExplosionEffect);
-			temp.transform.parent = transform;
-			temp.transform.localPosition = Vector3.zero;
-			temp.transform.localScale = Vector3.one;
+			GameObject explosion = (GameObject)Instantiate(ExplosionEffect);
+			explosion.transform.parent = transform;
+			explosion.transform.localPosition = Vector3.zero;
+			explosion.transform.localScale = Vector3.one;
 			MyState = State.EXPLOSIONED;
 		}
 		else if(MyState == State.EXPLOSIONED)
@@ -108,10 +108,10 @@ public class yShootedBombCtrl : MonoBehaviour
 	{
 		if(TargetLayer != Other.gameObject.layer)
 			return;
-		yUnitCtrl templ = Other.gameObject.GetComponent<yUnitCtrl>();
-		if(templ != null)
+		yUnitCtrl unit = Other.gameObject.GetComponent<yUnitCtrl>();
+		if(unit != null)
 		{
-			templ.OnDamage(MyDamage, null, null, false);
+			unit.OnDamage(MyDamage, null, null, false);
 		}
 	}
 }

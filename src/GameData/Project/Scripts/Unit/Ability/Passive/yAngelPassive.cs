@@ -35,10 +35,10 @@ public class yAngelPassive : yUnitPassive
 		{
 			if(yGameUtil.Instance.IsTargetLive(FriendList[i]))
 			{
-				float temp = (FriendList[i].GetComponent<yUnitAttribute>().MAXHP * Value);
-				if(temp < 30.0f)
-					temp = 30.0f;
-				FriendList[i].GetComponent<yUnitAttribute>().UpDateHP(temp);
+				float heal = (FriendList[i].GetComponent<yUnitAttribute>().MAXHP * Value);
+				if(heal < 30.0f)
+					heal = 30.0f;
+				FriendList[i].GetComponent<yUnitAttribute>().UpDateHP(heal);
 			}
 		}
 	}

@@ -16,8 +16,7 @@ public class yBraveBrotherDealerSkill : MonoBehaviour
 		if (MyBrother == null)
 			return;
 
-		yBraveBrotherTankerSkill tempBraveTanker = MyBrother;
-		tempBraveTanker.FindBrother();
+		MyBrother.FindBrother();
 	}
 
 	public void FindBrother()

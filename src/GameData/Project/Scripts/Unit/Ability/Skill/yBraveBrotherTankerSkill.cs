@@ -26,8 +26,7 @@ public class yBraveBrotherTankerSkill : MonoBehaviour
 		if(MyBrother == null)
 			return;
 
-		yBraveBrotherDealerSkill tempBraveDealer = MyBrother;
-		tempBraveDealer.FindBrother();
+		MyBrother.FindBrother();
 	}
 
 

@@ -51,12 +51,12 @@ public class yManticoreSkill : yUnitSkill
 
 	public override void SkillAction()
 	{
-		yCrapPassive[] temp = FindObjectsOfType<yCrapPassive>();
-		for(int i = 0; i < temp.Length; i++)
+		yCrapPassive[] crapPassives = FindObjectsOfType<yCrapPassive>();
+		for(int i = 0; i < crapPassives.Length; i++)
 		{
-			if((yGameUtil.Instance.IsTargetLive(temp[i].gameObject) && MyManager.MyOwner != temp[i].Manager.MyOwner))
+			if((yGameUtil.Instance.IsTargetLive(crapPassives[i].gameObject) && MyManager.MyOwner != crapPassives[i].Manager.MyOwner))
 			{
-				if(temp[i].SpellBreak())
+				if(crapPassives[i].SpellBreak())
 					return;
 			}
 		}

@@ -47,8 +47,7 @@ public class yUnitHealSkill : yUnitSkill
 		{
 			if(GetList[i] != null)
 			{
-				yUnitAttribute temp = GetList[i].GetComponent<yUnitAttribute>();
-				CheckList.Add(temp);
+				CheckList.Add(GetList[i].GetComponent<yUnitAttribute>());
 			}
 		}
 		
