@@ -30,7 +30,7 @@ public class yStageClearUI : MonoBehaviour {
 			{
 				fMyTime = 0.0f;
 
-				var star = Instantiate(rStar) as GameObject;
+				var star = Instantiate(rStar);
 				star.transform.parent = StarPoslist[CurStar++];
 				star.transform.localPosition = new Vector3(0, 0, 0);
 				star.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);

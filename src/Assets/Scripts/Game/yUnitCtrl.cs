@@ -179,7 +179,7 @@ public class yUnitCtrl : MonoBehaviour
     {
         
         
-        GameObject obj = (GameObject)Instantiate(MyMap.AppearanceEffect);
+        GameObject obj = Instantiate(MyMap.AppearanceEffect);
         if( MyOwner == UNITOWNER.ENEMY )
         {
             obj.transform.parent = MyMap.EnemyStartPoint.transform;
@@ -279,7 +279,7 @@ public class yUnitCtrl : MonoBehaviour
     void Explore()
     {
 
-        GameObject go = (GameObject)Instantiate( DeathEffect );
+        GameObject go = Instantiate( DeathEffect );
         go.transform.parent = transform;
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -554,7 +554,7 @@ public class yUnitCtrl : MonoBehaviour
                         }
                     }
                     MyState = EnemyState.SUCCESS;
-                    GameObject go = (GameObject)Instantiate( MyMap.GoalinEffect );
+                    GameObject go = Instantiate( MyMap.GoalinEffect );
                     if( MyOwner == UNITOWNER.ENEMY )
                     {
                         go.transform.parent = MyMap.EnemyPath[ MyMap.EnemyPath.Length -1 ].transform;
@@ -874,7 +874,7 @@ public class yUnitCtrl : MonoBehaviour
                 GameObject obj = null;
                 if( AttackEffect != null )
                 {
-                    obj = (GameObject)Instantiate( AttackEffect );
+                    obj = Instantiate( AttackEffect );
                 }else
                 {
                     obj = (GameObject)( Instantiate( Resources.Load("Unit/Others/Arrow")) );
@@ -897,7 +897,7 @@ public class yUnitCtrl : MonoBehaviour
                 GameObject obj = null;
                 if( AttackEffect != null )
                 {
-                    obj = (GameObject)Instantiate( AttackEffect );
+                    obj = Instantiate( AttackEffect );
                 }else
                 {
                     obj = (GameObject)( Instantiate( Resources.Load("Unit/Others/Elecball")) );
@@ -921,7 +921,7 @@ public class yUnitCtrl : MonoBehaviour
                 GameObject obj = null;
                 if( AttackEffect != null )
                 {
-                    obj = (GameObject)Instantiate( AttackEffect );
+                    obj = Instantiate( AttackEffect );
                 }else
                 {
                     obj = (GameObject)( Instantiate( Resources.Load("Unit/Others/Magicball")) );
@@ -949,7 +949,7 @@ public class yUnitCtrl : MonoBehaviour
                 GameObject obj = null;
                 if( AttackEffect != null )
                 {
-                    obj = (GameObject)Instantiate( AttackEffect );
+                    obj = Instantiate( AttackEffect );
                 }else
                 {
                     obj = (GameObject)( Instantiate( Resources.Load("Unit/Others/Bomb") ) );
@@ -969,7 +969,7 @@ public class yUnitCtrl : MonoBehaviour
                 GameObject obj = null;
                 if( AttackEffect != null )
                 {
-                    obj = (GameObject)Instantiate( AttackEffect );
+                    obj = Instantiate( AttackEffect );
                 }else
                 {
                     obj = (GameObject)( Instantiate( Resources.Load("Unit/Others/Magicball") ) );
@@ -1017,7 +1017,7 @@ public class yUnitCtrl : MonoBehaviour
     {
         if( source != null )
         {
-            GameObject obj = (GameObject)Instantiate( source );
+            GameObject obj = Instantiate( source );
             obj.transform.parent = transform;
             obj.transform.localScale = Vector3.one;
             obj.transform.localPosition = new Vector3( 0.0f, 1.0f, 0.0f );
@@ -1288,7 +1288,7 @@ public class yUnitCtrl : MonoBehaviour
         {
             if( AttackAniLinkedObjectResource != null )
             {
-                AttackAniLinkedObject = Instantiate( AttackAniLinkedObjectResource ) as GameObject;
+                AttackAniLinkedObject = Instantiate( AttackAniLinkedObjectResource );
                 AttackAniLinkedObject.transform.parent = TrLinkedObj;
                 AttackAniLinkedObject.transform.localPosition = AttackAniLinkedObjectPos;
                 AttackAniLinkedObject.transform.localRotation = new Quaternion( 0.0f, 0.0f, 0.0f, 1.0f );

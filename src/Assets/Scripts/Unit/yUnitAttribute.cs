@@ -522,7 +522,7 @@ public class yUnitAttribute : MonoBehaviour
 	{
 		if(effect == null) return null;
 		
-		GameObject prev = Instantiate(effect) as GameObject;
+		GameObject prev = Instantiate(effect);
 		prev.transform.parent = transform;
 		
 		switch(pos)

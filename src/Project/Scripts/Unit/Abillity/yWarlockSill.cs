@@ -70,7 +70,7 @@ public class yWarlockSill : yUnitSkill
 
 	public override void OnSkillEffect()
 	{
-		GameObject tempHeart = (GameObject)Instantiate(SkillEffects[0]);
+		GameObject tempHeart = Instantiate(SkillEffects[0]);
 		tempHeart.transform.parent = transform;
 		tempHeart.transform.localPosition = Vector3.zero;
 		tempHeart.AddComponent<yAutoDestroy>().DestroyTime = 2.0f;

@@ -55,7 +55,7 @@ public class yMechanicSkill : yUnitSkill
 		GameObject target = MyRange.GetTarget();
 		if (yGameUtil.Instance.IsTargetLive(target))
 		{
-			GameObject ChainObj = Instantiate(reSkillEffect) as GameObject;
+			GameObject ChainObj = Instantiate(reSkillEffect);
 			DamagedObjList.Clear();
 			ChainObj.GetComponent<yChainLightning>().Set(this, transform, AddDamagedObj(target.transform), SkillDamage, 3);
 			OnResetCoolTime();

@@ -76,7 +76,7 @@ public class yShootedBombCtrl : MonoBehaviour
 		{
 			gameObject.GetComponent<SphereCollider>().enabled = true;
 			Shell.SetActive(false);
-			GameObject explosion = (GameObject)Instantiate(ExplosionEffect);
+			GameObject explosion = Instantiate(ExplosionEffect);
 			explosion.transform.parent = transform;
 			explosion.transform.localPosition = Vector3.zero;
 			explosion.transform.localScale = Vector3.one;

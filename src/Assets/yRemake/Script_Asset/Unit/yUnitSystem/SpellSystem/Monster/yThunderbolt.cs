@@ -74,7 +74,7 @@ public class yThunderbolt : ySpell
 
 	void OnAppearance()
 	{
-		GameObject Effect = (GameObject)Instantiate(resourceEffects[0]);
+		GameObject Effect = Instantiate(resourceEffects[0]);
 		Effect.transform.parent = transform;
 		Effect.transform.localPosition = Vector3.zero;
 		Effect.transform.localScale = Vector3.one;
@@ -116,7 +116,7 @@ public class yThunderbolt : ySpell
 									SOUND.Instance.OneShotSound(SoundList[1], 1.0f);
 			});
 			
-			GameObject Effect = (GameObject)Instantiate(resourceEffects[1]);
+			GameObject Effect = Instantiate(resourceEffects[1]);
 			Effect.transform.parent = TargetList[i].transform;
 			Effect.transform.localScale = Vector3.one;
 			Effect.transform.position = TargetList[i].transform.position;
