@@ -2245,7 +2245,7 @@ public class yPlayMain : MonoBehaviour
 
                     if (EnemyWave.Monsterlist[0].MonsterCode == (int)UNITCODE.BLANK)
                     {
-                        User.UserEndlessInfoData.ChallengeEndlessCode = (nowFloor) * 10 + 1;
+                        User.UserEndlessInfoData.ChallengeEndlessCode = nowFloor * 10 + 1;
                         MissionBattleWin();
                         MyState = PLAYSTATE.SUCCESS;
                         return;

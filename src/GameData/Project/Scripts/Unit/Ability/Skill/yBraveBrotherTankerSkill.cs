@@ -78,7 +78,7 @@ public class yBraveBrotherTankerSkill : MonoBehaviour
 	void OnAction()
 	{
         SOUND.Instance.OneShotSound(SkillSound, 1.0f);
-        float Magnitude = MyAtt.MAXHP * (Heal);
+        float Magnitude = MyAtt.MAXHP * Heal;
 		MyAtt.UpDateHP(Magnitude);
 	}
 }

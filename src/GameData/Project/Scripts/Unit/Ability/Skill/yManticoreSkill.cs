@@ -54,7 +54,7 @@ public class yManticoreSkill : yUnitSkill
 		yCrapPassive[] crapPassives = FindObjectsOfType<yCrapPassive>();
 		for(int i = 0; i < crapPassives.Length; i++)
 		{
-			if((yGameUtil.Instance.IsTargetLive(crapPassives[i].gameObject) && MyManager.MyOwner != crapPassives[i].Manager.MyOwner))
+			if(yGameUtil.Instance.IsTargetLive(crapPassives[i].gameObject) && MyManager.MyOwner != crapPassives[i].Manager.MyOwner)
 			{
 				if(crapPassives[i].SpellBreak())
 					return;

@@ -78,7 +78,7 @@ public class yUnitHealSkill : yUnitSkill
 
         if ( SelectedUnit != null )
 		{
-			float Magnitude = SelectedUnit.MAXHP * (Heal);
+			float Magnitude = SelectedUnit.MAXHP * Heal;
 			if(Magnitude < 30.0f)
 				Magnitude = 30.0f;
 			SelectedUnit.UpDateHP(Magnitude);
