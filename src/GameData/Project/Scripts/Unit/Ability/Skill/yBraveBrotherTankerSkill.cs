@@ -26,8 +26,7 @@ public class yBraveBrotherTankerSkill : MonoBehaviour
 		if(MyBrother == null)
 			return;
 
-		yBraveBrotherDealerSkill tempBraveDealer = MyBrother;
-		tempBraveDealer.FindBrother();
+		MyBrother.FindBrother();
 	}
 
 
@@ -79,7 +78,7 @@ public class yBraveBrotherTankerSkill : MonoBehaviour
 	void OnAction()
 	{
         SOUND.Instance.OneShotSound(SkillSound, 1.0f);
-        float Magnitude = MyAtt.MAXHP * (Heal);
+        float Magnitude = MyAtt.MAXHP * Heal;
 		MyAtt.UpDateHP(Magnitude);
 	}
 }

@@ -47,8 +47,7 @@ public class yUnitHealSkill : yUnitSkill
 		{
 			if(GetList[i] != null)
 			{
-				yUnitAttribute temp = GetList[i].GetComponent<yUnitAttribute>();
-				CheckList.Add(temp);
+				CheckList.Add(GetList[i].GetComponent<yUnitAttribute>());
 			}
 		}
 		
@@ -79,7 +78,7 @@ public class yUnitHealSkill : yUnitSkill
 
         if ( SelectedUnit != null )
 		{
-			float Magnitude = SelectedUnit.MAXHP * (Heal);
+			float Magnitude = SelectedUnit.MAXHP * Heal;
 			if(Magnitude < 30.0f)
 				Magnitude = 30.0f;
 			SelectedUnit.UpDateHP(Magnitude);
