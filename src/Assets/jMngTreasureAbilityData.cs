@@ -97,56 +97,56 @@ public class jMngTreasureAbilityData
                 if (data.KingsCrownLv == 0)
                     result = 50;
                 else
-                    result = (int)(50 * System.Math.Pow(1.08, (double)data.KingsCrownLv));
+                    result = (int)(50 * System.Math.Pow(1.08, data.KingsCrownLv));
                 break;
 
             case "KingsBlade":
                 if (data.KingsBladeLv == 0)
                     result = 50;
                 else
-                    result = (int)(50 * System.Math.Pow(1.08, (double)data.KingsBladeLv));
+                    result = (int)(50 * System.Math.Pow(1.08, data.KingsBladeLv));
                 break;
 
             case "GodsArrow":
                 if (data.GodsArrowLv == 0)
                     result = 30;
                 else
-                    result = (int)(30 * System.Math.Pow(1.08, (double)data.GodsArrowLv));
+                    result = (int)(30 * System.Math.Pow(1.08, data.GodsArrowLv));
                 break;
 
             case "HolyStaff":
                 if (data.HolyStaffLv == 0)
                     result = 30;
                 else
-                    result = (int)(30 * System.Math.Pow(1.08, (double)data.HolyStaffLv));
+                    result = (int)(30 * System.Math.Pow(1.08, data.HolyStaffLv));
                 break;
 
             case "RingOfSun":
                 if (data.RingOfSunLv == 0)
                     result = 400;
                 else
-                    result = (int)(400* System.Math.Pow(2.0, (double)data.RingOfSunLv));
+                    result = (int)(400* System.Math.Pow(2.0, data.RingOfSunLv));
                 break;
 
             case "HammerOfThunder":
                 if (data.HammerOfThunder == 0)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.08, (double)data.HammerOfThunder));
+                    result = (int)(100 * System.Math.Pow(1.08, data.HammerOfThunder));
                 break;
 
             case "LoveOfWidowSpider":
                 if (data.LoveOfWidowSpiderLv == 0)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.08, (double)data.LoveOfWidowSpiderLv));
+                    result = (int)(100 * System.Math.Pow(1.08, data.LoveOfWidowSpiderLv));
                 break;
 
             case "FrozenHeart":
                 if (data.FrozenHeartLv == 0)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.08, (double)data.FrozenHeartLv));
+                    result = (int)(100 * System.Math.Pow(1.08, data.FrozenHeartLv));
                 break;
         }
         return result;

@@ -25,37 +25,37 @@ public class jMngUpgradeData
                 if (lv == 1)
                     result = 30;
                 else
-                    result = (int)(30 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(30 * System.Math.Pow(1.13, lv));
                 break;
             case "Unique":
                 if (lv == 1)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(100 * System.Math.Pow(1.13, lv));
                 break;
             case "Artifact":
                 if (lv == 1)
                     result = 300;
                 else
-                    result = (int)(300 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(300 * System.Math.Pow(1.13, lv));
                 break;
             case "NormalGold":
                 if (lv == 1)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(100 * System.Math.Pow(1.13, lv));
                 break;
             case "UniqueGold":
                 if (lv == 1)
                     result = 300;
                 else
-                    result = (int)(300 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(300 * System.Math.Pow(1.13, lv));
                 break;
             case "ArtifactGold":
                 if (lv == 1)
                     result = 900;
                 else
-                    result = (int)(900 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(900 * System.Math.Pow(1.13, lv));
                 break;
         }
 
