@@ -54,7 +54,7 @@ public class jMngDungeonWaveData
 	public void TestXMLload()
 	{
 		TextAsset m_resText = new TextAsset();
-		m_resText=(TextAsset)Resources.Load("XMLTestData/DungeonWaveTable", typeof(TextAsset)) as TextAsset;
+		m_resText=Resources.Load("XMLTestData/DungeonWaveTable", typeof(TextAsset)) as TextAsset;
 		XmlDocument xmlDoc = new System.Xml.XmlDocument();
 		xmlDoc.XmlResolver = null;
 		xmlDoc.LoadXml (m_resText.text);

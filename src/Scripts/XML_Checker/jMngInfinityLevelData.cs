@@ -72,7 +72,7 @@ public class jMngInfinityLevelData
 	public void TestXMLload()
 	{
 		TextAsset m_resText = new TextAsset();
-		m_resText=(TextAsset)Resources.Load("XMLTestData/InfinityLevelTable", typeof(TextAsset)) as TextAsset;
+		m_resText=Resources.Load("XMLTestData/InfinityLevelTable", typeof(TextAsset)) as TextAsset;
 		XmlDocument xmlDoc = new System.Xml.XmlDocument();
 		xmlDoc.XmlResolver = null;
 		xmlDoc.LoadXml (m_resText.text);

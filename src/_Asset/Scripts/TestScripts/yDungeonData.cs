@@ -126,7 +126,7 @@ public class yDungeonData : MonoBehaviour
             xmlDoc.Load(readerFile);
         }
 
-        XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
+        XmlNode rootElement = xmlDoc.DocumentElement;
 
         XmlNodeList waveStageList = rootElement.ChildNodes; //변화 노드에 StageList 불러오기
 
@@ -190,7 +190,7 @@ public class yDungeonData : MonoBehaviour
             xmlDoc.Load(readerFile);
         }
 
-        XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
+        XmlNode rootElement = xmlDoc.DocumentElement;
 
         XmlNodeList waveStageList = rootElement.ChildNodes; //변화 노드에 StageList 불러오기
 
@@ -240,7 +240,7 @@ public class yDungeonData : MonoBehaviour
             xmlDoc.Load(readerFile);
         }
 
-        XmlNode rootElement = (XmlNode)xmlDoc.DocumentElement;
+        XmlNode rootElement = xmlDoc.DocumentElement;
 
         XmlNodeList waveStageList = rootElement.ChildNodes; //변화 노드에 StageList 불러오기
 
