@@ -87,7 +87,7 @@ public class PopupNickname : MonoBehaviour {
 		
 		
 		
-		PopupObj.transform.parent = base.gameObject.transform.parent.transform;
+		PopupObj.transform.parent = transform.parent;
 		PopupObj.transform.localScale = Vector3.one;
 		PopupObj.transform.localPosition = new Vector3(0f, 0f, -700f);
 	}
