@@ -251,14 +251,14 @@ public class jMngTreasureAbilityData
     /// </summary>
     public void XMLload()
     {
-        TextAsset GoldTreasureAsset = new TextAsset();
+        TextAsset TreasureAbilityAsset = new TextAsset();
         // 에셋번들에서 보물 능력 정보를 로드해 온다.
-        GoldTreasureAsset = jAssetBundleMng.LoadedAssetBundles["treasureability_data"].LoadAsset<TextAsset>("TreasureAbilityTable");
+        TreasureAbilityAsset = jAssetBundleMng.LoadedAssetBundles["treasureability_data"].LoadAsset<TextAsset>("TreasureAbilityTable");
        
 
         // 로드된 문자열 xml정보를 토대로 다시 XMLDocument으로 만든다.
         XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc.LoadXml(GoldTreasureAsset.text);
+        xmlDoc.LoadXml(TreasureAbilityAsset.text);
 
         // 노드 리스트를 찾아낸다.
         XmlNodeList tables = xmlDoc.SelectNodes("TreasureAbilityList/TreasureAbilityData");

@@ -93,14 +93,14 @@ public class jMngUpgradeData
     /// </summary>
     public void XMLload()
     {
-        TextAsset GoldTreasureAsset = new TextAsset();
+        TextAsset UpgradeTableAsset = new TextAsset();
         // 에셋번들에서 강화 정보를 로드해 온다.
-        GoldTreasureAsset = jAssetBundleMng.LoadedAssetBundles["upgrade_data"].LoadAsset<TextAsset>("UpgradeTable");
+        UpgradeTableAsset = jAssetBundleMng.LoadedAssetBundles["upgrade_data"].LoadAsset<TextAsset>("UpgradeTable");
        
 
         // 로드된 문자열 xml정보를 토대로 다시 XMLDocument으로 만든다.
         XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc.LoadXml(GoldTreasureAsset.text);
+        xmlDoc.LoadXml(UpgradeTableAsset.text);
 
         // 노드 리스트를 찾아낸다.
         XmlNodeList tables = xmlDoc.SelectNodes("UpgradeList/UpgradeData");
