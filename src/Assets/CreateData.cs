@@ -136,19 +136,19 @@ public class CreateData : MonoBehaviour {
         xmlDoc.LoadXml(WaveTableAsset.ToString());
 
         XmlNode root = xmlDoc.DocumentElement;
-        XmlNodeList root1 = root.ChildNodes;
+        XmlNodeList rows = root.ChildNodes;
 
-        for (int i = 0; i < root1.Count; i++)
+        for (int i = 0; i < rows.Count; i++)
         {
-            XmlNode root2 = root1[i];  
-            XmlNodeList root3 = root2.ChildNodes;
+            XmlNode row = rows[i];  
+            XmlNodeList cells = row.ChildNodes;
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("DungeonWaveDeckCode", root3[0].InnerText);
-            dic.Add("DungeonWaveDeckList", root3[1].InnerText);
-            dic.Add("DungeonRewardList", root3[2].InnerText);
-            dic.Add("DungeonTreasure", root3[3].InnerText);
-            dic.Add("DungeonSearchRewardList", root3[4].InnerText);
-            dic.Add("DungeonWaveBan", root3[5].InnerText);
+            dic.Add("DungeonWaveDeckCode", cells[0].InnerText);
+            dic.Add("DungeonWaveDeckList", cells[1].InnerText);
+            dic.Add("DungeonRewardList", cells[2].InnerText);
+            dic.Add("DungeonTreasure", cells[3].InnerText);
+            dic.Add("DungeonSearchRewardList", cells[4].InnerText);
+            dic.Add("DungeonWaveBan", cells[5].InnerText);
             
             DungeonWaveXMLInfo.Add(dic);
         }
@@ -163,25 +163,25 @@ public class CreateData : MonoBehaviour {
                 break;
             }
         }
-        XmlDocument xmlDoc1 = new XmlDocument();
-        XmlDeclaration xmlDecl = xmlDoc1.CreateXmlDeclaration("1.0", "UTF-8", null);
-        xmlDoc1.AppendChild(xmlDecl);
-        XmlElement rootNode = xmlDoc1.CreateElement("DungeonWaveList");
-        xmlDoc1.AppendChild(rootNode);
+        XmlDocument saveDoc = new XmlDocument();
+        XmlDeclaration xmlDecl = saveDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
+        saveDoc.AppendChild(xmlDecl);
+        XmlElement rootNode = saveDoc.CreateElement("DungeonWaveList");
+        saveDoc.AppendChild(rootNode);
 
         foreach (Dictionary<string, string> d in DungeonWaveXMLInfo)
         {
-            XmlElement childNode = (XmlElement)rootNode.AppendChild(xmlDoc1.CreateElement("DungeonWaveData"));
-            childNode.AppendChild(xmlDoc1.CreateElement("DungeonWaveDeckCode")).InnerText = d["DungeonWaveDeckCode"];
-            childNode.AppendChild(xmlDoc1.CreateElement("DungeonWaveDeckList")).InnerText = d["DungeonWaveDeckList"];
-            childNode.AppendChild(xmlDoc1.CreateElement("DungeonRewardList")).InnerText = d["DungeonRewardList"];
-            childNode.AppendChild(xmlDoc1.CreateElement("DungeonTreasure")).InnerText = d["DungeonTreasure"];
-            childNode.AppendChild(xmlDoc1.CreateElement("DungeonSearchRewardList")).InnerText = d["DungeonSearchRewardList"];
-            childNode.AppendChild(xmlDoc1.CreateElement("DungeonWaveBan")).InnerText = d["DungeonWaveBan"];
+            XmlElement childNode = (XmlElement)rootNode.AppendChild(saveDoc.CreateElement("DungeonWaveData"));
+            childNode.AppendChild(saveDoc.CreateElement("DungeonWaveDeckCode")).InnerText = d["DungeonWaveDeckCode"];
+            childNode.AppendChild(saveDoc.CreateElement("DungeonWaveDeckList")).InnerText = d["DungeonWaveDeckList"];
+            childNode.AppendChild(saveDoc.CreateElement("DungeonRewardList")).InnerText = d["DungeonRewardList"];
+            childNode.AppendChild(saveDoc.CreateElement("DungeonTreasure")).InnerText = d["DungeonTreasure"];
+            childNode.AppendChild(saveDoc.CreateElement("DungeonSearchRewardList")).InnerText = d["DungeonSearchRewardList"];
+            childNode.AppendChild(saveDoc.CreateElement("DungeonWaveBan")).InnerText = d["DungeonWaveBan"];
         }
 
         string saveLocation = Application.dataPath.ToString() + "/Resources/XMLTestData/DungeonWaveTable.xml";
-        System.IO.File.WriteAllText(saveLocation, xmlDoc1.OuterXml, System.Text.Encoding.UTF8);
+        System.IO.File.WriteAllText(saveLocation, saveDoc.OuterXml, System.Text.Encoding.UTF8);
     }
 
     /// <summary>
@@ -194,17 +194,17 @@ public class CreateData : MonoBehaviour {
         xmlDoc.LoadXml(WaveTableAsset.ToString());
 
         XmlNode root = xmlDoc.DocumentElement;
-        XmlNodeList root1 = root.ChildNodes;
+        XmlNodeList rows = root.ChildNodes;
 
-        for (int i = 0; i < root1.Count; i++)
+        for (int i = 0; i < rows.Count; i++)
         {
-            XmlNode root2 = root1[i];
-            XmlNodeList root3 = root2.ChildNodes;
+            XmlNode row = rows[i];
+            XmlNodeList cells = row.ChildNodes;
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("InfinityWaveDeckCode", root3[0].InnerText);
-            dic.Add("InfinityWaveDeckList", root3[1].InnerText);
-            dic.Add("InfinityWaveTreasure", root3[2].InnerText);
-            dic.Add("InfinityWaveBan", root3[3].InnerText);
+            dic.Add("InfinityWaveDeckCode", cells[0].InnerText);
+            dic.Add("InfinityWaveDeckList", cells[1].InnerText);
+            dic.Add("InfinityWaveTreasure", cells[2].InnerText);
+            dic.Add("InfinityWaveBan", cells[3].InnerText);
 
             InfinityWaveXMLInfo.Add(dic);
         }
@@ -217,22 +217,22 @@ public class CreateData : MonoBehaviour {
                 d["InfinityWaveTreasure"] = CreateTreasureData();
             }
         }
-        XmlDocument xmlDoc1 = new XmlDocument();
-        XmlDeclaration xmlDecl = xmlDoc1.CreateXmlDeclaration("1.0", "UTF-8", null);
-        xmlDoc1.AppendChild(xmlDecl);
-        XmlElement rootNode = xmlDoc1.CreateElement("InfinityWaveList");
-        xmlDoc1.AppendChild(rootNode);
+        XmlDocument saveDoc = new XmlDocument();
+        XmlDeclaration xmlDecl = saveDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
+        saveDoc.AppendChild(xmlDecl);
+        XmlElement rootNode = saveDoc.CreateElement("InfinityWaveList");
+        saveDoc.AppendChild(rootNode);
 
         foreach (Dictionary<string, string> d in InfinityWaveXMLInfo)
         {
-            XmlElement childNode = (XmlElement)rootNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveData"));
-            childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveDeckCode")).InnerText = d["InfinityWaveDeckCode"];
-            childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveDeckList")).InnerText = d["InfinityWaveDeckList"];
-            childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveTreasure")).InnerText = d["InfinityWaveTreasure"];
-            childNode.AppendChild(xmlDoc1.CreateElement("InfinityWaveBan")).InnerText = d["InfinityWaveBan"];
+            XmlElement childNode = (XmlElement)rootNode.AppendChild(saveDoc.CreateElement("InfinityWaveData"));
+            childNode.AppendChild(saveDoc.CreateElement("InfinityWaveDeckCode")).InnerText = d["InfinityWaveDeckCode"];
+            childNode.AppendChild(saveDoc.CreateElement("InfinityWaveDeckList")).InnerText = d["InfinityWaveDeckList"];
+            childNode.AppendChild(saveDoc.CreateElement("InfinityWaveTreasure")).InnerText = d["InfinityWaveTreasure"];
+            childNode.AppendChild(saveDoc.CreateElement("InfinityWaveBan")).InnerText = d["InfinityWaveBan"];
         }
 
         string saveLocation = Application.dataPath.ToString() + "/Resources/XMLTestData/InfinityWaveTable.xml";
-        System.IO.File.WriteAllText(saveLocation, xmlDoc1.OuterXml, System.Text.Encoding.UTF8);
+        System.IO.File.WriteAllText(saveLocation, saveDoc.OuterXml, System.Text.Encoding.UTF8);
     }
 }
