@@ -662,22 +662,22 @@ public class COMMON : MonoBehaviour {
     public static string GetMonsterRank()
     {
         string rank = string.Empty;
-        int result = Random.Range(1,4);
-        int gnum = 30; 
-        switch(result)
+        int startRank = Random.Range(1,4);
+        int rankUpChance = 30; 
+        switch(startRank)
         {
             case 1:
-                if(yGameUtil.Instance.ProbCalculator(gnum,100))
+                if(yGameUtil.Instance.ProbCalculator(rankUpChance,100))
                 {
-                    if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                    if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                     {
-                        if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                        if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                         {
-                            if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                            if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                             {
-                                if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                                if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                                 {
-                                    if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                                    if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                                     {
                                         rank = "SSS";
                                     }
@@ -712,15 +712,15 @@ public class COMMON : MonoBehaviour {
                 }
                 break;
             case 2:
-                if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                 {
-                    if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                    if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                     {
-                        if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                        if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                         {
-                            if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                            if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                             {
-                                if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                                if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                                 {
                                     rank = "SSS";
                                 }
@@ -750,13 +750,13 @@ public class COMMON : MonoBehaviour {
                 }
                 break;
             case 3:
-                if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                 {
-                    if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                    if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                     {
-                        if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                        if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                         {
-                            if (yGameUtil.Instance.ProbCalculator(gnum, 100))
+                            if (yGameUtil.Instance.ProbCalculator(rankUpChance, 100))
                             {
                                 rank = "SSS";
                             }
