@@ -169,14 +169,14 @@ public class yUnitDataMachine : MonoBehaviour {
 
         foreach( KeyValuePair<int, MonsterAbilityData> pair in m_AbilityData )
         {
-            XmlElement xmlPlayerNode = (XmlElement)root.AppendChild(xmlDoc.CreateElement("MonsterAbilityData"));
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AbilityCode")).InnerText = pair.Key.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MonsterCode")).InnerText = pair.Value.MonsterCode.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("Lv")).InnerText = pair.Value.Lv.ToString();
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("HP")).InnerText = pair.Value.HP.ToString(CultureInfo.InvariantCulture);
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("AP")).InnerText = pair.Value.AP.ToString(CultureInfo.InvariantCulture);
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("SP")).InnerText = pair.Value.SP.ToString(CultureInfo.InvariantCulture);
-            xmlPlayerNode.AppendChild(xmlDoc.CreateElement("MoveSpeed")).InnerText = pair.Value.MoveSpeed.ToString(CultureInfo.InvariantCulture);
+            XmlElement abilityNode = (XmlElement)root.AppendChild(xmlDoc.CreateElement("MonsterAbilityData"));
+            abilityNode.AppendChild(xmlDoc.CreateElement("AbilityCode")).InnerText = pair.Key.ToString();
+            abilityNode.AppendChild(xmlDoc.CreateElement("MonsterCode")).InnerText = pair.Value.MonsterCode.ToString();
+            abilityNode.AppendChild(xmlDoc.CreateElement("Lv")).InnerText = pair.Value.Lv.ToString();
+            abilityNode.AppendChild(xmlDoc.CreateElement("HP")).InnerText = pair.Value.HP.ToString(CultureInfo.InvariantCulture);
+            abilityNode.AppendChild(xmlDoc.CreateElement("AP")).InnerText = pair.Value.AP.ToString(CultureInfo.InvariantCulture);
+            abilityNode.AppendChild(xmlDoc.CreateElement("SP")).InnerText = pair.Value.SP.ToString(CultureInfo.InvariantCulture);
+            abilityNode.AppendChild(xmlDoc.CreateElement("MoveSpeed")).InnerText = pair.Value.MoveSpeed.ToString(CultureInfo.InvariantCulture);
         }
 
         string XmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterAbilityTable.xml";
@@ -202,18 +202,18 @@ public class yUnitDataMachine : MonoBehaviour {
 
         foreach( KeyValuePair<int, MonsterData> pair in m_MonsterData )
         {
-            XmlElement xmlPlayerNode = (XmlElement)monsterRoot.AppendChild(monsterDoc.CreateElement("MonsterData"));
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("MonsterCode")).InnerText = pair.Key.ToString();
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("MonsterName")).InnerText = pair.Value.MonsterName;
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("MonsterImgName")).InnerText = pair.Value.MonsterImgName;
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Description")).InnerText = pair.Value.Description;
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Grade")).InnerText = pair.Value.Grade;
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("Cost")).InnerText = pair.Value.Cost.ToString();
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("RegenTime")).InnerText = pair.Value.RegenTime.ToString(CultureInfo.InvariantCulture);
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("AbilityCode")).InnerText = pair.Value.AbilityCode.ToString();
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("SkillCode")).InnerText = pair.Value.SkillCode.ToString();
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("PassiveSkill")).InnerText = pair.Value.PassiveSkill;
-            xmlPlayerNode.AppendChild(monsterDoc.CreateElement("ActiveSkill")).InnerText = pair.Value.ActiveSkill;
+            XmlElement monsterNode = (XmlElement)monsterRoot.AppendChild(monsterDoc.CreateElement("MonsterData"));
+            monsterNode.AppendChild(monsterDoc.CreateElement("MonsterCode")).InnerText = pair.Key.ToString();
+            monsterNode.AppendChild(monsterDoc.CreateElement("MonsterName")).InnerText = pair.Value.MonsterName;
+            monsterNode.AppendChild(monsterDoc.CreateElement("MonsterImgName")).InnerText = pair.Value.MonsterImgName;
+            monsterNode.AppendChild(monsterDoc.CreateElement("Description")).InnerText = pair.Value.Description;
+            monsterNode.AppendChild(monsterDoc.CreateElement("Grade")).InnerText = pair.Value.Grade;
+            monsterNode.AppendChild(monsterDoc.CreateElement("Cost")).InnerText = pair.Value.Cost.ToString();
+            monsterNode.AppendChild(monsterDoc.CreateElement("RegenTime")).InnerText = pair.Value.RegenTime.ToString(CultureInfo.InvariantCulture);
+            monsterNode.AppendChild(monsterDoc.CreateElement("AbilityCode")).InnerText = pair.Value.AbilityCode.ToString();
+            monsterNode.AppendChild(monsterDoc.CreateElement("SkillCode")).InnerText = pair.Value.SkillCode.ToString();
+            monsterNode.AppendChild(monsterDoc.CreateElement("PassiveSkill")).InnerText = pair.Value.PassiveSkill;
+            monsterNode.AppendChild(monsterDoc.CreateElement("ActiveSkill")).InnerText = pair.Value.ActiveSkill;
         }
 
         string MonsterXmlPath = Application.dataPath.ToString() + "/Resources/XMLTestData/MonsterTable.xml";
