@@ -155,12 +155,12 @@ public class jPvpRewardData : MonoBehaviour {
             doc.AppendChild(root);
 
             //리스트 돌면서 만든다.
-            foreach (Dictionary<string, string> craftList in PvpRewardXMLInfo)
+            foreach (Dictionary<string, string> rewardRow in PvpRewardXMLInfo)
             {
-                XmlElement xelFirst = (XmlElement)root.AppendChild(doc.CreateElement("PvpRankingRewardData"));
+                XmlElement rowNode = (XmlElement)root.AppendChild(doc.CreateElement("PvpRankingRewardData"));
 
-                xelFirst.AppendChild(doc.CreateElement("PvpRankingRewardCode")).InnerText = craftList["PvpRankingRewardCode"];
-                xelFirst.AppendChild(doc.CreateElement("PvpRankingReward")).InnerText = craftList["PvpRankingReward"];
+                rowNode.AppendChild(doc.CreateElement("PvpRankingRewardCode")).InnerText = rewardRow["PvpRankingRewardCode"];
+                rowNode.AppendChild(doc.CreateElement("PvpRankingReward")).InnerText = rewardRow["PvpRankingReward"];
             }
 
             //doc로 변환한다.
