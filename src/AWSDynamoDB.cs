@@ -310,7 +310,7 @@ public class AWSDynamoDB : MonoBehaviour
         return typeof(RankingRookieASW).Assembly.GetType("Ranking" + league + "ASW");
     }
 
-    static Task Generic(string method, string league, params object[] args)
+    static Task CallForLeague(string method, string league, params object[] args)
     {
         return (Task)typeof(AWSDynamoDB).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(LeagueRow(league)).Invoke(null, args);
     }
@@ -358,18 +358,18 @@ public class AWSDynamoDB : MonoBehaviour
     {
         string googleId = User.UserGoogleId, nickName = User.UserNickName;
         int score = User.UserPvpScore;
-        Request(() => Generic("SaveRankingRow", league, googleId, nickName, score, league), success, fail);
+        Request(() => CallForLeague("SaveRankingRow", league, googleId, nickName, score, league), success, fail);
     }
 
     void DeleteRanking(string league, MyDelegate success, MyDelegate fail)
     {
         string googleId = User.UserGoogleId;
-        Request(() => Generic("DeleteRankingRow", league, googleId), success, fail);
+        Request(() => CallForLeague("DeleteRankingRow", league, googleId), success, fail);
     }
 
     void ScanRanking(string league, Action<List<RankingRow>> done, MyDelegate fail)
     {
-        Request(() => (Task<List<RankingRow>>)Generic("ScanRankingRows", league), done, () => fail());
+        Request(() => (Task<List<RankingRow>>)CallForLeague("ScanRankingRows", league), done, () => fail());
     }
 
     public void DdbSaveUserPvpRookieRanking(MyDelegate success, MyDelegate fail) { SaveRanking("Rookie", success, fail); }
@@ -507,7 +507,7 @@ public class AWSDynamoDB : MonoBehaviour
         }
         TestUserInfoASW row = WriteRow(dummy);
         string league = GetUserLeague(score);
-        Request(async () => { await Context.SaveAsync(row); await Generic("SaveRankingRow", league, googleId, nickName, score, league); }, DDbDefaultSuccess, DDbDefaultFail);
+        Request(async () => { await Context.SaveAsync(row); await CallForLeague("SaveRankingRow", league, googleId, nickName, score, league); }, DDbDefaultSuccess, DDbDefaultFail);
     }
 
     public void DummyCreateAccountList()
