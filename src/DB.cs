@@ -200,15 +200,11 @@ public class DB : MonoBehaviour
 
     public List<ItemData> GetWeaponStoreItemData()
     {
-        List<ItemData> itemList = new List<ItemData>();
-
-        itemList = jAssetBundleMng.MngItemData.GetWeaponList();
-
-        return itemList;
+        return jAssetBundleMng.MngItemData.GetWeaponList();
     }
     ItemData GetItemData(string name, string expalnation, string icon, int price, ITEM_GRADE grade, ITEM_TYPE type, List<STAT_ATTRIBUTE> attrlist)
     {
-        ItemData newItemData = new ItemData()
+        return new ItemData()
         {
             Name = name,
             Explanation = expalnation,
@@ -218,14 +214,10 @@ public class DB : MonoBehaviour
             Type = type,
             Attrlist = attrlist
         };
-
-        return newItemData;
     }
     STAT_ATTRIBUTE GetStatAttribute(ATTRIBUTE attr, ATTRIBUTE_TYPE Type, float data)
     {
-        STAT_ATTRIBUTE StatAttr = new STAT_ATTRIBUTE() { Attr = attr, ValueType = Type, data = data };
-
-        return StatAttr;
+        return new STAT_ATTRIBUTE() { Attr = attr, ValueType = Type, data = data };
     }
 
 
@@ -248,7 +240,6 @@ public class DB : MonoBehaviour
 
             monLiist.Add(mon);
         }
-        HaveMonster[] HaveArray = monLiist.ToArray();
-        return HaveArray;
+        return monLiist.ToArray();
     }
 }
