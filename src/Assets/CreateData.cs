@@ -72,8 +72,7 @@ public class CreateData : MonoBehaviour {
 
         list.WaveDeckAll.Add(deck);
 
-        string json = jJSON.ToJSON<WaveDeckList>(list);
-        return json;
+        return jJSON.ToJSON<WaveDeckList>(list);
     }
 
     /// <summary>
@@ -109,8 +108,7 @@ public class CreateData : MonoBehaviour {
         list.RewardList.Add(d10);
         list.RewardList.Add(s1);
 
-        string json = jJSON.ToJSON<DungeonRewardList>(list);
-        return json;
+        return jJSON.ToJSON<DungeonRewardList>(list);
     }
 
     /// <summary>
@@ -122,8 +120,7 @@ public class CreateData : MonoBehaviour {
         HaveTreasure treasure;
         treasure = new HaveTreasure {KingsBladeLv = 0, KingsCrownLv = 0, GodsArrowLv = 0, HolyStaffLv = 0, RingOfSunLv = 0, HammerOfThunder = 0, LoveOfWidowSpiderLv = 0, FrozenHeartLv = 0, GoldCowLv = 0, JarOfSoulLv = 0};
 
-        string json = jJSON.ToJSON<HaveTreasure>(treasure);
-        return json;
+        return jJSON.ToJSON<HaveTreasure>(treasure);
     }
 
     /// <summary>
