@@ -179,7 +179,7 @@ public class jGoogleLogin : MonoBehaviour {
 
 		switch(language)
 		{
-		case 1:
+		case COMMON.LENGKOR:
 			PopupNickNameObj.GetComponent<PopupNickname>().LabelAbleUserIDObj.SetActive(true);
 			break;
 		default:
@@ -272,7 +272,7 @@ public class jGoogleLogin : MonoBehaviour {
 		
 		if(User.StartVersionCheck == "SeverCheckTime")
 		{
-			if(User.UserLenguage == 0)
+			if(User.UserLenguage == COMMON.LENGENG)
 			{
 				CommonNotice.LabelDescript.text = "Inspecting gameserver.";
 			}else
@@ -282,7 +282,7 @@ public class jGoogleLogin : MonoBehaviour {
 			CommonNotice.DoneFunc = ServerCheckExit;
 		}else
 		{
-			if(User.UserLenguage == 0)
+			if(User.UserLenguage == COMMON.LENGENG)
 			{
 				CommonNotice.LabelDescript.text = "Exist new version update now.";
 			}else
@@ -306,7 +306,7 @@ public class jGoogleLogin : MonoBehaviour {
 	public void NeedGameVersionUpdate()
 	{
 
-		if(User.UserLenguage == 0)
+		if(User.UserLenguage == COMMON.LENGENG)
 		{
 			PopupStartCheckObj.GetComponent<PopupCommonNotice>().LabelDescript.text = "Quit game. Please restart game.";
 			
