@@ -277,9 +277,9 @@ public class yDungeonData : MonoBehaviour
 
 
     //Function for LoadEndlessDeckInPlay
-    public List<DeckMonster> LoadEndlessDeckInPlay(int dNum)
+    public List<DeckMonster> LoadEndlessDeckInPlay(int waveNum)
     {
-        WaveDeckList waveDeckAllList = jJSON.FromJSON<WaveDeckList>(InfinityWaveXMLInfo[dNum]["InfinityWaveDeckList"]);
+        WaveDeckList waveDeckAllList = jJSON.FromJSON<WaveDeckList>(InfinityWaveXMLInfo[waveNum]["InfinityWaveDeckList"]);
         WaveDeck Decklist = waveDeckAllList.WaveDeckAll[0];
 
         return Decklist.WaveList;
