@@ -97,56 +97,56 @@ public class jMngTreasureAbilityData
                 if (data.KingsCrownLv == 0)
                     result = 50;
                 else
-                    result = (int)(50 * System.Math.Pow(1.08, (double)data.KingsCrownLv));
+                    result = (int)(50 * System.Math.Pow(1.08, data.KingsCrownLv));
                 break;
 
             case "KingsBlade":
                 if (data.KingsBladeLv == 0)
                     result = 50;
                 else
-                    result = (int)(50 * System.Math.Pow(1.08, (double)data.KingsBladeLv));
+                    result = (int)(50 * System.Math.Pow(1.08, data.KingsBladeLv));
                 break;
 
             case "GodsArrow":
                 if (data.GodsArrowLv == 0)
                     result = 30;
                 else
-                    result = (int)(30 * System.Math.Pow(1.08, (double)data.GodsArrowLv));
+                    result = (int)(30 * System.Math.Pow(1.08, data.GodsArrowLv));
                 break;
 
             case "HolyStaff":
                 if (data.HolyStaffLv == 0)
                     result = 30;
                 else
-                    result = (int)(30 * System.Math.Pow(1.08, (double)data.HolyStaffLv));
+                    result = (int)(30 * System.Math.Pow(1.08, data.HolyStaffLv));
                 break;
 
             case "RingOfSun":
                 if (data.RingOfSunLv == 0)
                     result = 400;
                 else
-                    result = (int)(400* System.Math.Pow(2.0, (double)data.RingOfSunLv));
+                    result = (int)(400* System.Math.Pow(2.0, data.RingOfSunLv));
                 break;
 
             case "HammerOfThunder":
                 if (data.HammerOfThunder == 0)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.08, (double)data.HammerOfThunder));
+                    result = (int)(100 * System.Math.Pow(1.08, data.HammerOfThunder));
                 break;
 
             case "LoveOfWidowSpider":
                 if (data.LoveOfWidowSpiderLv == 0)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.08, (double)data.LoveOfWidowSpiderLv));
+                    result = (int)(100 * System.Math.Pow(1.08, data.LoveOfWidowSpiderLv));
                 break;
 
             case "FrozenHeart":
                 if (data.FrozenHeartLv == 0)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.08, (double)data.FrozenHeartLv));
+                    result = (int)(100 * System.Math.Pow(1.08, data.FrozenHeartLv));
                 break;
         }
         return result;
@@ -251,14 +251,14 @@ public class jMngTreasureAbilityData
     /// </summary>
     public void XMLload()
     {
-        TextAsset GoldTreasureAsset = new TextAsset();
+        TextAsset TreasureAbilityAsset = new TextAsset();
         // 에셋번들에서 보물 능력 정보를 로드해 온다.
-        GoldTreasureAsset = jAssetBundleMng.LoadedAssetBundles["treasureability_data"].LoadAsset<TextAsset>("TreasureAbilityTable");
+        TreasureAbilityAsset = jAssetBundleMng.LoadedAssetBundles["treasureability_data"].LoadAsset<TextAsset>("TreasureAbilityTable");
        
 
         // 로드된 문자열 xml정보를 토대로 다시 XMLDocument으로 만든다.
         XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc.LoadXml(GoldTreasureAsset.text);
+        xmlDoc.LoadXml(TreasureAbilityAsset.text);
 
         // 노드 리스트를 찾아낸다.
         XmlNodeList tables = xmlDoc.SelectNodes("TreasureAbilityList/TreasureAbilityData");

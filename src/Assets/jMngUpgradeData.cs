@@ -25,37 +25,37 @@ public class jMngUpgradeData
                 if (lv == 1)
                     result = 30;
                 else
-                    result = (int)(30 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(30 * System.Math.Pow(1.13, lv));
                 break;
             case "Unique":
                 if (lv == 1)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(100 * System.Math.Pow(1.13, lv));
                 break;
             case "Artifact":
                 if (lv == 1)
                     result = 300;
                 else
-                    result = (int)(300 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(300 * System.Math.Pow(1.13, lv));
                 break;
             case "NormalGold":
                 if (lv == 1)
                     result = 100;
                 else
-                    result = (int)(100 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(100 * System.Math.Pow(1.13, lv));
                 break;
             case "UniqueGold":
                 if (lv == 1)
                     result = 300;
                 else
-                    result = (int)(300 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(300 * System.Math.Pow(1.13, lv));
                 break;
             case "ArtifactGold":
                 if (lv == 1)
                     result = 900;
                 else
-                    result = (int)(900 * System.Math.Pow(1.13, (double)lv));
+                    result = (int)(900 * System.Math.Pow(1.13, lv));
                 break;
         }
 
@@ -93,14 +93,14 @@ public class jMngUpgradeData
     /// </summary>
     public void XMLload()
     {
-        TextAsset GoldTreasureAsset = new TextAsset();
+        TextAsset UpgradeTableAsset = new TextAsset();
         // 에셋번들에서 강화 정보를 로드해 온다.
-        GoldTreasureAsset = jAssetBundleMng.LoadedAssetBundles["upgrade_data"].LoadAsset<TextAsset>("UpgradeTable");
+        UpgradeTableAsset = jAssetBundleMng.LoadedAssetBundles["upgrade_data"].LoadAsset<TextAsset>("UpgradeTable");
        
 
         // 로드된 문자열 xml정보를 토대로 다시 XMLDocument으로 만든다.
         XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc.LoadXml(GoldTreasureAsset.text);
+        xmlDoc.LoadXml(UpgradeTableAsset.text);
 
         // 노드 리스트를 찾아낸다.
         XmlNodeList tables = xmlDoc.SelectNodes("UpgradeList/UpgradeData");
