@@ -8,7 +8,7 @@ public class yUIRootModify : MonoBehaviour {
 	{
 		RootUI = gameObject.GetComponent<UIRoot>();
 
-		RootUI.manualHeight = (int)Screen.height;
+		RootUI.manualHeight = Screen.height;
 	}
 
 	void Start ()

@@ -204,7 +204,7 @@ public class yUnitIcon : MonoBehaviour
         get {
             if (LeftEnergy == null)
             {
-                LeftEnergy = FindObjectOfType<yLeftEnergy>() as yLeftEnergy;
+                LeftEnergy = FindObjectOfType<yLeftEnergy>();
             }
             return LeftEnergy;
         }
@@ -212,7 +212,7 @@ public class yUnitIcon : MonoBehaviour
 
 	public void BattleClick()
 	{
-		yPlayMain Manager= FindObjectOfType<yPlayMain>() as yPlayMain;
+		yPlayMain Manager= FindObjectOfType<yPlayMain>();
 
         if (MyData.Grade == "Artifact" || MyData.Grade == "Unique")
         {
