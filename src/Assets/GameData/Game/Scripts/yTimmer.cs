@@ -78,19 +78,19 @@ public class yTimmer : MonoBehaviour {
 		int intTime = (int) (CurrentTime + 0.5f);
 		int scode = intTime % 60;
 		int mcode = intTime / 60;
-		int num = 0;
-		int num_2 = 0;
+		int tens = 0;
+		int ones = 0;
 
-		num = mcode / 10;
-		num_2 = mcode % 10;
+		tens = mcode / 10;
+		ones = mcode % 10;
 
-		Min[0].spriteName = SpriteName + num.ToString();
-		Min[1].spriteName = SpriteName + num_2.ToString();
+		Min[0].spriteName = SpriteName + tens.ToString();
+		Min[1].spriteName = SpriteName + ones.ToString();
 
-		num = scode / 10;
-		num_2 = scode % 10;
+		tens = scode / 10;
+		ones = scode % 10;
 
-		Sec[0].spriteName = SpriteName + num.ToString();
-		Sec[1].spriteName = SpriteName + num_2.ToString();
+		Sec[0].spriteName = SpriteName + tens.ToString();
+		Sec[1].spriteName = SpriteName + ones.ToString();
 	}
 }
