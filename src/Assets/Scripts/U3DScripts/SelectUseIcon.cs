@@ -84,9 +84,9 @@ public class SelectUseIcon : MonoBehaviour
 		}
 		else
 		{
-			string [] a =  UnitData.PassiveSkill.Split('/');
-			LabelSkillInfoName.text = Localization.dictionary[a[0]][User.UserLenguage];
-			LabelSkillInfoDesc.text = Localization.dictionary[a[1]][User.UserLenguage];
+			string [] PassiveSkillArray =  UnitData.PassiveSkill.Split('/');
+			LabelSkillInfoName.text = Localization.dictionary[PassiveSkillArray[0]][User.UserLenguage];
+			LabelSkillInfoDesc.text = Localization.dictionary[PassiveSkillArray[1]][User.UserLenguage];
 		}
 	}
 	public void ShowActiveSkillDesc()	// 액티브 스킬이 뭔지, 액티브 스킬 설명을 보여줌.
@@ -97,9 +97,9 @@ public class SelectUseIcon : MonoBehaviour
             LabelSkillInfoName.text = "None";
             LabelSkillInfoDesc.text = "None";
         } else {
-			string [] a =  UnitData.ActiveSkill.Split('/');
-			LabelSkillInfoName.text = Localization.dictionary[a[0]][User.UserLenguage];
-			LabelSkillInfoDesc.text = Localization.dictionary[a[1]][User.UserLenguage];
+			string [] ActiveSkillArray =  UnitData.ActiveSkill.Split('/');
+			LabelSkillInfoName.text = Localization.dictionary[ActiveSkillArray[0]][User.UserLenguage];
+			LabelSkillInfoDesc.text = Localization.dictionary[ActiveSkillArray[1]][User.UserLenguage];
         }
     }
 
