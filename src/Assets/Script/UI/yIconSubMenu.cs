@@ -66,7 +66,7 @@ public class yIconSubMenu : MonoBehaviour {
 	public int DeleteSelectEff1Cnt = 0;
 	public void OnAble(yUnitIcon icon)
 	{
-		var v = icon.transform.position;
+		var iconPos = icon.transform.position;
 		
 		if(ActionBtnState == SUBMENUTYPE.REMOVE)
 		{
@@ -77,7 +77,7 @@ public class yIconSubMenu : MonoBehaviour {
 		}
 		
 		MyIcon = icon;
-		transform.position = v;
+		transform.position = iconPos;
 		var pos = transform.localPosition;
 		pos.z = -50;
 		transform.localPosition = pos;
@@ -175,16 +175,12 @@ public class yIconSubMenu : MonoBehaviour {
 		if(act == SUBMENUTYPE.REMOVE)
 		{
 			label.text = "해제";
-			var tmpColor = sprite.color;
-			tmpColor = Color.red;
-			sprite.color = tmpColor;
+			sprite.color = Color.red;
 		}
 		else if(act == SUBMENUTYPE.USE)
 		{
 			label.text = "사용";
-			var tmpColor = sprite.color;
-			tmpColor = Color.yellow;
-			sprite.color = tmpColor;
+			sprite.color = Color.yellow;
 		}
 	}
 }
