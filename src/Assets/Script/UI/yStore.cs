@@ -100,9 +100,9 @@ public class yStore : MonoBehaviour {
 			store.transform.parent = MyGoodsGrid.transform;
 			store.transform.localPosition = Vector3.zero;
 			store.transform.localScale = Vector3.one;
-			var tmpstore = store.GetComponent<yStoreitem>();
-			tmpstore.Init(this, StoreitemKeyNumber++, list[i], PRICETYPE.BUY);
-			MyGoodslist.Add(tmpstore);
+			var item = store.GetComponent<yStoreitem>();
+			item.Init(this, StoreitemKeyNumber++, list[i], PRICETYPE.BUY);
+			MyGoodslist.Add(item);
 		}
 		MyGoodsGrid.Reposition();
 
@@ -116,9 +116,9 @@ public class yStore : MonoBehaviour {
 			store.transform.parent = MyInventoryGrid.transform;
 			store.transform.localPosition = Vector3.zero;
 			store.transform.localScale = Vector3.one;
-			var tmpstore = store.GetComponent<yStoreitem>();
-			tmpstore.Init(this, StoreitemKeyNumber++, list[i], PRICETYPE.SEL);
-			MyInventoryItemlist.Add(tmpstore);
+			var item = store.GetComponent<yStoreitem>();
+			item.Init(this, StoreitemKeyNumber++, list[i], PRICETYPE.SEL);
+			MyInventoryItemlist.Add(item);
 		}
 		MyInventoryGrid.Reposition();
 	}
@@ -129,9 +129,9 @@ public class yStore : MonoBehaviour {
 		store.transform.parent = MyInventoryGrid.transform;
 		store.transform.localPosition = Vector3.zero;
 		store.transform.localScale = Vector3.one;
-		var tmpstore = store.GetComponent<yStoreitem>();
-		tmpstore.Init(this, StoreitemKeyNumber++, data, PRICETYPE.SEL);
-		MyInventoryItemlist.Add(tmpstore);
+		var item = store.GetComponent<yStoreitem>();
+		item.Init(this, StoreitemKeyNumber++, data, PRICETYPE.SEL);
+		MyInventoryItemlist.Add(item);
 		MyInventoryGrid.Reposition();
 	}
 
@@ -155,8 +155,8 @@ public class yStore : MonoBehaviour {
 
 	public void CloseStore()
 	{
-		var tmpobj = FindObjectOfType<yPlayerInventory>();
-		tmpobj.ApplyHeroBattleAbility();
+		var inventory = FindObjectOfType<yPlayerInventory>();
+		inventory.ApplyHeroBattleAbility();
 		MyState = StoreState.Closing;
 		CloseCallback();
 
