@@ -26,14 +26,14 @@ public class BtnMenu : MonoBehaviour {
 		switch(Idx)
 		{
 		case 0:
-			if(User.UserLenguage == 0){
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH){
 				SpriteMenuBtn.spriteName = "ui_btn_M_shop";
 			}else{
 				SpriteMenuBtn.spriteName = "ui_btn_M_shop_h";
 			}
 			break;
 		case 1:
-			if(User.UserLenguage == 0){
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH){
 				SpriteMenuBtn.spriteName = "ui_btn_M_heroes";
 			}else
 			{
@@ -41,7 +41,7 @@ public class BtnMenu : MonoBehaviour {
 			}
 			break;
 		case 2:
-			if(User.UserLenguage == 0){
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH){
 				SpriteMenuBtn.spriteName = "ui_btn_M_battle";
 			}else
 			{
@@ -49,7 +49,7 @@ public class BtnMenu : MonoBehaviour {
 			}
 			break;
 		case 3:
-			if(User.UserLenguage == 0){
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH){
 				SpriteMenuBtn.spriteName = "ui_btn_M_dungeon";
 			}else
 			{
@@ -57,7 +57,7 @@ public class BtnMenu : MonoBehaviour {
 			}
 			break;
 		case 4:
-			if(User.UserLenguage == 0){
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH){
 				SpriteMenuBtn.spriteName = "ui_btn_M_treasure";
 			}else
 			{
