@@ -64,8 +64,8 @@ public class DungeonSettingMenu : MonoBehaviour
     private bool isStop;
     private bool isNetworking;
     private bool isTimeOver;
-    private int n;
-    private string s = ", NoGet";
+    private int keyGetCount;
+    private string keyLog = ", NoGet";
     private string rst = ", No RST";
 
     void Start()
@@ -881,7 +881,7 @@ public class DungeonSettingMenu : MonoBehaviour
         if (GameObject.Find("LabelDungeonTest") != null)
         {
             GameObject.Find("LabelDungeonTest").GetComponent<UILabel>().text = " Current Time = " + System.DateTime.Now + " , D Past Minutes = " + ((int)User.NextGetKeyTimeDungeonMenu.Subtract(System.DateTime.Now).TotalMinutes)
-          + " , S Past Minutes = " + ((int)User.UserCurrentSeverTime.Subtract(System.DateTime.Parse(User.UserHaveProperty.UserActionKeyLastGetTime)).TotalMinutes) + s;
+          + " , S Past Minutes = " + ((int)User.UserCurrentSeverTime.Subtract(System.DateTime.Parse(User.UserHaveProperty.UserActionKeyLastGetTime)).TotalMinutes) + keyLog;
         }
 
         if (User.UserHaveProperty.UserActionKey >= 5)
@@ -892,8 +892,8 @@ public class DungeonSettingMenu : MonoBehaviour
 
         if (System.DateTime.Now.CompareTo(User.NextGetKeyTimeDungeonMenu) == 1)
         {
-            n += 1;
-            s = ", Get Key";
+            keyGetCount += 1;
+            keyLog = ", Get Key";
             isNetworking = true;
             if (GameObject.Find ("LabelDungeonTest2") != null) {
                 GameObject.Find ("LabelDungeonTest2").GetComponent<UILabel> ().text += ", T1";
@@ -912,9 +912,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 TimeSpan _SubTime = User.UserCurrentSeverTime.Subtract(System.DateTime.Parse(User.UserHaveProperty.UserActionKeyLastGetTime));
                 _PastMinutes = (int)_SubTime.TotalMinutes;
                 _RestMinutes = _PastMinutes % KeyCoolTime;
-                s += ", PM = " + _PastMinutes.ToString() + ", RM = " + _RestMinutes;
+                keyLog += ", PM = " + _PastMinutes.ToString() + ", RM = " + _RestMinutes;
                 _GetCnt = _PastMinutes / KeyCoolTime;
-                s += ", GN = " + _GetCnt.ToString();
+                keyLog += ", GN = " + _GetCnt.ToString();
 
                 // 빨리 획득 못하게!
                 if (_GetCnt < 1)
@@ -934,7 +934,7 @@ public class DungeonSettingMenu : MonoBehaviour
                     {
                         User.UserHaveProperty.UserActionKey = 5; 
                         User.UserHaveProperty.UserActionKeyLastGetTime = User.UserCurrentSeverTime.ToString();
-                        s += ", Current Server LastGet Time = " + User.UserHaveProperty.UserActionKeyLastGetTime;
+                        keyLog += ", Current Server LastGet Time = " + User.UserHaveProperty.UserActionKeyLastGetTime;
                         if (GameObject.Find ("LabelDungeonTest2") != null) {
                             GameObject.Find ("LabelDungeonTest2").GetComponent<UILabel> ().text += ", T31";
                         }
@@ -960,7 +960,7 @@ public class DungeonSettingMenu : MonoBehaviour
 
                             RestMiutesInDungeon = KeyCoolTime;
                         }
-                        s += ", Current Server LastGet Time = " + User.UserHaveProperty.UserActionKeyLastGetTime;
+                        keyLog += ", Current Server LastGet Time = " + User.UserHaveProperty.UserActionKeyLastGetTime;
                         if (GameObject.Find ("LabelDungeonTest2") != null) {
                             GameObject.Find ("LabelDungeonTest2").GetComponent<UILabel> ().text += ", T32";
                         }
@@ -973,7 +973,7 @@ public class DungeonSettingMenu : MonoBehaviour
                     if (GameObject.Find ("LabelDungeonTest2") != null) {
                         GameObject.Find ("LabelDungeonTest2").GetComponent<UILabel> ().text += ", E1";
                     }
-                    s += ", E1";
+                    keyLog += ", E1";
                     isNetworking = false;
                 }
             );
