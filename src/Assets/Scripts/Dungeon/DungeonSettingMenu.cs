@@ -129,12 +129,12 @@ public class DungeonSettingMenu : MonoBehaviour
                 _UnitIcon.transform.localPosition = new Vector3(-38, 64, 0);
                 _UnitIcon.transform.localScale = new Vector3(1.13f, 1.13f, 1f);
 
-                RewardUnitIcon _RaidUnitIcon = _UnitIcon.GetComponent<RewardUnitIcon>();
+                RewardUnitIcon _RewardUnitIcon = _UnitIcon.GetComponent<RewardUnitIcon>();
                 MonsterData _UnitInfo = jAssetBundleMng.MngMonsterData.Get(_DungeonRewardList.RewardList[i].RewardItem);
 
-                _RaidUnitIcon.MyIcon.spriteName = _UnitInfo.MonsterImgName + "_icon";
-                _RaidUnitIcon.MyGrade.enabled = false;
-                _RaidUnitIcon.MyCostLabel.enabled = false;
+                _RewardUnitIcon.MyIcon.spriteName = _UnitInfo.MonsterImgName + "_icon";
+                _RewardUnitIcon.MyGrade.enabled = false;
+                _RewardUnitIcon.MyCostLabel.enabled = false;
                 _RewardGetRewardObjList.Add(_UnitIcon);
             }
             else if (_DungeonRewardList.RewardList[i].RewardType == "Gold")
@@ -144,9 +144,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1f, 1f, 1f);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_gold";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_gold";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -157,9 +157,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 40, 0);
                 _PropertyObj.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.LabelRewardType.text = "광석";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.LabelRewardType.text = "광석";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -170,9 +170,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 40, 0);
                 _PropertyObj.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.LabelRewardType.text = "목재";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.LabelRewardType.text = "목재";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -183,9 +183,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 40, 0);
                 _PropertyObj.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.LabelRewardType.text = "가스";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.LabelRewardType.text = "가스";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -196,9 +196,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_diamond";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_diamond";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -209,9 +209,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1f, 1f, 1f);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_soulstone";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_soulstone";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -222,9 +222,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 40, 0);
                 _PropertyObj.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.LabelRewardType.text = "열쇠";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.LabelRewardType.text = "열쇠";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -235,9 +235,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_box_a";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_box_a";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -248,9 +248,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_box_b";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_box_b";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -261,9 +261,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_box_c";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_box_c";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -274,9 +274,9 @@ public class DungeonSettingMenu : MonoBehaviour
                 _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                 _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                _Parent.SpriteRewardType.spriteName = "ui_icon_box_d";
-                _Parent.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
+                PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                _Property.SpriteRewardType.spriteName = "ui_icon_box_d";
+                _Property.LabelReward.text = _DungeonRewardList.RewardList[i].RewardItem.ToString();
 
                 _RewardGetRewardObjList.Add(_PropertyObj);
             }
@@ -627,12 +627,12 @@ public class DungeonSettingMenu : MonoBehaviour
                         _UnitIcon.transform.localPosition = new Vector3(-38 , 77, 0);
                         _UnitIcon.transform.localScale = new Vector3(1.13f, 1.13f, 1f);
 
-                        RewardUnitIcon _RaidUnitIcon = _UnitIcon.GetComponent<RewardUnitIcon>();
+                        RewardUnitIcon _RewardUnitIcon = _UnitIcon.GetComponent<RewardUnitIcon>();
 
                         MonsterData _UnitInfo = jAssetBundleMng.MngMonsterData.Get(GetSearchRewardList[i].RewardItem);
-                        _RaidUnitIcon.MyIcon.spriteName = _UnitInfo.MonsterImgName + "_icon";
-                        _RaidUnitIcon.MyGrade.enabled = false;
-                        _RaidUnitIcon.MyCostLabel.enabled = false;
+                        _RewardUnitIcon.MyIcon.spriteName = _UnitInfo.MonsterImgName + "_icon";
+                        _RewardUnitIcon.MyGrade.enabled = false;
+                        _RewardUnitIcon.MyCostLabel.enabled = false;
                         _UnitIcon.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_UnitIcon);
                     }
@@ -646,9 +646,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
                         
 
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_gold";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_gold";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
 
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
@@ -661,9 +661,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
                         
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_diamond";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_diamond";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
 
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
@@ -676,9 +676,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_soulstone";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_soulstone";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
                     }
@@ -690,9 +690,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_box_a";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_box_a";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
                     }
@@ -704,9 +704,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_box_b";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_box_b";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
                     }
@@ -718,9 +718,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_box_c";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_box_c";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
                     }
@@ -732,9 +732,9 @@ public class DungeonSettingMenu : MonoBehaviour
                         _PropertyObj.transform.localPosition = new Vector3(0, 30, 0);
                         _PropertyObj.transform.localScale = new Vector3(1, 1, 1);
 
-                        PropertyReward _Parent = _PropertyObj.GetComponent<PropertyReward>();
-                        _Parent.SpriteRewardType.spriteName = "ui_icon_box_d";
-                        _Parent.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
+                        PropertyReward _Property = _PropertyObj.GetComponent<PropertyReward>();
+                        _Property.SpriteRewardType.spriteName = "ui_icon_box_d";
+                        _Property.LabelReward.text = GetSearchRewardList[i].RewardItem.ToString();
                         _PropertyObj.SetActive(false);
                         GetSearchRewardBoxObjList.Add(_PropertyObj);
                     }
