@@ -205,79 +205,74 @@ public class PopupPvpBattle : MonoBehaviour {
 
         if (UserLeague != null)
         {
-            int Result = 0;
-
-            if (new Dictionary<string, int> { { "Rookie", 0 }, { "Junior", 1 }, { "Senior", 2 }, { "Veteran", 3 }, { "Champion", 4 }, { "Legend", 5 } }.TryGetValue(UserLeague, out Result))
+            switch (UserLeague)
             {
-                switch (Result)
-                {
-                    case 0: 
-                        UserPvpLeagueImg.spriteName = "ui_class01";
-                        if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
-                        {
-                            SpriteLeague.spriteName = "ui_txt_rookie";
-                        }
-                        else
-                        {
-                            SpriteLeague.spriteName = "ui_txt_rookie_h";
-                        }                        
-                        break;
-                    case 1:
-                        UserPvpLeagueImg.spriteName = "ui_class02";
-                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
-                        {
-                            SpriteLeague.spriteName = "ui_txt_junior";
-                        }
-                        else
-                        {
-                            SpriteLeague.spriteName = "ui_txt_junior_h";
-                        }  
-                        break;
-                    case 2:
-                        UserPvpLeagueImg.spriteName = "ui_class03";
-                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
-                        {
-                            SpriteLeague.spriteName = "ui_txt_senior";
-                        }
-                        else
-                        {
-                            SpriteLeague.spriteName = "ui_txt_senior_h";
-                        }  
-                        break;
-                    case 3:
-                        UserPvpLeagueImg.spriteName = "ui_class04";
-                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
-                        {
-                            SpriteLeague.spriteName = "ui_txt_veteran";
-                        }
-                        else
-                        {
-                            SpriteLeague.spriteName = "ui_txt_veteran_h";
-                        }  
-                        break;
-                    case 4:
-                        UserPvpLeagueImg.spriteName = "ui_class05";
-                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
-                        {
-                            SpriteLeague.spriteName = "ui_txt_champion";
-                        }
-                        else
-                        {
-                            SpriteLeague.spriteName = "ui_txt_champion_h";
-                        }  
-                        break;
-                    case 5:
-                        UserPvpLeagueImg.spriteName = "ui_class06";
-                        if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
-                        {
-                            SpriteLeague.spriteName = "ui_txt_legend";
-                        }
-                        else
-                        {
-                            SpriteLeague.spriteName = "ui_txt_legend_h";
-                        }  
-                        break;
-                }
+                case "Rookie": 
+                    UserPvpLeagueImg.spriteName = "ui_class01";
+                    if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
+                    {
+                        SpriteLeague.spriteName = "ui_txt_rookie";
+                    }
+                    else
+                    {
+                        SpriteLeague.spriteName = "ui_txt_rookie_h";
+                    }                        
+                    break;
+                case "Junior":
+                    UserPvpLeagueImg.spriteName = "ui_class02";
+                    if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
+                    {
+                        SpriteLeague.spriteName = "ui_txt_junior";
+                    }
+                    else
+                    {
+                        SpriteLeague.spriteName = "ui_txt_junior_h";
+                    }  
+                    break;
+                case "Senior":
+                    UserPvpLeagueImg.spriteName = "ui_class03";
+                    if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
+                    {
+                        SpriteLeague.spriteName = "ui_txt_senior";
+                    }
+                    else
+                    {
+                        SpriteLeague.spriteName = "ui_txt_senior_h";
+                    }  
+                    break;
+                case "Veteran":
+                    UserPvpLeagueImg.spriteName = "ui_class04";
+                    if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
+                    {
+                        SpriteLeague.spriteName = "ui_txt_veteran";
+                    }
+                    else
+                    {
+                        SpriteLeague.spriteName = "ui_txt_veteran_h";
+                    }  
+                    break;
+                case "Champion":
+                    UserPvpLeagueImg.spriteName = "ui_class05";
+                    if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
+                    {
+                        SpriteLeague.spriteName = "ui_txt_champion";
+                    }
+                    else
+                    {
+                        SpriteLeague.spriteName = "ui_txt_champion_h";
+                    }  
+                    break;
+                case "Legend":
+                    UserPvpLeagueImg.spriteName = "ui_class06";
+                    if (User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
+                    {
+                        SpriteLeague.spriteName = "ui_txt_legend";
+                    }
+                    else
+                    {
+                        SpriteLeague.spriteName = "ui_txt_legend_h";
+                    }  
+                    break;
             }
         }
 
