@@ -66,9 +66,9 @@ public class PopupInfinityReward : MonoBehaviour
 				objM.transform.localPosition = new Vector3(0, 40, 0);
 				objM.transform.localScale = Vector3.one;
 				
-				TestReward FoodReward = objM.GetComponent<TestReward>();
-				FoodReward.LabelRewardType.text = "Stone";
-				FoodReward.LabelReward.text = RewardList.RewardList[i].RewardItem.ToString();
+				TestReward MineReward = objM.GetComponent<TestReward>();
+				MineReward.LabelRewardType.text = "Stone";
+				MineReward.LabelReward.text = RewardList.RewardList[i].RewardItem.ToString();
 				Obj.Add (objM);
 				break;
 			case "Wood":
@@ -90,9 +90,9 @@ public class PopupInfinityReward : MonoBehaviour
 				objS.transform.localPosition = new Vector3(0, 40, 0);
 				objS.transform.localScale = Vector3.one;
 				
-				TestReward StoneReward = objS.GetComponent<TestReward>();
-				StoneReward.LabelRewardType.text = "가스";
-				StoneReward.LabelReward.text = RewardList.RewardList[i].RewardItem.ToString();
+				TestReward GasReward = objS.GetComponent<TestReward>();
+				GasReward.LabelRewardType.text = "가스";
+				GasReward.LabelReward.text = RewardList.RewardList[i].RewardItem.ToString();
 				Obj.Add (objS);
 				break;
 			case "Diamond":
