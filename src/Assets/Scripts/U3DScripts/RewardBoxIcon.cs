@@ -35,13 +35,13 @@ public class RewardBoxIcon : MonoBehaviour
 		Debug.Log (">>>> Start Get Reward Box = " + DateTime.Now);
         if (User.UserHaveMonsterList.MonsterList.Count + jAssetBundleMng.MngRewardBoxData.GetRewardBoxCardMaxCnt(RewardBoxGrade) > User.UserHaveProperty.UserMaxMonCnt)
         {
-            GameObject tempgameobj = Instantiate(Resources.Load("UI/PopupCommonNotice")) as GameObject;
-            PopupCommonNotice p = tempgameobj.GetComponent<PopupCommonNotice>();
-            p.LabelName.text = Localization.dictionary["NOTICE"][User.UserLenguage];
-            p.LabelDescript.text = Localization.dictionary["NotEnoughSlot"][User.UserLenguage];
-            tempgameobj.transform.parent = GameObject.Find("InventorySetting").transform;
-            tempgameobj.transform.localScale = Vector3.one;
-            tempgameobj.transform.localPosition = new Vector3(0, 0, -300);
+            GameObject loadObj = Instantiate(Resources.Load("UI/PopupCommonNotice")) as GameObject;
+            PopupCommonNotice popupObj = loadObj.GetComponent<PopupCommonNotice>();
+            popupObj.LabelName.text = Localization.dictionary["NOTICE"][User.UserLenguage];
+            popupObj.LabelDescript.text = Localization.dictionary["NotEnoughSlot"][User.UserLenguage];
+            loadObj.transform.parent = GameObject.Find("InventorySetting").transform;
+            loadObj.transform.localScale = Vector3.one;
+            loadObj.transform.localPosition = new Vector3(0, 0, -300);
             return;
         }
 
