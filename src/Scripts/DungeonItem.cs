@@ -107,7 +107,7 @@ public class DungeonItem : MonoBehaviour
 
     public void GoWaveBattleScene()
     {
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
         DB.Instance.MyPlayMode = PLAYMODE.NORMAL;
         Application.LoadLevelAsync("Battle");
     }
@@ -178,7 +178,7 @@ public class DungeonItem : MonoBehaviour
         PopupSearchRewardObj.GetComponent<PopupSearchReward>().CreateSearchReward();
         IsSearch = false;
 
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
     }
 
 

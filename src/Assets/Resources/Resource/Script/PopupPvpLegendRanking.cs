@@ -69,7 +69,7 @@ public class PopupPvpLegendRanking : MonoBehaviour {
 		Debug.Log( ">>> Offset : " + TopRankerToDragObj.GetComponent<UIPanel>().clipOffset );
 
 		// 창이 연결되었을 때
-		User.ChangeServerState((int)ServerStateNum.LOGIN);
+		User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
 		PlayerPvpTopRankerData.Clear();
 		PlayerPvpTopRankerData = COMMON.CopyList<PvpTopRankerData>(User.UserPvpTopLegendRankerData );

@@ -1146,7 +1146,7 @@ public class yWaveSettingMenu : MonoBehaviour
 	{
 		Debug.Log("<<<< End Divide Count = " + DivideUnitIconList.Count);
 
-		User.ChangeServerState(2);
+		User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 		IsDecomposition = false;
 		SpriteBtnDecomp.spriteName = "ui_btn_baceD01";
 		DecompBtnEffObj.SetActive(false);
@@ -1630,7 +1630,7 @@ public class yWaveSettingMenu : MonoBehaviour
 
 	public void DoneReleaseAll()
 	{
-		User.ChangeServerState(2);
+		User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 		IsReleaseAll = false;
 	}
 }
