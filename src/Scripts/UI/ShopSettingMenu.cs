@@ -197,7 +197,7 @@ public class ShopSettingMenu : MonoBehaviour, IStoreListener
 
     public void GetShopDiamondCompletePopup()
     {
-        User.ChangeServerState(ServerState.Default);
+        User.ChangeServerState(UserInfo.SERVERSTATE.NONE);
 
         GameObject go = Instantiate(Resources.Load("UI/PopupCommonNotice")) as GameObject;
         PopupCommonNotice PopupMessage = go.GetComponent<PopupCommonNotice>();
