@@ -18,14 +18,12 @@ public class MenuOption : MonoBehaviour {
 	void Start () {
         User = DB.Instance.USER;
         Awsddb = DB.Instance.AWSDDB;
-        int lenguageSet = User.UserLenguage;
-
-        switch (lenguageSet)
+        switch (User.UserLenguage)
         {
             default:
                 this.LabelLanguage.text = "English";
                 break;
-            case 1:
+            case (int)USER_LENGUAGE.KOREA:
                 this.LabelLanguage.text = "한글";
                 break;
         }
@@ -174,9 +172,7 @@ public class MenuOption : MonoBehaviour {
     public void SetLenguage()
     {
         
-        int lenguageSet = User.UserLenguage;
-
-        switch (lenguageSet)
+        switch (User.UserLenguage)
         {
             default:
                 User.UserLenguage = (int)USER_LENGUAGE.KOREA;
@@ -184,7 +180,7 @@ public class MenuOption : MonoBehaviour {
                 PlayerPrefs.SetInt("LenguageSet", (int)USER_LENGUAGE.KOREA);
                 this.LabelLanguage.text = "한글";
                 break;
-            case 1:
+            case (int)USER_LENGUAGE.KOREA:
                 User.UserLenguage = (int)USER_LENGUAGE.ENGLISH;
                 Localization.language = "English";
                 PlayerPrefs.SetInt("LenguageSet", (int)USER_LENGUAGE.ENGLISH);

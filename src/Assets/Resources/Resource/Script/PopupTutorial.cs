@@ -49,7 +49,7 @@ public class PopupTutorial : MonoBehaviour {
 		switch( num )
 		{
 		case 1:
-			if( User.UserLenguage == 0 )
+			if( User.UserLenguage == (int)USER_LENGUAGE.ENGLISH )
 			{
 				TextureTutorial.mainTexture = Resources.Load("UI/Tutorial01") as Texture2D;
 			}
@@ -60,7 +60,7 @@ public class PopupTutorial : MonoBehaviour {
 			LabelPage.text = "1/5";
 			break;
 		case 2:
-			if( User.UserLenguage == 0 )
+			if( User.UserLenguage == (int)USER_LENGUAGE.ENGLISH )
 			{
 				TextureTutorial.mainTexture = Resources.Load("UI/Tutorial02") as Texture2D;
 			}
@@ -71,7 +71,7 @@ public class PopupTutorial : MonoBehaviour {
 			LabelPage.text = "2/5";
 			break;
 		case 3:
-			if( User.UserLenguage == 0 )
+			if( User.UserLenguage == (int)USER_LENGUAGE.ENGLISH )
 			{
 				TextureTutorial.mainTexture = Resources.Load("UI/Tutorial03") as Texture2D;
 			}
@@ -82,7 +82,7 @@ public class PopupTutorial : MonoBehaviour {
 			LabelPage.text = "3/5";
 			break;
 		case 4:
-			if( User.UserLenguage == 0 )
+			if( User.UserLenguage == (int)USER_LENGUAGE.ENGLISH )
 			{
 				TextureTutorial.mainTexture = Resources.Load("UI/Tutorial04") as Texture2D;
 			}
@@ -93,7 +93,7 @@ public class PopupTutorial : MonoBehaviour {
 			LabelPage.text = "4/5";
 			break;
 		case 5:
-			if( User.UserLenguage == 0 )
+			if( User.UserLenguage == (int)USER_LENGUAGE.ENGLISH )
 			{
 				TextureTutorial.mainTexture = Resources.Load("UI/Tutorial05") as Texture2D;
 			}

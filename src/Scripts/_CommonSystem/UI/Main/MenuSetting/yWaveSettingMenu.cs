@@ -1301,7 +1301,7 @@ public class yWaveSettingMenu : MonoBehaviour
 
 			PlayerPrefs.SetInt("GK_LAST_MENU_INDEX",1);
 
-			if(User.UserLenguage == 0)
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
 			{
 				SpriteMenuBtn.spriteName = "ui_btn_M_heroes";
 			}
@@ -1335,7 +1335,7 @@ public class yWaveSettingMenu : MonoBehaviour
 			
 			PlayerPrefs.SetInt("GK_LAST_MENU_INDEX",1);
 			
-			if(User.UserLenguage == 0)
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
 			{
 				SpriteMenuBtn.spriteName = "ui_btn_M_heroes";
 			}
@@ -1369,7 +1369,7 @@ public class yWaveSettingMenu : MonoBehaviour
 			
 			PlayerPrefs.SetInt("GK_LAST_MENU_INDEX",1);
 			
-			if(User.UserLenguage == 0)
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
 			{
 				SpriteMenuBtn.spriteName = "ui_btn_M_heroes";
 			}
