@@ -43,10 +43,10 @@ public class PopupTutorial : MonoBehaviour {
 	}
 	
 	// 현재 보여줄 튜토리얼
-	public void ShowCurrentTutorial( int num )
+	public void ShowCurrentTutorial( int page )
 	{
 		UserInfo User = DB.Instance.USER;
-		switch( num )
+		switch( page )
 		{
 		case 1:
 			if( User.UserLenguage == (int)USER_LENGUAGE.ENGLISH )

@@ -1015,7 +1015,7 @@ public class yWaveSettingMenu : MonoBehaviour
 			//분해 준비가 되었을때
 			bool IsCheckLevel = false;
 			bool IsCheckUnique = false;	
-			int badSoulStone = 0;
+			int divideSoulStone = 0;
 			foreach(GameObject divObj in DivideUnitIconList)
 			{
 				if(divObj.GetComponent<yUnitIcon>().MyData.Grade == "Unique" || divObj.GetComponent<yUnitIcon>().MyData.Grade == "Artifact")
@@ -1028,21 +1028,21 @@ public class yWaveSettingMenu : MonoBehaviour
 					IsCheckLevel = true;
 				}
 
-				badSoulStone += User.GetSoulStone(divObj.GetComponent<yUnitIcon>().MyData.Grade);	
+				divideSoulStone += User.GetSoulStone(divObj.GetComponent<yUnitIcon>().MyData.Grade);	
 			}
 			string strCon = string.Empty;
 			if(IsCheckUnique) strCon += "Include High Grade Unit. \n";
 			if(IsCheckLevel) strCon += "Include 30 Over Level Unit. \n";
 			strCon += Localization.dictionary["DecompositionHeroes"][User.UserLenguage]; //"Would you like to decompose this hero?";
 
-			FinallyDivideSoulStone = badSoulStone;
+			FinallyDivideSoulStone = divideSoulStone;
 
 			GameObject noticeObj = Instantiate(Resources.Load("UI/PopupDecomposition")) as GameObject;
 			
 			PopupDecomposition notice = noticeObj.GetComponent<PopupDecomposition>();
 			notice.LabelName.text = "Notice Decomposition"; 
 			notice.LabelDescript.text = strCon;
-			notice.LabelSoulStoneNum.text = badSoulStone.ToString();
+			notice.LabelSoulStoneNum.text = divideSoulStone.ToString();
 			notice.YesFunc = DivideSelectMonster;
 			notice.NoFunc = DivideCancle;
 			
@@ -1053,7 +1053,7 @@ public class yWaveSettingMenu : MonoBehaviour
 	}
 
 	//분해 선택 동의 팝업에서 Yes 눌렀을때 콜백
-	public void DivideMonster(GameObject obj)
+	public void DivideMonster(GameObject popupObj)
 	{
 		HaveMonster monFocusTarget = InputHaveMonData;
 
@@ -1089,12 +1089,11 @@ public class yWaveSettingMenu : MonoBehaviour
 		//상단 메뉴 항목들
 		LabelSoulStone.text = User.UserHaveProperty.UserSoulStone.ToString();
 
-		yIconSubMenu IconSubObj = IconSubMenu;
-		IconSubObj.MyIcon.MyManager.OnWaveInputState(null,null,false,false);
-		IconSubObj.MyIcon = null;
-		IconSubObj.gameObject.SetActive(false);
+		IconSubMenu.MyIcon.MyManager.OnWaveInputState(null,null,false,false);
+		IconSubMenu.MyIcon = null;
+		IconSubMenu.gameObject.SetActive(false);
 
-		obj.SetActive(false);
+		popupObj.SetActive(false);
 	}
 
 	public void DivideSelectMonster()
@@ -1479,12 +1478,12 @@ public class yWaveSettingMenu : MonoBehaviour
 		}
 	}
 	
-	public bool FindUnitInWaveDeck(int dNum, string uNum)
+	public bool FindUnitInWaveDeck(int deckNum, string uniqueNum)
 	{
 		bool IsFind = false;
-		for(int i = 0; i < User.UserWaveDeckList.WaveDeckAll[dNum].WaveList.Count; i++)
+		for(int i = 0; i < User.UserWaveDeckList.WaveDeckAll[deckNum].WaveList.Count; i++)
 		{
-			if(User.UserWaveDeckList.WaveDeckAll[dNum].WaveList[i].Monster.MonsterUniqueNum == uNum)
+			if(User.UserWaveDeckList.WaveDeckAll[deckNum].WaveList[i].Monster.MonsterUniqueNum == uniqueNum)
 			{
 				IsFind = true;
 				break;
@@ -1585,8 +1584,8 @@ public class yWaveSettingMenu : MonoBehaviour
 
 		string targetunique  = InputHaveMonData.MonsterUniqueNum;
 
-		yUnitIcon[] onlist = UnitInventoryGrid.GetComponentsInChildren<yUnitIcon>();
-		foreach(yUnitIcon component in onlist)
+		yUnitIcon[] restIcons = UnitInventoryGrid.GetComponentsInChildren<yUnitIcon>();
+		foreach(yUnitIcon component in restIcons)
 		{
 			if(component.HaveMonsterData.MonsterUniqueNum == targetunique)
 			{
