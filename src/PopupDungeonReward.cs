@@ -42,12 +42,12 @@ public class PopupDungeonReward : MonoBehaviour {
                             go.transform.localPosition = new Vector3(-40f, 60f, 0f);
                             go.transform.localScale = Vector3.one;
 
-                            RewardUnitIcon ruin = go.GetComponent<RewardUnitIcon>();
+                            RewardUnitIcon unitIcon = go.GetComponent<RewardUnitIcon>();
                             MonsterData md = jAssetBundleMng.MngMonsterData.Get(drl.RewardList[i].RewardItem);
 
-                            ruin.MyIcon.spriteName = md.MonsterImgName + "_icon";
-                            ruin.MyNameLabel.text = COMMON.UnitCodeToName((UNITCODE)drl.RewardList[i].RewardItem);
-                            ruin.MyCostLabel.text = md.Cost.ToString();
+                            unitIcon.MyIcon.spriteName = md.MonsterImgName + "_icon";
+                            unitIcon.MyNameLabel.text = COMMON.UnitCodeToName((UNITCODE)drl.RewardList[i].RewardItem);
+                            unitIcon.MyCostLabel.text = md.Cost.ToString();
                             rewards.Add(go);
                             break;
                         case "Gold":
@@ -164,11 +164,11 @@ public class PopupDungeonReward : MonoBehaviour {
                 }
             }
         }
-        else if (User.UserBattleKind == 0)
+        else if (User.UserBattleKind == BATTLEKIND.PVP)
         {
             if (PlayMenuObj.GetComponent<yPlayMain>().PlayerScore > PlayMenuObj.GetComponent<yPlayMain>().EnemyScore)
             {
-                string prbType = PlayerPrefs.GetString("PvpRestRewardType", "Gold");
+                string restRewardType = PlayerPrefs.GetString("PvpRestRewardType", "Gold");
 
                 if (User.IsOverTrophy == false)
                 {
@@ -189,7 +189,7 @@ public class PopupDungeonReward : MonoBehaviour {
 
 
 
-                if (prbType == "Gold")
+                if (restRewardType == "Gold")
                 {
                     GameObject goGold = Instantiate(Resources.Load("UI/PropertyReward")) as GameObject;
                     goGold.transform.parent = this.gameObject.transform;
@@ -202,7 +202,7 @@ public class PopupDungeonReward : MonoBehaviour {
 
                     PlayerPrefs.SetString("PvpRestRewardType", "SoulStone");
                 }
-                else if (prbType == "SoulStone")
+                else if (restRewardType == "SoulStone")
                 {
                     GameObject goSoulStone = Instantiate(Resources.Load("UI/PropertyReward")) as GameObject;
                     goSoulStone.transform.parent = this.gameObject.transform;
