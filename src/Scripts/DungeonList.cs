@@ -64,11 +64,11 @@ public class DungeonList : MonoBehaviour
         }
         this.gameObject.transform.localPosition = new Vector3(0, DungeonListIntroPostion(), 0);
 
-        int CreateMouNt = (User.UserChallengeDungeonCode - 9000000);
-        if (CreateMouNt >= 6)
-            CreateMouNt = 6;
+        int CreateAmount = (User.UserChallengeDungeonCode - 9000000);
+        if (CreateAmount >= 6)
+            CreateAmount = 6;
 
-        for (int i = 0; i < CreateMouNt; i++)
+        for (int i = 0; i < CreateAmount; i++)
         {
 
             GameObject go = (GameObject)Instantiate(Resources.Load("UI/DungeonItem"));
@@ -128,10 +128,10 @@ public class DungeonList : MonoBehaviour
         DungeonListTable.Reposition();
 
         DownScrollDungeonCode = EndlessScrollList[0].GetComponent<DungeonItem>().DungeonCode;
-        UpScrollDungeonCode = EndlessScrollList[CreateMouNt - 1].GetComponent<DungeonItem>().DungeonCode;
+        UpScrollDungeonCode = EndlessScrollList[CreateAmount - 1].GetComponent<DungeonItem>().DungeonCode;
 
-        if (CreateMouNt - 2 >= 0)
-            LastYpos = -(EndlessScrollList[CreateMouNt - 2].GetComponent<DungeonItem>().ySize + EndlessScrollList[CreateMouNt - 1].GetComponent<DungeonItem>().ySize);
+        if (CreateAmount - 2 >= 0)
+            LastYpos = -(EndlessScrollList[CreateAmount - 2].GetComponent<DungeonItem>().ySize + EndlessScrollList[CreateAmount - 1].GetComponent<DungeonItem>().ySize);
     }
 
     public float DungeonListIntroPostion()
@@ -288,7 +288,7 @@ public class DungeonList : MonoBehaviour
             scri.DungeonListGrid.transform.DetachChildren();
             scri.CreateDungeonMonsterList();
 
-            float temp = EndlessScrollList[SecondNum].GetComponent<DungeonItem>().ySize;
+            float secondYSize = EndlessScrollList[SecondNum].GetComponent<DungeonItem>().ySize;
             EndlessScrollList[FirstNum].transform.localPosition = new Vector3(0, EndlessScrollList[LastNum].transform.localPosition.y - EndlessScrollList[FirstNum].GetComponent<DungeonItem>().ySize, 0);
             LastNum = FirstNum;
 
@@ -302,7 +302,7 @@ public class DungeonList : MonoBehaviour
             else
                 SecondNum = FirstNum + 1;
 
-            LastYpos += temp;
+            LastYpos += secondYSize;
         }
     }
 }
