@@ -16,11 +16,11 @@ public class MissionEnemyItem : MonoBehaviour {
 	}
 
 
-    public void CreateMissionEnemyItem(WaveDeckList wl, int wCnt)
+    public void CreateMissionEnemyItem(WaveDeckList waveDeckList, int wCnt)
     {
        
 
-        for (int i = 0; i < wl.WaveDeckAll[0].WaveList.Count; i++)
+        for (int i = 0; i < waveDeckList.WaveDeckAll[0].WaveList.Count; i++)
         {
             GameObject DungeonUnitIconObj = Instantiate(Resources.Load("UI/DungeonUnitIcon")) as GameObject;            
 
@@ -36,7 +36,7 @@ public class MissionEnemyItem : MonoBehaviour {
 
             DungeonUnitIcon newTroopUnit = DungeonUnitIconObj.GetComponent<DungeonUnitIcon>();
 
-            HaveMonster myMonsterInfo = wl.WaveDeckAll[0].WaveList[i].Monster;
+            HaveMonster myMonsterInfo = waveDeckList.WaveDeckAll[0].WaveList[i].Monster;
             MonsterData myMonsterNetData = jAssetBundleMng.MngMonsterData.Get(myMonsterInfo.MonsterCode);
 
             if (myMonsterNetData.MonsterName == "Blank")

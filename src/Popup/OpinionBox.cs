@@ -32,12 +32,12 @@ public class OpinionBox : MonoBehaviour {
         }
     }
 
-    public void OnDrag(Vector2 v2)
+    public void OnDrag(Vector2 delta)
     {
         if (isFirstTouch)
         {
             Debug.Log(">>> First Touch !!!!");
-            FirstPosition = v2;
+            FirstPosition = delta;
             isFirstTouch = false;
         }
        else
@@ -46,13 +46,13 @@ public class OpinionBox : MonoBehaviour {
 
 
              
-                distance = Math.Abs(Vector2.Distance(FirstPosition, v2));
+                distance = Math.Abs(Vector2.Distance(FirstPosition, delta));
                 Debug.Log(">>> Drag Distance = " + distance);
 
                 if (distance > 5f)
                 {
-                    float HorizonDist = Math.Abs( FirstPosition.x - v2.x);
-                    float VerticalDist = Math.Abs(FirstPosition.y - v2.y);
+                    float HorizonDist = Math.Abs( FirstPosition.x - delta.x);
+                    float VerticalDist = Math.Abs(FirstPosition.y - delta.y);
                     if (HorizonDist > VerticalDist)
                     {
                         Debug.Log(">>> Horizon Scroll !!!!");

@@ -9,14 +9,14 @@ public class RendQueModifyParticle : MonoBehaviour {
 		
 		for( int i = 0; i < renderers.Length; i++ )  
 		{     
-			Material[] BNmaterials = renderers[i].materials;     
+			Material[] materials = renderers[i].materials;     
 			
-			for( int j = 0; j < BNmaterials.Length; j++ )     
+			for( int j = 0; j < materials.Length; j++ )     
 			{  
-				BNmaterials[j].renderQueue = StartRendQ++;      
+				materials[j].renderQueue = StartRendQ++;      
 			}    
 			
-			renderers[i].materials = BNmaterials;    
+			renderers[i].materials = materials;    
 		}   
 	}
 }
