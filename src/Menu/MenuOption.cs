@@ -137,11 +137,11 @@ public class MenuOption : MonoBehaviour {
     public void ClickResetOption()
     {
         GameObject Popup = Instantiate(Resources.Load("UI/PopupCommonNotice2")) as GameObject;
-        PopupCommonNotice2 pcn2 = Popup.GetComponent<PopupCommonNotice2>();
-        pcn2.LabelName.text = Localization.dictionary["WARNING"][User.UserLenguage];
-        pcn2.LabelDescript.text = Localization.dictionary["ResetAccount"][User.UserLenguage];     
+        PopupCommonNotice2 notice = Popup.GetComponent<PopupCommonNotice2>();
+        notice.LabelName.text = Localization.dictionary["WARNING"][User.UserLenguage];
+        notice.LabelDescript.text = Localization.dictionary["ResetAccount"][User.UserLenguage];     
       
-        pcn2.YesFunc += ResetUserData;
+        notice.YesFunc += ResetUserData;
         Popup.transform.parent = this.gameObject.transform;
         Popup.transform.localScale = Vector3.one;
         Popup.transform.localPosition = new Vector3(0f, 0f, -300f);
