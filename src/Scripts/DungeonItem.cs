@@ -51,7 +51,7 @@ public class DungeonItem : MonoBehaviour
             go.transform.parent = DungeonListGrid.transform;
             go.transform.localScale = Vector3.one;
 
-            DungeonUnitIcon scri = go.GetComponent<DungeonUnitIcon>();
+            DungeonUnitIcon unitIcon = go.GetComponent<DungeonUnitIcon>();
 
 
             HaveMonster monsterInfo = DungeonInfo.DungeonWaveDeckList.WaveDeckAll[0].WaveList[i].Monster;
@@ -59,19 +59,19 @@ public class DungeonItem : MonoBehaviour
 
             if (tempMonster.MonsterName == "Blank")
             {
-                scri.MyLevelLabel.enabled = false;
-                scri.MyCostLabel.enabled = false;
-                scri.MyGrade.enabled = false;
-                scri.MyIcon.enabled = false;
-                scri.MyLabel.enabled = false;
+                unitIcon.MyLevelLabel.enabled = false;
+                unitIcon.MyCostLabel.enabled = false;
+                unitIcon.MyGrade.enabled = false;
+                unitIcon.MyIcon.enabled = false;
+                unitIcon.MyLabel.enabled = false;
 
             }
             else
             {
-                scri.MyLevelLabel.text = "LV " + monsterInfo.MonsterLv.ToString();
-                scri.MyCostLabel.text = (tempMonster.Cost).ToString();
+                unitIcon.MyLevelLabel.text = "LV " + monsterInfo.MonsterLv.ToString();
+                unitIcon.MyCostLabel.text = (tempMonster.Cost).ToString();
 
-                scri.MyIcon.spriteName = tempMonster.MonsterImgName + "_icon";
+                unitIcon.MyIcon.spriteName = tempMonster.MonsterImgName + "_icon";
             }
         }
 
