@@ -18,14 +18,12 @@ public class MenuOption : MonoBehaviour {
 	void Start () {
         User = DB.Instance.USER;
         Awsddb = DB.Instance.AWSDDB;
-        int lenguageSet = User.UserLenguage;
-
-        switch (lenguageSet)
+        switch (User.UserLenguage)
         {
             default:
                 this.LabelLanguage.text = "English";
                 break;
-            case 1:
+            case (int)USER_LENGUAGE.KOREA:
                 this.LabelLanguage.text = "한글";
                 break;
         }
@@ -139,11 +137,11 @@ public class MenuOption : MonoBehaviour {
     public void ClickResetOption()
     {
         GameObject Popup = Instantiate(Resources.Load("UI/PopupCommonNotice2")) as GameObject;
-        PopupCommonNotice2 pcn2 = Popup.GetComponent<PopupCommonNotice2>();
-        pcn2.LabelName.text = Localization.dictionary["WARNING"][User.UserLenguage];
-        pcn2.LabelDescript.text = Localization.dictionary["ResetAccount"][User.UserLenguage];     
+        PopupCommonNotice2 notice = Popup.GetComponent<PopupCommonNotice2>();
+        notice.LabelName.text = Localization.dictionary["WARNING"][User.UserLenguage];
+        notice.LabelDescript.text = Localization.dictionary["ResetAccount"][User.UserLenguage];     
       
-        pcn2.YesFunc += ResetUserData;
+        notice.YesFunc += ResetUserData;
         Popup.transform.parent = this.gameObject.transform;
         Popup.transform.localScale = Vector3.one;
         Popup.transform.localPosition = new Vector3(0f, 0f, -300f);
@@ -174,9 +172,7 @@ public class MenuOption : MonoBehaviour {
     public void SetLenguage()
     {
         
-        int lenguageSet = User.UserLenguage;
-
-        switch (lenguageSet)
+        switch (User.UserLenguage)
         {
             default:
                 User.UserLenguage = (int)USER_LENGUAGE.KOREA;
@@ -184,7 +180,7 @@ public class MenuOption : MonoBehaviour {
                 PlayerPrefs.SetInt("LenguageSet", (int)USER_LENGUAGE.KOREA);
                 this.LabelLanguage.text = "한글";
                 break;
-            case 1:
+            case (int)USER_LENGUAGE.KOREA:
                 User.UserLenguage = (int)USER_LENGUAGE.ENGLISH;
                 Localization.language = "English";
                 PlayerPrefs.SetInt("LenguageSet", (int)USER_LENGUAGE.ENGLISH);

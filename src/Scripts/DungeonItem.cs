@@ -51,7 +51,7 @@ public class DungeonItem : MonoBehaviour
             go.transform.parent = DungeonListGrid.transform;
             go.transform.localScale = Vector3.one;
 
-            DungeonUnitIcon scri = go.GetComponent<DungeonUnitIcon>();
+            DungeonUnitIcon unitIcon = go.GetComponent<DungeonUnitIcon>();
 
 
             HaveMonster monsterInfo = DungeonInfo.DungeonWaveDeckList.WaveDeckAll[0].WaveList[i].Monster;
@@ -59,19 +59,19 @@ public class DungeonItem : MonoBehaviour
 
             if (tempMonster.MonsterName == "Blank")
             {
-                scri.MyLevelLabel.enabled = false;
-                scri.MyCostLabel.enabled = false;
-                scri.MyGrade.enabled = false;
-                scri.MyIcon.enabled = false;
-                scri.MyLabel.enabled = false;
+                unitIcon.MyLevelLabel.enabled = false;
+                unitIcon.MyCostLabel.enabled = false;
+                unitIcon.MyGrade.enabled = false;
+                unitIcon.MyIcon.enabled = false;
+                unitIcon.MyLabel.enabled = false;
 
             }
             else
             {
-                scri.MyLevelLabel.text = "LV " + monsterInfo.MonsterLv.ToString();
-                scri.MyCostLabel.text = (tempMonster.Cost).ToString();
+                unitIcon.MyLevelLabel.text = "LV " + monsterInfo.MonsterLv.ToString();
+                unitIcon.MyCostLabel.text = (tempMonster.Cost).ToString();
 
-                scri.MyIcon.spriteName = tempMonster.MonsterImgName + "_icon";
+                unitIcon.MyIcon.spriteName = tempMonster.MonsterImgName + "_icon";
             }
         }
 
@@ -107,7 +107,7 @@ public class DungeonItem : MonoBehaviour
 
     public void GoWaveBattleScene()
     {
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
         DB.Instance.MyPlayMode = PLAYMODE.NORMAL;
         Application.LoadLevelAsync("Battle");
     }
@@ -178,7 +178,7 @@ public class DungeonItem : MonoBehaviour
         PopupSearchRewardObj.GetComponent<PopupSearchReward>().CreateSearchReward();
         IsSearch = false;
 
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
     }
 
 
