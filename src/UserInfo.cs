@@ -1,6 +1,3 @@
-global using SERVERSTATE = UserInfo.SERVERSTATE;
-global using ServerState = UserInfo.SERVERSTATE;
-global using ServerStateNum = UserInfo.SERVERSTATE;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,14 +6,12 @@ using UnityEngine;
 // It sits on the Database object beside DB and AWSDynamoDB.
 public class UserInfo : MonoBehaviour
 {
-    // Where the user's server work stands: SERVERTIME while the server's clock is asked for; the other names are the idle state.
+    // Where the user's server work stands: SERVERTIME while the server's clock is asked for; NONE and GETINFOSUCCESS are the idle state.
     public enum SERVERSTATE
     {
         NONE,
         SERVERTIME,
         GETINFOSUCCESS,
-        Default = NONE,
-        LOGIN = GETINFOSUCCESS,
     }
 
     // Identity
@@ -91,11 +86,6 @@ public class UserInfo : MonoBehaviour
     public void ChangeServerState(SERVERSTATE state)
     {
         ServerState = state;
-    }
-
-    public void ChangeServerState(int state)
-    {
-        ServerState = (SERVERSTATE)state;
     }
 
     // The monsters the user has ever had: the hero book.

@@ -176,7 +176,7 @@ public class yBattleOption : MonoBehaviour
 
     public void ChangeSceneToMainmenu()
     {
-        DB.Instance.USER.ChangeServerState(2);
+        DB.Instance.USER.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
         DB.Instance.USER.LoadContentsObj.GetComponent<LoadingContents>().OnLoading();
 
         yGametime.Instance.OnResume();

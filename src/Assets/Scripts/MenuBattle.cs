@@ -107,7 +107,7 @@ public class MenuBattle : MonoBehaviour {
 
     public void GetPvpRankingSeasonRewardForUser()
     {
-        User.ChangeServerState((int)SERVERSTATE.GETINFOSUCCESS);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         //TEST - 랭킹 체크 못할 경우 Testls
         if (User.UserCurrentPvpRanking == -1)

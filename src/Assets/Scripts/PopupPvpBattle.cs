@@ -113,7 +113,7 @@ public class PopupPvpBattle : MonoBehaviour {
 	 */
     public void PvpNoMaching()
     {
-        User.ChangeServerState((int)SERVERSTATE.GETINFOSUCCESS);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         string UserLeague = Awsddb.GetUserLeague(User.UserPvpScore + 15);
         switch (UserLeague)
@@ -613,7 +613,7 @@ public class PopupPvpBattle : MonoBehaviour {
      */
     public void ShowPvpReward()
     {
-        User.ChangeServerState((int)SERVERSTATE.GETINFOSUCCESS);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         PopupPvpRewardObj.SetActive(true);
         User.CurrentOpenPopupInPopupActiveFalse = PopupPvpRewardObj;

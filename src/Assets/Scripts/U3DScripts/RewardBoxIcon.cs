@@ -151,7 +151,7 @@ public class RewardBoxIcon : MonoBehaviour
     {
 		Debug.Log (">>>> Show Start = " + DateTime.Now);
 		Invoke ("ChageBoxImgUsually", 2f);
-        User.ChangeServerState((int)SERVERSTATE.GETINFOSUCCESS);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         PopupGetRewardBoxObj.SetActive(true);
         PopupGetRewardBoxObj.GetComponent<PopupGetRewardBox>().RewardIDX = 0;

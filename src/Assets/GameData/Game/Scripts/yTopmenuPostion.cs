@@ -163,7 +163,7 @@ public class yTopmenuPostion : MonoBehaviour
     public void MoveMenuPosition()
     {
         PlayerPrefs.SetString("ChangeDeckExist", "NO");
-        User.ChangeServerState((int)SERVERSTATE.GETINFOSUCCESS);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
         MyPanel.MenuSetPosition(CurrentIndex);
         PlayerPrefs.SetInt("GK_LAST_MENU_INDEX", CurrentIndex);
     }

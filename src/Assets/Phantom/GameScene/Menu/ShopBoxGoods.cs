@@ -118,7 +118,7 @@ public class ShopBoxGoods : MonoBehaviour
 
     public void GetShopBoxCompletePopup()
     {
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         GameObject loadObj = Instantiate(Resources.Load("UI/PopupCommonNotice")) as GameObject;
         PopupCommonNotice popupObj = loadObj.GetComponent<PopupCommonNotice>();

@@ -102,7 +102,7 @@ public class ShopGoldGoods : MonoBehaviour
 
     public void GetShopGoldCompletePopup()
     {
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         GameObject loadObj = Instantiate(Resources.Load("UI/PopupCommonNotice")) as GameObject;
         PopupCommonNotice popupObj = loadObj.GetComponent<PopupCommonNotice>();

@@ -550,7 +550,7 @@ public class yPlayMain : MonoBehaviour
 
 	public void SaveInfinityGetPropertyComplete()
     {
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         MyMenu.SetActive(true);
 	}
@@ -891,7 +891,7 @@ public class yPlayMain : MonoBehaviour
 
         IsGoToLobby = true;
 
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         if(User.UserBattleKind == BATTLEKIND.PVP)
         {
@@ -975,7 +975,7 @@ public class yPlayMain : MonoBehaviour
 
 	public void ChangeSceneToMainmenu()
 	{
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
         User.LoadContentsObj.GetComponent<LoadingContents>().OnLoading();
         Time.timeScale = 1;
         Application.LoadLevelAsync("Mainmenu");
@@ -2279,7 +2279,7 @@ public class yPlayMain : MonoBehaviour
     {
         bEnemyWaveEnd = false;
         isInfinityWaveSet = false;
-        User.ChangeServerState(2);
+        User.ChangeServerState(UserInfo.SERVERSTATE.GETINFOSUCCESS);
 
         EnemyEnergy.Resume();
         PlayerEnergy.Resume();
