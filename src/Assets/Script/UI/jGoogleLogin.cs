@@ -179,7 +179,7 @@ public class jGoogleLogin : MonoBehaviour {
 
 		switch(language)
 		{
-		case COMMON.LENGKOR:
+		case (int)USER_LENGUAGE.KOREA:
 			PopupNickNameObj.GetComponent<PopupNickname>().LabelAbleUserIDObj.SetActive(true);
 			break;
 		default:
@@ -272,7 +272,7 @@ public class jGoogleLogin : MonoBehaviour {
 		
 		if(User.StartVersionCheck == "SeverCheckTime")
 		{
-			if(User.UserLenguage == COMMON.LENGENG)
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
 			{
 				CommonNotice.LabelDescript.text = "Inspecting gameserver.";
 			}else
@@ -282,7 +282,7 @@ public class jGoogleLogin : MonoBehaviour {
 			CommonNotice.DoneFunc = ServerCheckExit;
 		}else
 		{
-			if(User.UserLenguage == COMMON.LENGENG)
+			if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
 			{
 				CommonNotice.LabelDescript.text = "Exist new version update now.";
 			}else
@@ -306,7 +306,7 @@ public class jGoogleLogin : MonoBehaviour {
 	public void NeedGameVersionUpdate()
 	{
 
-		if(User.UserLenguage == COMMON.LENGENG)
+		if(User.UserLenguage == (int)USER_LENGUAGE.ENGLISH)
 		{
 			PopupStartCheckObj.GetComponent<PopupCommonNotice>().LabelDescript.text = "Quit game. Please restart game.";
 			
